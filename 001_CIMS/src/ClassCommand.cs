@@ -1,0 +1,500 @@
+using System;
+using System.Data;
+using System.Linq;
+
+namespace CIMS
+{
+    partial class ClassCommand
+    {
+        /// <summary>
+        /// Coursewise search. _gender acts as a mode switch here. False lists registered students
+        /// (RegistrationStatus True); true lists unregistered enquiries (RegistrationStatus False).
+        /// </summary>
+        internal DataSet StudentCopositeSearchEnquiryCoursewise(out string err,string ALL)
+        {
+            try
+            {
+              
+                ds = new DataSet();
+                // False mode filters on TBLStudentEnquirySubject when a subject is given, and on
+                // TBLStudentRegistrationCourse for a course alone.
+                if (_gender == false)
+                {
+                    if (_courseid != null && _subjectid > 0 )
+                    {
+                        // A zero _TrainerID or the ALL sentinel text drops the enquiring-staff
+                        // filter.
+                        if (_TrainerID == 0 || ALL == "- - - -ALL- - - - -")
+                        {
+                            da = new System.Data.OleDb.OleDbDataAdapter("SELECT TSED.EnquiryID, TSED.RegStudentID, TSED.FullName, TSED.Address,TC.CourseName, TSED.City, TSED.State, TSED.Gender, TSED.DateOfBirth, TSED.EnquiryDate, TSED.PersonalMobileNo, TSED.PhoneNo, TSED.MothersMobileNo, TSED.FathersMobileNo, TSED.EmailID, TSED.Reference, TSED.SchoolName, TSED.ClassYear, TSED.Stream, TSED.RegistrationStatus FROM TBLStudentEnquiryDetails AS TSED INNER JOIN (TBLCourse AS TC INNER JOIN TBLStudentEnquirySubject AS TSRC ON TC.CourseID = TSRC.CourseID) ON TSED.EnquiryID = TSRC.EnquiryID  where TC.CourseID=@CourseID and TSRC.SubjectID=" + _subjectid + " and TSED.RegistrationStatus=" + true + "", con);
+                        }
+                        else
+                        {
+                            da = new System.Data.OleDb.OleDbDataAdapter("SELECT TSED.EnquiryID, TSED.RegStudentID, TSED.FullName, TSED.Address,TC.CourseName, TSED.City, TSED.State, TSED.Gender, TSED.DateOfBirth, TSED.EnquiryDate, TSED.PersonalMobileNo, TSED.PhoneNo, TSED.MothersMobileNo, TSED.FathersMobileNo, TSED.EmailID, TSED.Reference, TSED.SchoolName, TSED.ClassYear, TSED.Stream, TSED.RegistrationStatus FROM TBLStudentEnquiryDetails AS TSED INNER JOIN (TBLCourse AS TC INNER JOIN TBLStudentEnquirySubject AS TSRC ON TC.CourseID = TSRC.CourseID) ON TSED.EnquiryID = TSRC.EnquiryID  where TC.CourseID=@CourseID and TSRC.SubjectID=" + _subjectid + " and TSED.EnquirybyID=" + _TrainerID + " and TSED.RegistrationStatus=" + true + "", con);
+                           
+                        }
+                        // @CourseID is a named placeholder but is bound by position. It is the
+                        // only parameter in this query.
+                        da.SelectCommand.Parameters.AddWithValue("@CourseID", _courseid);
+                    }
+                    else if (_courseid != null)
+                    {
+                        if (_TrainerID == 0 || ALL == "- - - -ALL- - - - -")
+                        {
+                            da = new System.Data.OleDb.OleDbDataAdapter("SELECT TSED.EnquiryID, TSED.RegStudentID, TSED.FullName, TSED.Address,TC.CourseName, TSED.City, TSED.State, TSED.Gender, TSED.DateOfBirth, TSED.EnquiryDate, TSED.PersonalMobileNo, TSED.PhoneNo, TSED.MothersMobileNo, TSED.FathersMobileNo, TSED.EmailID, TSED.Reference, TSED.SchoolName, TSED.ClassYear, TSED.Stream, TSED.RegistrationStatus FROM TBLStudentEnquiryDetails AS TSED INNER JOIN (TBLCourse AS TC INNER JOIN TBLStudentRegistrationCourse AS TSRC ON TC.CourseID = TSRC.CourseID) ON TSED.EnquiryID = TSRC.EnquiryID where TC.CourseID=@CourseID  and TSED.RegistrationStatus=" + true + "", con);
+                        }
+                        else
+                        {
+                            da = new System.Data.OleDb.OleDbDataAdapter("SELECT TSED.EnquiryID, TSED.RegStudentID, TSED.FullName, TSED.Address,TC.CourseName, TSED.City, TSED.State, TSED.Gender, TSED.DateOfBirth, TSED.EnquiryDate, TSED.PersonalMobileNo, TSED.PhoneNo, TSED.MothersMobileNo, TSED.FathersMobileNo, TSED.EmailID, TSED.Reference, TSED.SchoolName, TSED.ClassYear, TSED.Stream, TSED.RegistrationStatus FROM TBLStudentEnquiryDetails AS TSED INNER JOIN (TBLCourse AS TC INNER JOIN TBLStudentRegistrationCourse AS TSRC ON TC.CourseID = TSRC.CourseID) ON TSED.EnquiryID = TSRC.EnquiryID where TC.CourseID=@CourseID and TSED.EnquirybyID=" + _TrainerID + "  and TSED.RegistrationStatus=" + true + "", con);
+                        }
+                        da.SelectCommand.Parameters.AddWithValue("@CourseID", _courseid);
+                    }
+                    
+                    // Fill opens the closed connection itself and closes it again afterwards.
+                    da.Fill(ds);
+                }
+                else
+                {
+                    // True mode matches the subject through TBLCourseSubject, so any enquiry for a
+                    // course that offers the subject is returned.
+                    if (_courseid != null && _subjectid > 0)
+                    {
+                        if (_TrainerID == 0 || ALL == "- - - -ALL- - - - -")
+                        {
+                            da = new System.Data.OleDb.OleDbDataAdapter("SELECT TSED.EnquiryID, TSED.RegStudentID, TSED.FullName, TSED.Address,TC.CourseName, TSED.City, TSED.State, TSED.Gender, TSED.DateOfBirth, TSED.EnquiryDate, TSED.PersonalMobileNo, TSED.PhoneNo, TSED.MothersMobileNo, TSED.FathersMobileNo, TSED.EmailID, TSED.Reference, TSED.SchoolName, TSED.ClassYear, TSED.Stream, TSED.RegistrationStatus FROM ((TBLStudentEnquiryDetails AS TSED INNER JOIN TBLStudentEnquiryCourse AS TSEC ON TSED.EnquiryID = TSEC.EnquiryID) INNER JOIN TBLCourse AS TC ON TSEC.CourseID = TC.CourseID) INNER JOIN TBLCourseSubject AS TCS ON TC.CourseID = TCS.CourseID where TCS.CourseID=@CourseID and TCS.SubjectID=" + _subjectid + " and TSED.RegistrationStatus=" + false + "", con);
+                        }
+                        else
+                        {
+                            da = new System.Data.OleDb.OleDbDataAdapter("SELECT TSED.EnquiryID, TSED.RegStudentID, TSED.FullName, TSED.Address,TC.CourseName, TSED.City, TSED.State, TSED.Gender, TSED.DateOfBirth, TSED.EnquiryDate, TSED.PersonalMobileNo, TSED.PhoneNo, TSED.MothersMobileNo, TSED.FathersMobileNo, TSED.EmailID, TSED.Reference, TSED.SchoolName, TSED.ClassYear, TSED.Stream, TSED.RegistrationStatus FROM ((TBLStudentEnquiryDetails AS TSED INNER JOIN TBLStudentEnquiryCourse AS TSEC ON TSED.EnquiryID = TSEC.EnquiryID) INNER JOIN TBLCourse AS TC ON TSEC.CourseID = TC.CourseID) INNER JOIN TBLCourseSubject AS TCS ON TC.CourseID = TCS.CourseID where TCS.CourseID=@CourseID and TCS.SubjectID=" + _subjectid + " and TSED.EnquirybyID=" + _TrainerID + " and TSED.RegistrationStatus=" + false + "", con);
+                        }
+                        da.SelectCommand.Parameters.AddWithValue("@CourseID", _courseid);
+                    }
+                    else if (_courseid != null && _subjectid == 0)
+                    {
+                        if (_TrainerID == 0 || ALL == "- - - -ALL- - - - -")
+                        {
+                            da = new System.Data.OleDb.OleDbDataAdapter("SELECT TSED.EnquiryID, TSED.RegStudentID, TSED.FullName, TSED.Address,TC.CourseName, TSED.City, TSED.State, TSED.Gender, TSED.DateOfBirth, TSED.EnquiryDate, TSED.PersonalMobileNo, TSED.PhoneNo, TSED.MothersMobileNo, TSED.FathersMobileNo, TSED.EmailID, TSED.Reference, TSED.SchoolName, TSED.ClassYear, TSED.Stream, TSED.RegistrationStatus FROM TBLStudentEnquiryDetails AS TSED INNER JOIN (TBLStudentEnquiryCourse AS TSEC INNER JOIN TBLCourse AS TC ON TSEC.CourseID = TC.CourseID) ON TSED.EnquiryID = TSEC.EnquiryID where TSEC.CourseID=@CourseID  and TSED.RegistrationStatus=" + false + "", con);
+                        }
+                        else
+                        {
+                            da = new System.Data.OleDb.OleDbDataAdapter("SELECT TSED.EnquiryID, TSED.RegStudentID, TSED.FullName, TSED.Address,TC.CourseName, TSED.City, TSED.State, TSED.Gender, TSED.DateOfBirth, TSED.EnquiryDate, TSED.PersonalMobileNo, TSED.PhoneNo, TSED.MothersMobileNo, TSED.FathersMobileNo, TSED.EmailID, TSED.Reference, TSED.SchoolName, TSED.ClassYear, TSED.Stream, TSED.RegistrationStatus FROM TBLStudentEnquiryDetails AS TSED INNER JOIN (TBLStudentEnquiryCourse AS TSEC INNER JOIN TBLCourse AS TC ON TSEC.CourseID = TC.CourseID) ON TSED.EnquiryID = TSEC.EnquiryID where TSEC.CourseID=@CourseID and TSED.EnquirybyID=" + _TrainerID + "  and TSED.RegistrationStatus=" + false + "", con);
+                        }
+                        da.SelectCommand.Parameters.AddWithValue("@CourseID", _courseid);
+
+                    } 
+                    // The mode is reset so that the next search defaults to registered students.
+                    _gender = false;
+                    da.Fill(ds);
+                }
+                
+            }
+            catch (Exception exp)
+            {
+                // Errors are passed back through err rather than thrown. The returned DataSet is
+                // then empty or partly filled.
+                error = exp.Message;
+            }
+            finally
+            {
+                con.Close();
+            }
+            err = error;
+            return ds;
+        }
+        
+        
+        /// <summary>
+        /// Only students who have a RegStudentID can appear, since the join is on TBLBatchStudents
+        /// by that id.
+        /// </summary>
+        internal DataSet StudentCopositeSearchEnquiryBatchwise(out string err)
+        {
+            try
+            {
+                ds = new DataSet();
+                if (_batchid > 0)
+                {
+                    da = new System.Data.OleDb.OleDbDataAdapter("SELECT TSED.RegStudentID, TSED.EnquiryID, TSED.FullName, TSED.Address, TSED.City, TSED.State, TSED.Gender, TSED.DateOfBirth, TSED.EnquiryDate, TSED.PersonalMobileNo, TSED.PhoneNo, TSED.MothersMobileNo, TSED.FathersMobileNo, TSED.EmailID, TSED.Reference, TSED.SchoolName, TSED.ClassYear, TSED.Stream, TSED.RegistrationStatus FROM TBLStudentEnquiryDetails AS TSED INNER JOIN TBLBatchStudents AS TBS ON TSED.RegStudentID = TBS.RegStudentID  where TBS.BatchID=" + _batchid + " and TSED.RegistrationStatus=" + true + "", con);
+                }
+                da.Fill(ds);
+            }
+            catch (Exception e)
+            {
+                error = e.Message;
+            }
+            finally
+            {
+                con.Close();
+            }
+            err = error;
+            return ds;
+        }
+       
+        /// <summary>
+        /// Exact match on registration number, across registered and unregistered rows alike.
+        /// </summary>
+        internal DataSet StudentCompositeSearchRegNoWiseBoth(out string err)
+        {
+            try
+            {
+                ds = new DataSet();
+                da = new System.Data.OleDb.OleDbDataAdapter("SELECT TSED.EnquiryID, TSED.RegStudentID, TSED.FullName, TSED.Address, TSED.City, TSED.State, TSED.Gender, TSED.DateOfBirth, TSED.EnquiryDate, TSED.PersonalMobileNo, TSED.PhoneNo, TSED.MothersMobileNo, TSED.FathersMobileNo, TSED.EmailID, TSED.Reference, TSED.SchoolName, TSED.ClassYear, TSED.Stream, TSED.RegistrationStatus FROM TBLStudentEnquiryDetails AS TSED where TSED.RegStudentID=@RegStudentID", con);
+                // A null value would leave the OLE DB parameter without a value, so an empty
+                // string is bound instead.
+                da.SelectCommand.Parameters.AddWithValue("@RegStudentID", _registrationid ?? string.Empty);
+                da.Fill(ds);
+            }
+            catch (Exception expobj)
+            {
+
+                error = expobj.Message;
+            }
+            finally
+            {
+                con.Close();
+            }
+            err = error;
+           
+            return ds;
+        }
+        /// <summary>
+        /// Prefix search. First name takes precedence; last name is used only when no first name is
+        /// set.
+        /// </summary>
+        internal DataSet StudentCopositeSearchNamewiseBoth(out string err)
+        {
+            try
+            {
+                ds = new DataSet();
+                if (_fname != null)
+                {
+                    da = new System.Data.OleDb.OleDbDataAdapter("SELECT TSED.EnquiryID, TSED.RegStudentID, TSED.FullName,  TSED.Address, TSED.EnquiryDate, TSED.PersonalMobileNo, TSED.EmailID, TSED.RegistrationStatus FROM TBLStudentEnquiryDetails AS TSED where TSED.FirstName like  @FirstName", con);
+                    // The trailing % makes "Ra" match names starting with "Ra".
+                    da.SelectCommand.Parameters.AddWithValue("@FirstName", _fname + "%");
+                }
+                else if (_lname != null)
+                {
+                    da = new System.Data.OleDb.OleDbDataAdapter("SELECT TSED.EnquiryID, TSED.RegStudentID, TSED.FullName,  TSED.Address, TSED.EnquiryDate, TSED.PersonalMobileNo, TSED.EmailID, TSED.RegistrationStatus FROM TBLStudentEnquiryDetails AS TSED where TSED.LastName like  @LastName", con);
+                    da.SelectCommand.Parameters.AddWithValue("@LastName", _lname + "%");
+                }
+                da.Fill(ds);
+            }
+            catch (Exception e)
+            {
+                error = e.Message;
+            }
+            finally
+            {
+                con.Close();
+            }
+            err = error;
+            return ds;
+        }
+        /// <summary>
+        /// No RegistrationStatus filter applies here, so registered and unregistered enquiries are
+        /// both listed. A course takes precedence over a subject.
+        /// </summary>
+        internal DataSet StudentCopositeSearchEnquiryCoursewiseBoth(out string err,string ALL)
+        {
+            try
+            {
+                ds = new DataSet();
+                if (_courseid != null)
+                {
+                    if (_TrainerID == 0 || ALL == "- - - -ALL- - - - -")
+                    {
+                        da = new System.Data.OleDb.OleDbDataAdapter("SELECT TSED.EnquiryID, TSED.RegStudentID, TSED.FullName,  TSED.Address, TSED.EnquiryDate, TSED.PersonalMobileNo,TSED.FathersMobileNo,TSED.MothersMobileNo, TSED.EmailID, TSED.RegistrationStatus, TC.CourseID, TC.CourseName FROM (TBLStudentEnquiryDetails AS TSED INNER JOIN TBLStudentEnquiryCourse AS TSEC ON TSED.EnquiryID = TSEC.EnquiryID) INNER JOIN TBLCourse AS TC ON TSEC.CourseID = TC.CourseID where TSEC.CourseID=@CourseID", con);
+                    }
+                    else
+                    {
+                        da = new System.Data.OleDb.OleDbDataAdapter("SELECT TSED.EnquiryID, TSED.RegStudentID, TSED.FullName,  TSED.Address, TSED.EnquiryDate, TSED.PersonalMobileNo,TSED.FathersMobileNo,TSED.MothersMobileNo, TSED.EmailID, TSED.RegistrationStatus, TC.CourseID, TC.CourseName FROM (TBLStudentEnquiryDetails AS TSED INNER JOIN TBLStudentEnquiryCourse AS TSEC ON TSED.EnquiryID = TSEC.EnquiryID) INNER JOIN TBLCourse AS TC ON TSEC.CourseID = TC.CourseID where TSEC.CourseID=@CourseID and TSED.EnquirybyID=" + _TrainerID + "", con);
+                    }
+                    da.SelectCommand.Parameters.AddWithValue("@CourseID", _courseid);
+                }
+                else if (_subjectid != 0)
+                {
+                    if (_TrainerID == 0 || ALL == "- - - -ALL- - - - -")
+                    {
+                        da = new System.Data.OleDb.OleDbDataAdapter("SELECT TSED.EnquiryID, TSED.RegStudentID, TSED.FullName,  TSED.Address, TSED.EnquiryDate, TSED.PersonalMobileNo,TSED.FathersMobileNo,TSED.MothersMobileNo, TSED.EmailID, TSED.RegistrationStatus, TC.CourseID, TC.CourseName, TCS.SubjectID, TCS.SubjectName FROM ((TBLStudentEnquiryDetails AS TSED INNER JOIN TBLStudentEnquiryCourse AS TSEC ON TSED.EnquiryID = TSEC.EnquiryID) INNER JOIN TBLCourse AS TC ON TSEC.CourseID = TC.CourseID) INNER JOIN TBLCourseSubject AS TCS ON TC.CourseID = TCS.CourseID where TCS.SubjectID=" + _subjectid + "", con);
+                    }
+                    else
+                    {
+                        da = new System.Data.OleDb.OleDbDataAdapter("SELECT TSED.EnquiryID, TSED.RegStudentID, TSED.FullName,  TSED.Address, TSED.EnquiryDate, TSED.PersonalMobileNo,TSED.FathersMobileNo,TSED.MothersMobileNo, TSED.EmailID, TSED.RegistrationStatus, TC.CourseID, TC.CourseName, TCS.SubjectID, TCS.SubjectName FROM ((TBLStudentEnquiryDetails AS TSED INNER JOIN TBLStudentEnquiryCourse AS TSEC ON TSED.EnquiryID = TSEC.EnquiryID) INNER JOIN TBLCourse AS TC ON TSEC.CourseID = TC.CourseID) INNER JOIN TBLCourseSubject AS TCS ON TC.CourseID = TCS.CourseID where TSED.EnquirybyID=" + _TrainerID + " and  TCS.SubjectID=" + _subjectid + "", con);
+                    }
+                }
+                da.Fill(ds);
+            }
+            catch (Exception e)
+            {
+                error = e.Message;
+            }
+            finally
+            {
+                con.Close();
+            }
+            err = error;
+            return ds;
+        }
+
+        /// <summary>
+        /// Lists enquiries whose course offers the given subject, with no status or staff filter.
+        /// </summary>
+        internal DataSet StudentCopositeSearchEnquiryBoth(out string err)
+        {
+            try
+            {
+                ds = new DataSet();
+                da = new System.Data.OleDb.OleDbDataAdapter("SELECT TSED.EnquiryID, TSED.RegStudentID, TSED.FullName, TSED.Address, TSED.City, TSED.State, TSED.Gender, TSED.DateOfBirth, TSED.EnquiryDate, TSED.PersonalMobileNo, TSED.PhoneNo, TSED.MothersMobileNo, TSED.FathersMobileNo, TSED.EmailID, TSED.Reference, TSED.SchoolName, TSED.ClassYear, TSED.Stream, TSED.RegistrationStatus FROM ((TBLStudentEnquiryDetails AS TSED INNER JOIN TBLStudentEnquiryCourse AS TSEC ON TSED.EnquiryID = TSEC.EnquiryID) INNER JOIN TBLCourse AS TC ON TSEC.CourseID = TC.CourseID) INNER JOIN TBLCourseSubject AS TCS ON TC.CourseID = TCS.CourseID where TCS.CourseID=@CourseID and TCS.SubjectID=" + _subjectid + "", con);
+                // A null course id is bound as an empty string so that the parameter always has a
+                // value.
+                da.SelectCommand.Parameters.AddWithValue("@CourseID", _courseid ?? string.Empty);
+                da.Fill(ds);
+            }
+            catch (Exception e)
+            {
+                error = e.Message;
+            }
+            finally
+            {
+                con.Close();
+            }
+            err = error;
+            return ds;
+        }
+        /// <summary>
+        /// Lists every enquiry, optionally limited to one enquiring staff member. No course or
+        /// status filter applies.
+        /// </summary>
+        internal DataSet StudentCopositeSearchEnquiryBoth2(out string err,string ALL)
+        {
+            try
+            {
+                if (_TrainerID == 0 || ALL == "- - - -ALL- - - - -")
+                {
+                    ds = new DataSet();
+                    da = new System.Data.OleDb.OleDbDataAdapter("SELECT TBLStudentEnquiryDetails.EnquiryID,TBLStudentEnquiryDetails.RegStudentID, TBLStudentEnquiryDetails.FullName, TBLStudentEnquiryDetails.PersonalMobileNo,TBLStudentEnquiryDetails.EmailID,TBLStudentEnquiryDetails.MothersMobileNo, TBLStudentEnquiryDetails.FathersMobileNo FROM TBLStudentEnquiryDetails", con);
+                    da.Fill(ds);
+                }
+                else
+                {
+                    ds = new DataSet();
+                    da = new System.Data.OleDb.OleDbDataAdapter("SELECT TBLStudentEnquiryDetails.EnquiryID,TBLStudentEnquiryDetails.RegStudentID, TBLStudentEnquiryDetails.FullName, TBLStudentEnquiryDetails.PersonalMobileNo,TBLStudentEnquiryDetails.EmailID,TBLStudentEnquiryDetails.MothersMobileNo, TBLStudentEnquiryDetails.FathersMobileNo FROM TBLStudentEnquiryDetails where TBLStudentEnquiryDetails.EnquirybyID=" + _TrainerID + "", con);
+                    da.Fill(ds);
+                }
+            }
+            catch (Exception e)
+            {
+                error = e.Message;
+            }
+            finally
+            {
+                con.Close();
+            }
+            err = error;
+            return ds;
+            
+        }
+
+        
+
+        /// <summary>
+        /// Lists chosen subjects with their fees and duration. Without a registration id they come
+        /// from the enquiry tables keyed by _trainerID as EnquiryID; with one, they come from the
+        /// registration tables.
+        /// </summary>
+        internal DataSet SelectEnquirySubjects(out string err)
+        {
+            try
+            {
+                ds = new DataSet();
+                if (_registrationid == null)
+                    da = new System.Data.OleDb.OleDbDataAdapter("SELECT TC.CourseID, TC.CourseName, TSM.SubjectID, TSM.SubjectName, TSM.SubjectFees, TSM.Duration FROM ((TBLStudentEnquiryDetails AS TSED INNER JOIN TBLStudentEnquiryCourse AS TSEC ON TSED.EnquiryID = TSEC.EnquiryID) INNER JOIN TBLStudentEnquirySubject AS TSES ON (TSEC.CourseID = TSES.CourseID) AND (TSEC.EnquiryID = TSES.EnquiryID)) INNER JOIN (TBLCourse AS TC INNER JOIN TBLCourseSubject AS TSM ON TC.CourseID = TSM.CourseID) ON TSES.SubjectID = TSM.SubjectID where TSED.EnquiryID=" + _trainerID + "", con);
+                else
+                {
+                    // The subject join also matches on CourseID, so a subject is only listed under
+                    // the course it was registered with.
+                    da = new System.Data.OleDb.OleDbDataAdapter("SELECT TC.CourseID, TC.CourseName, TSM.SubjectID, TSM.SubjectName, TSM.SubjectFees, TSM.Duration FROM (((TBLStudentEnquiryDetails AS TSED INNER JOIN TBLStudentRegistrationCourse AS TSRC ON TSED.RegStudentID = TSRC.RegStudentID) INNER JOIN TBLStudentRegistrationSubject AS TSR ON (TSRC.CourseID = TSR.CourseID) AND (TSRC.RegStudentID = TSR.RegStudentID)) INNER JOIN TBLCourseSubject AS TSM ON TSR.SubjectID = TSM.SubjectID) INNER JOIN TBLCourse AS TC ON TSM.CourseID = TC.CourseID  where TSED.RegStudentID=@RegStudentID", con);
+                    da.SelectCommand.Parameters.AddWithValue("@RegStudentID", _registrationid);
+                }
+                da.Fill(ds);
+                
+            }
+            catch (Exception e)
+            {
+                error = e.Message;
+            }
+            finally
+            {
+                con.Close();
+            }
+            err = error;
+            return ds;
+        }
+
+        /// <summary>
+        /// Saves the enquiry's student details and marks it registered, all in one transaction.
+        /// Course and subject registrations are deleted and rebuilt only while no installment
+        /// header exists for the student. Returns true only after a commit. regid is still set when
+        /// the save fails.
+        /// </summary>
+        internal bool UpdateStudentsDetails(out string regid, out string registatus, out string err)
+        {
+            string regno=null;
+            bool TrusCheckOut = false;
+            try
+            {
+                if (con.State == System.Data.ConnectionState.Closed)
+                    con.Open();
+                Trans = con.BeginTransaction();
+                cmd = new System.Data.OleDb.OleDbCommand();
+                cmd.Connection = con;
+                cmd.Transaction = Trans;
+               
+                cmd.Connection = con;
+                // This exact string marks a student not yet registered. A new id is drawn through
+                // the same command, so it runs inside the transaction.
+                if(_registrationid == "Not -Registerd")
+                {
+                    regno = AddStudentId(ref cmd);
+                    // When AddStudentId yields nothing, numbering starts at "S101".
+                    if (regno == null)
+                    {
+                        regno = "S101";
+                    }
+                }
+                else
+                {
+                    regno = _registrationid;
+                }
+
+                    // Boolean values concatenated into the text render as True or False. The row
+                    // is keyed by _trainerID used as EnquiryID.
+                    cmd.CommandText = "Update TBLStudentEnquiryDetails set RegStudentID=@RegStudentID, FirstName=@FirstName,MiddleName=@MiddleName,LastName=@LastName,Address=@Address,City=@City,State=@State,Gender=" + _gender +",DateOfBirth=" + _date.ToShortDateString()+ ",EnquiryDate=" + _dateofjion.ToShortDateString() +",PersonalMobileNo=@PersonalMobileNo,PhoneNo=@PhoneNo,MothersMobileNo=@MothersMobileNo,FathersMobileNo=@FathersMobileNo,EmailID=@EmailID,Reference=@Reference,SchoolName=@SchoolName,ClassYear=@ClassYear,Stream=@StreamName,RegistrationStatus="+true +", Photograph=@stream, formno=@formno, enrollmentno=@enrollmentno, MotherName=@MotherName, FatherName=@FatherName,Reference1=@Reference1,Artificalshipdetail=@Artificalshipdetail,EnquirybyID="+TrainerID1+",ExamDue=@ExamDue where EnquiryID=" + _trainerID + "";
+
+                    // These must be added in the same order their placeholders appear in the
+                    // UPDATE text, because OLE DB matches them by position.
+                    cmd.Parameters.AddWithValue("@RegStudentID", regno);
+                    cmd.Parameters.AddWithValue("@FirstName", _fname ?? string.Empty);
+                    cmd.Parameters.AddWithValue("@MiddleName", _mname ?? string.Empty);
+                    cmd.Parameters.AddWithValue("@LastName", _lname ?? string.Empty);
+                    cmd.Parameters.AddWithValue("@Address", _address ?? string.Empty);
+                    cmd.Parameters.AddWithValue("@City", _city ?? string.Empty);
+                    cmd.Parameters.AddWithValue("@State", _state ?? string.Empty);
+                    cmd.Parameters.AddWithValue("@PersonalMobileNo", _mbno ?? string.Empty);
+                    cmd.Parameters.AddWithValue("@PhoneNo", _phno ?? string.Empty);
+                    cmd.Parameters.AddWithValue("@MothersMobileNo", _mothermbno ?? string.Empty);
+                    cmd.Parameters.AddWithValue("@FathersMobileNo", _fathermbno ?? string.Empty);
+                    cmd.Parameters.AddWithValue("@EmailID", _emailid ?? string.Empty);
+                    cmd.Parameters.AddWithValue("@Reference", _reference ?? string.Empty);
+                    cmd.Parameters.AddWithValue("@SchoolName", _education ?? string.Empty);
+                    cmd.Parameters.AddWithValue("@ClassYear", _classyear ?? string.Empty);
+                    cmd.Parameters.AddWithValue("@StreamName", _stream ?? string.Empty);
+                    // Bytearray is bound as the Photograph column value.
+                    cmd.Parameters.AddWithValue("@stream",Bytearray);
+                    cmd.Parameters.AddWithValue("@formno", _formno ?? string.Empty);
+                    cmd.Parameters.AddWithValue("@enrollmentno", _enrollmentno ?? string.Empty);
+                    cmd.Parameters.AddWithValue("@MotherName", mothername ?? string.Empty);
+                    cmd.Parameters.AddWithValue("@FatherName", fathername ?? string.Empty);
+                    cmd.Parameters.AddWithValue("@Reference1", reference1 ?? string.Empty);
+                    cmd.Parameters.AddWithValue("@Artificalshipdetail", artficialshipdetail ?? string.Empty);
+                    cmd.Parameters.AddWithValue("@ExamDue", datetimeexamdue ?? string.Empty);
+                    int i = cmd.ExecuteNonQuery();
+                    // OLE DB binds parameters by position, not by name. The list is cleared before
+                    // each new command text, so that only the parameters that text uses are bound,
+                    // in its order.
+                    cmd.Parameters.Clear();
+                    cmd.Parameters.AddWithValue("@RegStudentID", regno);
+                    cmd.CommandText = "Select PaymentFor   From TBLInstallmentHeader where RegStudentID=@RegStudentID" ;
+                    // ExecuteScalar returns null when no installment header row exists for this
+                    // student. Only then may the registrations be rewritten. Once fees exist they
+                    // are left untouched and regist reports "AllreadyPaid".
+                    if (cmd.ExecuteScalar() == null)
+                    {
+                        regist = null;
+                        // The delete and re-insert run inside Trans, so a failure part way through
+                        // is undone by the rollback and the old registrations come back.
+                        cmd.CommandText = "Delete from TBLStudentRegistrationCourse where  RegStudentID=@RegStudentID";
+                        cmd.ExecuteNonQuery();
+                        cmd.CommandText = "Delete from TBLStudentRegistrationSubject where  RegStudentID=@RegStudentID";
+                        cmd.ExecuteNonQuery();
+
+                        if (_courseids != null)
+                        {
+                            string[] ast;
+                            string[] split = { "," };
+                            ast = _courseids.Split(split[0].ToCharArray());
+                            // _courseids is read three entries per pass: CourseID, then SubjectID,
+                            // then one entry that is skipped (the loop's own j++ steps over it).
+                            // For "C1,5,x,C1,6,x," the split gives 7 entries; passes start at j=0
+                            // and j=3, and j=6 fails the Length-1 test, so the trailing empty
+                            // entry is never read.
+                            for (int j = 0; j < ast.Length - 1; j++)
+                            {
+                                CID = ast[j].ToString();
+                                j++;
+                                SID = ast[j].ToString();
+                                j++;
+
+                                cmd.Parameters.Clear();
+                                cmd.Parameters.AddWithValue("@RegStudentID", regno);
+                                cmd.Parameters.AddWithValue("@CourseID", CID);
+
+                                // A course row is inserted only when CID differs from the previous
+                                // pair's course. Pairs for one course must therefore be adjacent,
+                                // or the course is inserted again.
+                                if (identifer == null)
+                                {
+                                    cmd.CommandText = "Select True From TBLStudentRegistrationCourse where RegStudentID=@RegStudentID and CourseID=@CourseID";
+                                    // Only the course insert below affects the tables.
+                                    bool courseRegistered = Convert.ToBoolean(cmd.ExecuteScalar());
+                                    cmd.CommandText = "INSERT INTO TBLStudentRegistrationCourse (EnquiryID,RegStudentID,CourseID) Values(" + _trainerID + ",@RegStudentID,@CourseID)";
+                                    cmd.ExecuteNonQuery();
+                                    identifer = CID;
+                                }
+                                else if (identifer != CID)
+                                {
+                                    cmd.CommandText = "INSERT INTO TBLStudentRegistrationCourse (EnquiryID,RegStudentID,CourseID) Values(" + _trainerID + ",@RegStudentID,@CourseID)";
+                                    cmd.ExecuteNonQuery();
+                                    identifer = CID;
+                                }
+                                cmd.CommandText =  "INSERT INTO TBLStudentRegistrationSubject (EnquiryID,RegStudentID,CourseID,SubjectID) Values(" + _trainerID + ",@RegStudentID,@CourseID," + Convert.ToInt32(SID) + ")";
+                                cmd.ExecuteNonQuery();
+                            }
+                        }
+                    }
+                    else
+                    {
+                        regist = "AllreadyPaid";
+                    }
+
+                // The commit covers the details update and every registration delete and insert
+                // made above.
+                Trans.Commit();
+                // identifer is a field, so it is cleared on both commit and rollback. Otherwise
+                // the next call would compare against the last course from this one.
+                identifer = null;
+                TrusCheckOut = true;
+            }
+            catch (Exception e)
+            {
+                // Rolls back everything done since BeginTransaction, including a new id taken by
+                // AddStudentId.
+                Trans.Rollback();
+                error = e.Message;
+                identifer = null;
+            }
+            finally
+            {
+                // The connection is closed even when the transaction failed.
+                con.Close();
+            }
+            // regist is set only inside the transaction: null when the registrations were
+            // rewritten, "AllreadyPaid" when fees exist.
+            registatus = regist;
+            regid = regno;
+            err = error;
+            return TrusCheckOut;
+        }
+       
+    }
+}
