@@ -6,11 +6,6 @@ namespace CIMS
 
     internal partial class ClassCommand
     {
-        private static void AddTextParameter(OleDbCommand command, string value)
-        {
-            command.Parameters.AddWithValue("@p" + command.Parameters.Count, value ?? string.Empty);
-        }
-
         /// <summary>
         /// Picks one of several enquiry searches by the code held in _address. _fname, _courseid,
         /// _subjectid, _date and _dateofjion hold the criteria. Returns null, with err set, if the

@@ -1,5 +1,3 @@
-using AForge;
-using AForge.Math.Geometry;
 using VallaNo;
 using DalveNo;
 using System;

@@ -1,4 +1,3 @@
-using RicherTextBox;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using CIMS.CRTViewer;
-using WordConverter;
 namespace CIMS
 {
     public partial class StudentPaymentFrm : Form
