@@ -7,6 +7,327 @@ namespace CIMS
     partial class ClassCommand
     {
         /// <summary>
+        /// One connection per instance, made from CConnectionClass. InsertHeader leaves it open
+        /// with its transaction in Trans and its command in cmd for InsertInstallmentDetails, so
+        /// every call on the same instance must share this one object.
+        /// </summary>
+        System.Data.OleDb.OleDbConnection con;
+        System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand();
+        System.Data.OleDb.OleDbDataAdapter da;
+        System.Data.OleDb.OleDbTransaction Trans;
+        // deleteinstallment, InsertHeader and SelectCoursedetailsForReporting fill ds without
+        // creating it first, and deleteinstallment uses cmd without creating it.
+        DataSet ds = new DataSet();
+        // Never reset: a message from an earlier call is still handed out by later ones.
+        string error = null;
+
+        // Scratch fields and results shared between a method and its out parameters.
+        int ID;
+        string CID;
+        string SID;
+        string mode;
+        string deter;
+        string regist;
+        byte[] image;
+
+        // Values the methods read. The screens set them through the properties below.
+        string _address;
+        float _amount;
+        string _areaofexp;
+        string _artficialshipdetail;
+        string _bankname;
+        int _batchid;
+        string _branch;
+        DateTime _chequedate;
+        string _chequeno;
+        string _city;
+        string _classyear;
+        string _courseid;
+        string _courseids;
+        string _coursename;
+        DateTime _date;
+        DateTime _dateofjion;
+        string _datetimeexamdue;
+        string _days;
+        string _education;
+        string _emailid;
+        string _enrollmentno;
+        int _expmn;
+        int _expy;
+        string _fathermbno;
+        string _fname;
+        string _formno;
+        DateTime _fromdate;
+        bool _gender;
+        float _instalamt;
+        int _installmentno;
+        // Two fields, not one: _InstallmentType is the "Days"/"Months" that ChequeIFPaymentIsMade
+        // reads back from TBLInstallmentHeader, _InstalmentType the "quick"/"installment" that
+        // InsertHeader writes to TBLPaymentDetails.
+        string _InstallmentType;
+        string _InstalmentType;
+        DateTime _instdate;
+        float _instpay;
+        string _lname;
+        string _mbno;
+        string _mname;
+        string _months;
+        string _mothermbno;
+        string _newstudent;
+        string _oldstudent;
+        DateTime _paiddate;
+        float __paidamount;
+        string _phno;
+        string _reference;
+        string _reference1;
+        string _registrationid;
+        string _smspassword;
+        string _smssenderid;
+        string _smsurl;
+        string _smsusername;
+        string _state;
+        string _stream;
+        string _subjectfee;
+        int _subjectid;
+        string _subjectids;
+        string _subjectname;
+        string _templatetitle;
+        DateTime _todate;
+        float __tottalamount;
+        // Two fields, not one: _TrainerID is the enquiring staff member (0 means no filter),
+        // _trainerID the id that each method uses in its own way (enquiry, instalment number,
+        // batch, expense, other fee).
+        int _TrainerID;
+        int _trainerID;
+
+        // Values the methods read under names without an underscore.
+        byte[] Bytearray;
+        string combo;
+        string fathername;
+        string mothername;
+        string templatemessage;
+        string updateinstall;
+        DateTime updateddate;
+
+        public ClassCommand()
+        {
+            Classes.CConnectionClass cls = new Classes.CConnectionClass();
+            con = new System.Data.OleDb.OleDbConnection(cls.Connection());
+        }
+
+        // Each property reads and writes the field that the method it feeds reads, unchanged
+        // (null included).
+        internal string Address
+        {
+            get { return _address; }
+            set { _address = value; }
+        }
+        // Nothing on the payment screen reads it: PayInstallment looks the header up itself.
+        internal int BatchID
+        {
+            get { return _batchid; }
+            set { _batchid = value; }
+        }
+        internal string CourseName
+        {
+            get { return _coursename; }
+            set { _coursename = value; }
+        }
+        internal DateTime Date
+        {
+            get { return _date; }
+            set { _date = value; }
+        }
+        internal DateTime DateOfJoin
+        {
+            get { return _dateofjion; }
+            set { _dateofjion = value; }
+        }
+        // InsertHeader writes it to TBLInstallmentHeader.InstallmentType ("Days" or "Months").
+        internal string Days
+        {
+            get { return _days; }
+            set { _days = value; }
+        }
+        internal int ExpMn
+        {
+            get { return _expmn; }
+            set { _expmn = value; }
+        }
+        internal int ExpYr
+        {
+            get { return _expy; }
+            set { _expy = value; }
+        }
+        internal string Fname
+        {
+            get { return _fname; }
+            set { _fname = value; }
+        }
+        internal float InstalAmount
+        {
+            get { return _instalamt; }
+            set { _instalamt = value; }
+        }
+        internal float InstalmentPay
+        {
+            get { return _instpay; }
+            set { _instpay = value; }
+        }
+        internal string InstalmentType
+        {
+            get { return _InstalmentType; }
+            set { _InstalmentType = value; }
+        }
+        internal string Lname
+        {
+            get { return _lname; }
+            set { _lname = value; }
+        }
+        // PaymentFor of TBLInstallmentHeader ("Single" or "Multiple").
+        internal string MBbno
+        {
+            get { return _mbno; }
+            set { _mbno = value; }
+        }
+        internal string Mname
+        {
+            get { return _mname; }
+            set { _mname = value; }
+        }
+        // The plan's duration. No method reads it.
+        internal string Months
+        {
+            get { return _months; }
+            set { _months = value; }
+        }
+        // The other fee total. InsertHeader takes OtherFees from InstalAmount, not from here.
+        internal string MotherMBno
+        {
+            get { return _mothermbno; }
+            set { _mothermbno = value; }
+        }
+        internal float PadeAmount
+        {
+            get { return __paidamount; }
+            set { __paidamount = value; }
+        }
+        internal string RegistrationID
+        {
+            get { return _registrationid; }
+            set { _registrationid = value; }
+        }
+        // The discount amount. InsertHeader takes DiscountAmount from ExpYr, not from here.
+        internal string State
+        {
+            get { return _state; }
+            set { _state = value; }
+        }
+        internal int SubjectID
+        {
+            get { return _subjectid; }
+            set { _subjectid = value; }
+        }
+        internal string SubjectIDS
+        {
+            get { return _subjectids; }
+            set { _subjectids = value; }
+        }
+        internal string Subjectname
+        {
+            get { return _subjectname; }
+            set { _subjectname = value; }
+        }
+        internal float TottalAmount
+        {
+            get { return __tottalamount; }
+            set { __tottalamount = value; }
+        }
+        // PayInstallment reads it right after changing _trainerID, so it returns the field as it
+        // is at that moment.
+        internal int TrainerID
+        {
+            get { return _trainerID; }
+            set { _trainerID = value; }
+        }
+        internal int TrainerID1
+        {
+            get { return _TrainerID; }
+            set { _TrainerID = value; }
+        }
+        internal string courseID
+        {
+            get { return _courseid; }
+            set { _courseid = value; }
+        }
+        // The screen sets these two under the underscore names; updateinstallamt and
+        // insertinstallamt read the names without one.
+        internal string _updateinstall
+        {
+            get { return updateinstall; }
+            set { updateinstall = value; }
+        }
+        internal DateTime _updateddate
+        {
+            get { return updateddate; }
+            set { updateddate = value; }
+        }
+        internal string bankname
+        {
+            get { return _bankname; }
+            set { _bankname = value; }
+        }
+        internal string branch
+        {
+            get { return _branch; }
+            set { _branch = value; }
+        }
+        internal DateTime chequedate
+        {
+            get { return _chequedate; }
+            set { _chequedate = value; }
+        }
+        internal string chequeno
+        {
+            get { return _chequeno; }
+            set { _chequeno = value; }
+        }
+        internal int installmentid { get; set; }
+        internal int installmentno
+        {
+            get { return _installmentno; }
+            set { _installmentno = value; }
+        }
+        // Set by ModifyInstallment before DoSomeOddCoding.
+        internal DateTime instdate
+        {
+            get { return _instdate; }
+            set { _instdate = value; }
+        }
+        internal DateTime paiddate
+        {
+            get { return _paiddate; }
+            set { _paiddate = value; }
+        }
+        // UpdateStudentsDetails reads these names, UpdateStudentsEnquiryDetails the underscore
+        // ones; both stand for the same columns.
+        internal string reference1
+        {
+            get { return _reference1; }
+            set { _reference1 = value; }
+        }
+        internal string artficialshipdetail
+        {
+            get { return _artficialshipdetail; }
+            set { _artficialshipdetail = value; }
+        }
+        internal string datetimeexamdue
+        {
+            get { return _datetimeexamdue; }
+            set { _datetimeexamdue = value; }
+        }
+
+        /// <summary>
         /// Coursewise search. _gender acts as a mode switch here. False lists registered students
         /// (RegistrationStatus True); true lists unregistered enquiries (RegistrationStatus False).
         /// </summary>
@@ -318,6 +639,66 @@ namespace CIMS
                 }
                 da.Fill(ds);
                 
+            }
+            catch (Exception e)
+            {
+                error = e.Message;
+            }
+            finally
+            {
+                con.Close();
+            }
+            err = error;
+            return ds;
+        }
+
+        /// <summary>
+        /// The registered students (RegistrationStatus True), one row each: RegStudentID, FullName
+        /// as "Name (RegStudentID)" and the number of the student's instalment headers (0 when no
+        /// plan exists), which the screen reads as "installments created". The space before "("
+        /// matters: the receipt takes the name as the text before " (". The screen sets
+        /// _fname to "Registered" before every call; no other list is known, so registered
+        /// students are listed whatever it holds. Never null: on error the DataSet is empty.
+        /// </summary>
+        internal DataSet SelectAllStudents(out string err)
+        {
+            try
+            {
+                ds = new DataSet();
+                // The LEFT JOIN keeps students without a header; Count of the header ids gives 0
+                // for them. The alias FullName needs the table prefix on the column it is built
+                // from.
+                da = new System.Data.OleDb.OleDbDataAdapter("SELECT TSED.RegStudentID, TSED.FullName + ' (' + TSED.RegStudentID + ')' AS FullName, Count(TIH.InstalmentID) AS total FROM TBLStudentEnquiryDetails AS TSED LEFT JOIN TBLInstallmentHeader AS TIH ON TSED.RegStudentID = TIH.RegStudentID WHERE TSED.RegistrationStatus=? GROUP BY TSED.RegStudentID, TSED.FullName", con);
+                da.SelectCommand.Parameters.AddWithValue("@RegistrationStatus", true);
+                da.Fill(ds, "Students");
+            }
+            catch (Exception e)
+            {
+                error = e.Message;
+            }
+            finally
+            {
+                con.Close();
+            }
+            err = error;
+            return ds;
+        }
+
+        /// <summary>
+        /// The subjects the student in _registrationid is registered for, as SubjectID and
+        /// SubjectName, from TBLStudentRegistrationSubject. It does not depend on an instalment
+        /// plan, so a student without one gets the list too. The join on SubjectID is the one the
+        /// fee sums use, so the listed subjects are the ones summed. Never null: on error the
+        /// DataSet is empty.
+        /// </summary>
+        internal DataSet SelectCoursedetails(out string err)
+        {
+            try
+            {
+                ds = new DataSet();
+                da = new System.Data.OleDb.OleDbDataAdapter("SELECT TCS.SubjectID, TCS.SubjectName FROM TBLStudentRegistrationSubject AS TSRS INNER JOIN TBLCourseSubject AS TCS ON TSRS.SubjectID = TCS.SubjectID WHERE TSRS.RegStudentID=?", con);
+                da.SelectCommand.Parameters.AddWithValue("@RegStudentID", _registrationid ?? string.Empty);
+                da.Fill(ds, "Subjects");
             }
             catch (Exception e)
             {

@@ -1,0 +1,292 @@
+-- CIMS database for SQLite (stands in for the Access CIMS.mdb): every table and column the code's SQL names,
+-- plus the single settings rows the code only reads or updates. Load with: sqlite3 CIMS.mdb < CIMS.sql
+
+CREATE TABLE TBLCompanyDetails (
+    ID INTEGER PRIMARY KEY,
+    CompanyName TEXT COLLATE NOCASE,
+    RegistrationNo TEXT COLLATE NOCASE,
+    Address TEXT COLLATE NOCASE,
+    MbNo1 TEXT COLLATE NOCASE,
+    MbNo2 TEXT COLLATE NOCASE,
+    PhNo1 TEXT COLLATE NOCASE,
+    PhNo2 TEXT COLLATE NOCASE,
+    City TEXT COLLATE NOCASE,
+    State TEXT COLLATE NOCASE,
+    MailId TEXT COLLATE NOCASE,
+    WebSite TEXT COLLATE NOCASE,
+    logo BLOB
+);
+
+CREATE TABLE TBLCourse (
+    CourseID TEXT COLLATE NOCASE PRIMARY KEY,
+    CourseName TEXT COLLATE NOCASE
+);
+
+CREATE TABLE TBLCourseSubject (
+    CourseID TEXT COLLATE NOCASE,
+    SubjectID INTEGER PRIMARY KEY AUTOINCREMENT,
+    SubjectName TEXT COLLATE NOCASE,
+    SubjectFees REAL DEFAULT 0,
+    Duration TEXT COLLATE NOCASE
+);
+
+CREATE TABLE TBLInstallmentHeader (
+    InstalmentID INTEGER PRIMARY KEY AUTOINCREMENT,
+    EnquiryID INTEGER DEFAULT 0,
+    RegStudentID TEXT COLLATE NOCASE,
+    PaymentFor TEXT COLLATE NOCASE,
+    SubjectID INTEGER DEFAULT 0,
+    Insatallments INTEGER DEFAULT 0,
+    InstallmentType TEXT COLLATE NOCASE
+);
+
+CREATE TABLE TBLInstallmentDetails (
+    InstalmentID INTEGER DEFAULT 0,
+    InstallmentNo INTEGER DEFAULT 0,
+    InstallmentAmt REAL DEFAULT 0,
+    InstallmentDate DATETIME,
+    PaidAmount REAL DEFAULT 0,
+    PaidDate DATETIME,
+    chequeno TEXT COLLATE NOCASE,
+    bankname TEXT COLLATE NOCASE,
+    branch TEXT COLLATE NOCASE,
+    chequedate DATETIME
+);
+
+CREATE TABLE TBLInstallmentBankDetails (
+    InstalmentID INTEGER DEFAULT 0,
+    InstallmentNo INTEGER DEFAULT 0,
+    BankName TEXT COLLATE NOCASE,
+    BranchName TEXT COLLATE NOCASE,
+    ChequeNumber TEXT COLLATE NOCASE
+);
+
+CREATE TABLE TBLOtherFeesMaster (
+    OtherFeesID INTEGER PRIMARY KEY AUTOINCREMENT,
+    FeesType TEXT COLLATE NOCASE,
+    Amount REAL DEFAULT 0
+);
+
+CREATE TABLE TBLOtherFeesPayment (
+    EnquiryID INTEGER DEFAULT 0,
+    RegStudentID TEXT COLLATE NOCASE,
+    OtherFees REAL DEFAULT 0
+);
+
+CREATE TABLE TBLPaymentDetails (
+    RegStudentID TEXT COLLATE NOCASE,
+    InstalmentID INTEGER DEFAULT 0,
+    BankName TEXT COLLATE NOCASE,
+    BranchName TEXT COLLATE NOCASE,
+    ChequeNumber TEXT COLLATE NOCASE,
+    DiscountIn TEXT COLLATE NOCASE,
+    Discount INTEGER DEFAULT 0,
+    DiscountAmount REAL DEFAULT 0,
+    PaidAmount REAL DEFAULT 0,
+    TottalAmount REAL DEFAULT 0,
+    InstalmentType TEXT COLLATE NOCASE
+);
+
+CREATE TABLE TBLRefundDetails (
+    RefundID INTEGER PRIMARY KEY AUTOINCREMENT,
+    RegStudentID TEXT COLLATE NOCASE,
+    RefundAmount REAL DEFAULT 0,
+    RefundDate DATETIME
+);
+
+CREATE TABLE TBLStudentEnquiryDetails (
+    EnquiryID INTEGER PRIMARY KEY AUTOINCREMENT,
+    RegStudentID TEXT COLLATE NOCASE,
+    FullName TEXT COLLATE NOCASE,
+    FirstName TEXT COLLATE NOCASE,
+    MiddleName TEXT COLLATE NOCASE,
+    LastName TEXT COLLATE NOCASE,
+    Address TEXT COLLATE NOCASE,
+    City TEXT COLLATE NOCASE,
+    State TEXT COLLATE NOCASE,
+    Gender BOOLEAN DEFAULT 0,
+    DateOfBirth DATETIME,
+    EnquiryDate DATETIME,
+    PersonalMobileNo TEXT COLLATE NOCASE,
+    PhoneNo TEXT COLLATE NOCASE,
+    MothersMobileNo TEXT COLLATE NOCASE,
+    FathersMobileNo TEXT COLLATE NOCASE,
+    EmailID TEXT COLLATE NOCASE,
+    Reference TEXT COLLATE NOCASE,
+    Reference1 TEXT COLLATE NOCASE,
+    SchoolName TEXT COLLATE NOCASE,
+    ClassYear TEXT COLLATE NOCASE,
+    Stream TEXT COLLATE NOCASE,
+    RegistrationStatus BOOLEAN DEFAULT 0,
+    Photograph BLOB,
+    formno TEXT COLLATE NOCASE,
+    enrollmentno TEXT COLLATE NOCASE,
+    MotherName TEXT COLLATE NOCASE,
+    FatherName TEXT COLLATE NOCASE,
+    Artificalshipdetail TEXT COLLATE NOCASE,
+    EnquirybyID INTEGER DEFAULT 0,
+    ExamDue TEXT COLLATE NOCASE,
+    TrainerID INTEGER DEFAULT 0
+);
+
+CREATE TABLE TBLStudentOtherFees (
+    EnquiryID INTEGER DEFAULT 0,
+    RegStudentID TEXT COLLATE NOCASE,
+    OtherFeesID INTEGER DEFAULT 0
+);
+
+CREATE TABLE TBLStudentRegistrationCourse (
+    EnquiryID INTEGER DEFAULT 0,
+    RegStudentID TEXT COLLATE NOCASE,
+    CourseID TEXT COLLATE NOCASE
+);
+
+CREATE TABLE TBLStudentRegistrationSubject (
+    EnquiryID INTEGER DEFAULT 0,
+    RegStudentID TEXT COLLATE NOCASE,
+    CourseID TEXT COLLATE NOCASE,
+    SubjectID INTEGER DEFAULT 0,
+    BatchAlloted BOOLEAN DEFAULT 0
+);
+
+CREATE TABLE TBLStudentEnquiryCourse (
+    EnquiryID INTEGER DEFAULT 0,
+    CourseID TEXT COLLATE NOCASE
+);
+
+CREATE TABLE TBLStudentEnquirySubject (
+    EnquiryID INTEGER DEFAULT 0,
+    CourseID TEXT COLLATE NOCASE,
+    SubjectID INTEGER DEFAULT 0
+);
+
+CREATE TABLE TBLTaxSetting (
+    Tax REAL DEFAULT 0,
+    FinancialYearFrom TEXT COLLATE NOCASE,
+    FinancialYearTo TEXT COLLATE NOCASE
+);
+
+CREATE TABLE tbl_mailsettings (
+    ID INTEGER PRIMARY KEY,
+    smtp TEXT COLLATE NOCASE,
+    userid TEXT COLLATE NOCASE,
+    password1 TEXT COLLATE NOCASE,
+    port INTEGER DEFAULT 0
+);
+
+CREATE TABLE tbl_smsconfig (
+    ID INTEGER PRIMARY KEY,
+    url TEXT COLLATE NOCASE,
+    username TEXT COLLATE NOCASE,
+    [password] TEXT COLLATE NOCASE,
+    senderid TEXT COLLATE NOCASE
+);
+
+CREATE TABLE TBLTrainerRegistrationDetails (
+    TrainerID INTEGER PRIMARY KEY AUTOINCREMENT,
+    FullName TEXT COLLATE NOCASE,
+    MobileNo TEXT COLLATE NOCASE,
+    EmailID TEXT COLLATE NOCASE,
+    DateOfBirth DATETIME
+);
+
+CREATE TABLE TBLBatchAllotment (
+    BatchID INTEGER PRIMARY KEY AUTOINCREMENT,
+    TrainerID INTEGER DEFAULT 0,
+    CourseID TEXT COLLATE NOCASE,
+    SubjectID INTEGER DEFAULT 0,
+    BatchName TEXT COLLATE NOCASE,
+    BeginTime TEXT COLLATE NOCASE,
+    EndTime TEXT COLLATE NOCASE,
+    StartDate DATETIME,
+    EndDate DATETIME
+);
+
+CREATE TABLE TBLBatchStudents (
+    BatchID INTEGER DEFAULT 0,
+    RegStudentID TEXT COLLATE NOCASE
+);
+
+CREATE TABLE TBLStudentAttaindance (
+    BatchID INTEGER DEFAULT 0,
+    RegStudentID TEXT COLLATE NOCASE,
+    AttendanceDate DATETIME,
+    Status BOOLEAN DEFAULT 0
+);
+
+CREATE TABLE TBLStudentTasteMaster (
+    TasteID INTEGER PRIMARY KEY AUTOINCREMENT,
+    TasteName TEXT COLLATE NOCASE,
+    BatchID INTEGER DEFAULT 0,
+    CourseID TEXT COLLATE NOCASE,
+    SubjectID INTEGER DEFAULT 0,
+    Marks INTEGER DEFAULT 0
+);
+
+CREATE TABLE TBLTasteResults (
+    TasteID INTEGER DEFAULT 0,
+    RegStudentID TEXT COLLATE NOCASE,
+    MarksObtained INTEGER DEFAULT 0,
+    TasteDate DATETIME
+);
+
+CREATE TABLE TBLExpenseMaster (
+    ExpenseID INTEGER PRIMARY KEY AUTOINCREMENT,
+    ExpenseType TEXT COLLATE NOCASE
+);
+
+CREATE TABLE TBLExpenseDetails (
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
+    ExpenseTypeID INTEGER DEFAULT 0,
+    Amount REAL DEFAULT 0,
+    DateOfEntry DATETIME
+);
+
+CREATE TABLE TBLFollowUpRemarks (
+    RemarkID INTEGER PRIMARY KEY AUTOINCREMENT,
+    Remarks TEXT COLLATE NOCASE,
+    Status TEXT COLLATE NOCASE
+);
+
+CREATE TABLE TBLStudentsRemarks (
+    EnquiryID INTEGER DEFAULT 0,
+    RemarkID INTEGER DEFAULT 0,
+    FollowUpDate DATETIME,
+    Intrested TEXT COLLATE NOCASE,
+    Comments TEXT COLLATE NOCASE
+);
+
+CREATE TABLE TBLIssueItemMaster (
+    ItemID INTEGER PRIMARY KEY AUTOINCREMENT,
+    ItemName TEXT COLLATE NOCASE,
+    ItemDetails TEXT COLLATE NOCASE
+);
+
+CREATE TABLE TBLStudentIssueDetails (
+    RegStudentID TEXT COLLATE NOCASE,
+    ItemID INTEGER DEFAULT 0,
+    IssueDate DATETIME,
+    Remarks TEXT COLLATE NOCASE
+);
+
+CREATE TABLE TBLSMSTemplates (
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
+    title TEXT COLLATE NOCASE,
+    message TEXT COLLATE NOCASE
+);
+
+CREATE TABLE TBLLogin (
+    UserID INTEGER PRIMARY KEY AUTOINCREMENT,
+    UserName TEXT COLLATE NOCASE,
+    UserPassword TEXT COLLATE NOCASE
+);
+
+CREATE TABLE TBLProjectForms (
+    FormID INTEGER PRIMARY KEY AUTOINCREMENT,
+    FormName TEXT COLLATE NOCASE
+);
+
+INSERT INTO TBLTaxSetting (Tax) VALUES (0);
+INSERT INTO TBLCompanyDetails (ID) VALUES (1);
+INSERT INTO tbl_smsconfig (ID) VALUES (1);
+INSERT INTO tbl_mailsettings (ID) VALUES (1);
