@@ -128,14 +128,14 @@ namespace CIMS
                                 if (RDBNo.Checked == true) obj.SubjectID = Convert.ToInt32(getcheckedsubject()); else obj.SubjectID = 0;
                                 obj.RegistrationID = cbstudentname.SelectedValue.ToString();
                                 obj.TrainerID = Convert.ToInt32(dr1s.Cells["InstNo"].Value);
-                                obj.InstalAmount = Convert.ToSingle(dr1s.Cells[1].Value);
-                                obj.DateOfJoin = Convert.ToDateTime(dr1s.Cells[2].Value);
-                                obj.InstalmentPay = Convert.ToSingle(dr1s.Cells[3].Value);
+                                obj.InstalAmount = Convert.ToSingle(dr1s.Cells[2].Value);
+                                obj.DateOfJoin = Convert.ToDateTime(dr1s.Cells[3].Value);
+                                obj.InstalmentPay = Convert.ToSingle(dr1s.Cells[4].Value);
                                 // The paid date is assigned only when the cell holds text.
                                 // Otherwise obj.Date keeps its value from the previous row.
-                                if (dr1s.Cells[4].Value != null)
-                                    if (dr1s.Cells[4].Value.ToString() != "")
-                                        obj.Date = Convert.ToDateTime(dr1s.Cells[4].Value);
+                                if (dr1s.Cells[5].Value != null)
+                                    if (dr1s.Cells[5].Value.ToString() != "")
+                                        obj.Date = Convert.ToDateTime(dr1s.Cells[5].Value);
                                 // The loop stops at the first row that fails. Rows inserted before
                                 // the failure are not undone here.
                                 execute = obj.InsertInstallmentDetails(out error);
@@ -212,7 +212,7 @@ namespace CIMS
                 foreach (DataGridViewRow dr1 in GRDInstallment.Rows)
                 {
                     // Each data row holds five columns: instalment number, amount, due date, paid
-                    // amount, and paid date. The paid date slot stays null when cell 4 is blank.
+                    // amount, and paid date. The paid date slot stays null when cell 5 is blank.
                     p = 0;
                     if (dr1.Cells["PaidAmount"].Value.ToString() == "" || Convert.ToInt32(dr1.Cells["PaidAmount"].Value) == 0)
                     {
@@ -230,7 +230,7 @@ namespace CIMS
                         p++;
                         data[i, p] = dr1.Cells["PaidAmount"].Value.ToString();
                         p++;
-                        if (dr1.Cells[4].Value.ToString() != "") data[i, p] = dr1.Cells["PaidDate"].Value.ToString();
+                        if (dr1.Cells[5].Value.ToString() != "") data[i, p] = dr1.Cells["PaidDate"].Value.ToString();
                         i++;
                     }
                 }

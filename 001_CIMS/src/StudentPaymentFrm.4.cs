@@ -561,16 +561,15 @@ namespace CIMS
         private void GRDInstallment_CellParsing_1(object sender, DataGridViewCellParsingEventArgs e)
         {
             DateTime paidate;
-            if (e.ColumnIndex == 4)
+            if (e.ColumnIndex == 5)
             {
                 bool isDate = DateTime.TryParseExact(e.Value.ToString(), "d", null, System.Globalization.DateTimeStyles.None, out paidate);
 
-                // The "d" pattern follows the current culture's short date, yet the value is then
-                // parsed with a fixed "dd/MM/yyyy". Both must accept the same text, or ParseExact
-                // throws.
+                // The "d" pattern follows the current culture's short date, and the date it
+                // parsed is the value stored.
                 if (DateTime.TryParseExact(e.Value.ToString(), "d", null, System.Globalization.DateTimeStyles.None, out paidate) == true)
                 {
-                    e.Value = DateTime.ParseExact(e.Value.ToString(), "dd/MM/yyyy", null);
+                    e.Value = paidate;
                     e.ParsingApplied = true;
                 }
                 else
@@ -584,7 +583,7 @@ namespace CIMS
 
             DataGridView dgvObj = (DataGridView)sender;
 
-            if (dgvObj.CurrentCell.ColumnIndex == 3)
+            if (dgvObj.CurrentCell.ColumnIndex == 4)
             {
                 if (e.Control is TextBox)
                 {
@@ -599,9 +598,9 @@ namespace CIMS
             // Refresh runs before validation so the grid shows its current values while a message
             // box may be open.
             GRDInstallment.Refresh();
-            if (e.ColumnIndex == 4)
+            if (e.ColumnIndex == 5)
             {
-                // Column 4 takes dates as month/day/year with a year from 1900 to 9999. February
+                // Column 5 takes dates as month/day/year with a year from 1900 to 9999. February
                 // 29 is accepted only in leap years, including centuries divisible by 400. An
                 // empty cell is let through below.
                 if (System.Text.RegularExpressions.Regex.IsMatch((string)e.FormattedValue, @"^(((0?[1-9]|1[012])/(0?[1-9]|1\d|2[0-8])|(0?[13456789]|1[012])/(29|30)|(0?[13578]|1[02])/31)/(19|[2-9]\d)\d{2}|0?2/29/((19|[2-9]\d)(0[48]|[2468][048]|[13579][26])|(([2468][048]|[3579][26])00)))$", System.Text.RegularExpressions.RegexOptions.CultureInvariant))

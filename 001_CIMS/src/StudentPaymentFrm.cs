@@ -26,6 +26,16 @@ namespace CIMS
 
         public string regstudid = "";
         bool _myTextBoxChanging = false;
+        public DateTime? startdate;
+        CConnectionClass cls1;
+        OleDbConnection con;
+        OleDbCommand cmd;
+        BindControls bind;
+        DataSet ds, ds1, dsInstalment;
+        string error, mode, deter;
+        bool execute;
+        int IDD, j, k, pos;
+        float otherfees, subjectfee, PaidAmnt, balanceamt;
 
         public StudentPaymentFrm()
         {
