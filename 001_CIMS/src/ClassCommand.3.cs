@@ -592,9 +592,6 @@ namespace CIMS
                 da = new OleDbDataAdapter("Select EnquiryID From TBLStudentEnquiryDetails where RegStudentID=?", con);
                 AddTextParameter(da.SelectCommand, _registrationid);
                 da.Fill(ds, "EnquiryID");
-                // This throws if the registration ID has no enquiry row, because Rows[0] does not
-                // exist. Only OleDbException is caught here, so that error reaches the caller.
-                _subjectid = Convert.ToInt32(ds.Tables[0].Rows[0][0]);
                 da = new OleDbDataAdapter("Select  PaymentFor,InstallmentType from   TBLInstallmentHeader where RegStudentID=?", con);
                 AddTextParameter(da.SelectCommand, _registrationid);
                 da.Fill(ds, "PaymentFor");

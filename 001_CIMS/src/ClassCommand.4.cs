@@ -183,12 +183,13 @@ namespace CIMS
         /// from _trainerID, the amount due from _instalamt, the amount paid from _instpay and the
         /// pay date from _dateofjion. _lname, _mname and _fname carry the bank name, branch and
         /// cheque number. On success, Trans.Commit runs; on OleDbException the whole set of updates
-        /// and inserts is rolled back. modee returns whatever mode holds, and is set to "LastInstl"
-        /// only when a carry is needed but no next instalment row exists.
+        /// and inserts is rolled back. modee is "LastInstl" only when a carry is needed but no next
+        /// instalment row exists, and null otherwise.
         /// </summary>
         internal bool PayInstallment(out string err,out string modee)
         {
             bool success = false;
+            mode = null;
             float paidamt;
             int instlmntID;
             int result;

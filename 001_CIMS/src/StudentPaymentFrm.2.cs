@@ -89,9 +89,9 @@ namespace CIMS
                         ds = new DataSet();
                         ds = obj.SelectSumOFStudentFees(out error);
                         if (ds.Tables["Other"].Rows[0]["DiscountIn"].ToString() == "Percent")
-                            CbDiscount.SelectedIndex = 1; /// Discount in Buttons
+                            CbDiscount.SelectedIndex = 0; /// Discount in Buttons
                         else
-                            CbDiscount.SelectedIndex = 2;
+                            CbDiscount.SelectedIndex = 1;
                         this.tbsubjectfee.Text = ds.Tables["SubjectFees"].Rows[0][0].ToString();
                         this.tblastsubfee.Text = ds.Tables["SubjectFees"].Rows[0][0].ToString();
                         if (ds.Tables["OtherFees"].Rows.Count > 0)

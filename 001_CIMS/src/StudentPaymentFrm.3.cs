@@ -371,7 +371,7 @@ namespace CIMS
                 receipt.lblinwords.Text = GRDSearch["COLPaidAmt", e.RowIndex].Value.ToString() + "/-Only"; ;
                 Data = GRDSearch["COLPaidAmt", e.RowIndex].Value.ToString();
                 receipt.lbldate.Text = GRDSearch["COLPatDate", e.RowIndex].Value.ToString();
-                receipt.lblname.Text = cbstudentname.Text;
+                receipt.lblname.Text = GRDSearch["FullName", e.RowIndex].Value.ToString();
                 // retWord takes a whole number, so the paid amount text must be an integer. Text
                 // such as "1500.50" makes Convert.ToInt64 throw.
                 long devs = Convert.ToInt64(Data);

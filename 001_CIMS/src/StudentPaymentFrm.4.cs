@@ -217,7 +217,7 @@ namespace CIMS
             // getcheckedsubject.
             if (e.NewValue == CheckState.Checked)
             {
-                foreach (int indexChecked in listBoxsubjects.CheckedIndices)
+                foreach (int indexChecked in new System.Collections.ArrayList(listBoxsubjects.CheckedIndices))
                 {
                     listBoxsubjects.SetItemChecked(indexChecked, false);
 
@@ -327,14 +327,14 @@ namespace CIMS
             if (!IsEmpty(ds))
             {
                 GRDInstallment.ReadOnly = false;
-                // Discount type maps to combo index 1 for "Percent" and 2 for any other value;
-                // index 0 means there is no saved discount.
+                // Discount type maps to combo index 0 ("In Percent") for "Percent" and 1 ("In
+                // Rupees") for any other value.
                 if (ds.Tables["Other"].Rows.Count > 0)
                 {
                     if (ds.Tables["Other"].Rows[0]["DiscountIn"].ToString() == "Percent")
-                        this.CbDiscount.SelectedIndex = 1;
+                        this.CbDiscount.SelectedIndex = 0;
                     else
-                        this.CbDiscount.SelectedIndex = 2;
+                        this.CbDiscount.SelectedIndex = 1;
                     this.tbdiscount.Text = ds.Tables["Other"].Rows[0]["Discount"].ToString();
                     this.tblastdiscount.Text = ds.Tables["Other"].Rows[0]["DiscountAmount"].ToString();
                     this.balanceamt = Convert.ToSingle(ds.Tables["Other"].Rows[0]["TottalAmount"]);
@@ -393,7 +393,7 @@ namespace CIMS
                     // straight away.
                     if (e.ColumnIndex == 7)
                     {
-                        if (GRDInstallment.Rows[e.RowIndex].Cells[1].ReadOnly == false)
+                        if (GRDInstallment.Rows[e.RowIndex].Cells["PaidAmount"].ReadOnly == false)
                         {
                             // Convert.ToInt32 is evaluated first, so a paid amount that is empty
                             // or has decimals throws before the empty-string test is reached.
@@ -537,7 +537,7 @@ namespace CIMS
                             // payments leave viv.chequedate unset.
                             if (!string.IsNullOrEmpty(GRDInstallment["chequedate", e.RowIndex].Value.ToString()))
                                 viv.chequedate = Convert.ToDateTime(GRDInstallment["chequedate", e.RowIndex].Value.ToString()).ToString("dd-MMM-yyyy");
-                            viv.installmentdate = Convert.ToDateTime(GRDInstallment["installmentdate", e.RowIndex].Value.ToString());
+                            viv.installmentdate = Convert.ToDateTime(GRDInstallment["InstallmentDate", e.RowIndex].Value.ToString());
 
 
                             viv.Fullname = name;

@@ -58,7 +58,7 @@ namespace CIMS
                 }
 
                 obj.State = tblastdiscount.Text;
-                if (listBoxsubjects.Tag != null)
+                if (listBoxsubjects.Tag == null)
                 {
                     obj.InstalAmount = Convert.ToSingle(tbotherfeetotal.Text);
                     int j = 0;
@@ -91,6 +91,7 @@ namespace CIMS
                 {
 
                     obj.ExpYr = 1;
+                    obj.TrainerID = 1;
                     obj.ExpMn = IDD;
                     if (RDBNo.Checked == true)
                         obj.SubjectID = Convert.ToInt32(getcheckedsubject());

@@ -268,14 +268,11 @@ namespace CIMS
                                                 row["PaidAmount"] = "0";
                                                 GRDInstallment.Rows.Add(new object[] { row });
                                                 int i = GRDInstallment.Rows.Count;
-                                                // The cells are addressed by indx - 1. Because the
-                                                // grid is cleared before the loop, this matches the
-                                                // new rows only when indx started at 0.
-                                                GRDInstallment["InstNo", indx - 1].Value = indx;
-                                                GRDInstallment["InstallmentAmt", indx - 1].Value = paidamt;
-                                                GRDInstallment["InstallmentDate", indx - 1].Value = dt.ToString("d");
-                                                GRDInstallment["PaidDate", indx - 1].Value = "";
-                                                GRDInstallment["PaidAmount", indx - 1].Value = 0;
+                                                GRDInstallment["InstNo", s - 1].Value = indx;
+                                                GRDInstallment["InstallmentAmt", s - 1].Value = paidamt;
+                                                GRDInstallment["InstallmentDate", s - 1].Value = dt.ToString("d");
+                                                GRDInstallment["PaidDate", s - 1].Value = "";
+                                                GRDInstallment["PaidAmount", s - 1].Value = 0;
                                             }
                                         }
 
