@@ -217,7 +217,8 @@ namespace CIMS
             get { return _registrationid; }
             set { _registrationid = value; }
         }
-        // The discount amount. InsertHeader takes DiscountAmount from ExpYr, not from here.
+        // The student's state for UpdateStudentsEnquiryDetails. The payment screen also puts the
+        // discount amount here, but InsertHeader takes DiscountAmount from ExpYr.
         internal string State
         {
             get { return _state; }
