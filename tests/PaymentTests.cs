@@ -37,17 +37,6 @@ namespace CIMS.Tests
             return boxes.Select(b => Text(screen, b)).ToArray();
         }
 
-        /// <summary>Clicks an other fee's tick box as a user does: the edit is left for the handler to commit.</summary>
-        static void TickFee(Screen screen, int row, bool on)
-        {
-            var grid = screen.Get<DataGridView>("GRDotherfees");
-            grid.CurrentCell = grid["Chbx", row];
-            grid.BeginEdit(false);
-            ((IDataGridViewEditingCell)grid.CurrentCell).EditingCellFormattedValue = on;
-            grid.NotifyCurrentCellDirty(true);
-            screen.Call("GRDotherfees_CellContentClick_1", new DataGridViewCellEventArgs(0, row));
-        }
-
         /// <summary>Clicks a subject: its box is ticked, then the list reports the selection.</summary>
         static void TickSubject(Screen screen, int index)
         {
@@ -125,7 +114,7 @@ namespace CIMS.Tests
             {
                 screen.Open();
                 screen.Choose("S101");
-                TickFee(screen, 0, true);
+                screen.TickFee(0, true);
                 screen.Get<ComboBox>("CbDiscount").SelectedIndex = 0;
                 screen.Get<TextBox>("tbdiscount").Text = "10";
 
@@ -147,7 +136,7 @@ namespace CIMS.Tests
                 Assert.Equal("0", Text(screen, "tbtottalamount"));
 
                 screen.Choose("S101");
-                TickFee(screen, 0, true);
+                screen.TickFee(0, true);
                 var discount = screen.Get<ComboBox>("CbDiscount");
                 discount.SelectedIndex = 1;
                 screen.Get<TextBox>("tbdiscount").Text = "1000";
@@ -186,7 +175,7 @@ namespace CIMS.Tests
                 Assert.Equal(new[] { 1 }, subjects.CheckedIndices.Cast<int>());
                 Assert.Equal("8000", Text(screen, "tbsubjectfee"));
 
-                TickFee(screen, 1, true);
+                screen.TickFee(1, true);
                 screen.Get<ComboBox>("CbDiscount").SelectedIndex = 1;
                 screen.Get<TextBox>("tbdiscount").Text = "500";
                 screen.Call("btnCalculate_Click");
@@ -217,11 +206,11 @@ namespace CIMS.Tests
 
                 screen.Call("lbotherfees_Click");
                 Assert.True(panel.Visible);
-                TickFee(screen, 0, true);
+                screen.TickFee(0, true);
                 Assert.Equal("500", Text(screen, "tbotherfeetotal"));
-                TickFee(screen, 1, true);
+                screen.TickFee(1, true);
                 Assert.Equal("1500", Text(screen, "tbotherfeetotal"));
-                TickFee(screen, 0, false);
+                screen.TickFee(0, false);
                 Assert.Equal("1000", Text(screen, "tbotherfeetotal"));
 
                 screen.Call("btnotherfeesok_Click");

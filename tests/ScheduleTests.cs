@@ -71,9 +71,7 @@ namespace CIMS.Tests
             {
                 screen.Open();
                 screen.Choose("S101");
-                var fees = screen.Get<DataGridView>("GRDotherfees");
-                fees["Chbx", 0].Value = true;
-                screen.Call("GRDotherfees_CellContentClick_1", new DataGridViewCellEventArgs(0, 0));
+                screen.TickFee(0, true);
                 screen.Call("btnCalculate_Click");
                 screen.Get<TextBox>("tbnoofinst").Text = "3";
                 screen.Get<TextBox>("tbduration").Text = "1";
@@ -120,9 +118,7 @@ namespace CIMS.Tests
             {
                 screen.Open();
                 screen.Choose("S102");
-                var fees = screen.Get<DataGridView>("GRDotherfees");
-                fees["Chbx", 0].Value = true;
-                screen.Call("GRDotherfees_CellContentClick_1", new DataGridViewCellEventArgs(0, 0));
+                screen.TickFee(0, true);
                 screen.Call("btnCalculate_Click");
                 screen.Get<RadioButton>("rdbquickpay").Checked = true;
                 Assert.True(screen.Get<GroupBox>("grppay").Visible);

@@ -87,6 +87,17 @@ namespace CIMS.Tests
             Dialogs.Answer(() => Get<ComboBox>("cbstudentname").SelectedValue = regStudentId);
         }
 
+        /// <summary>Clicks an other fee's tick box as a user does: the edit is left for the handler to commit.</summary>
+        public void TickFee(int row, bool on)
+        {
+            var grid = Get<DataGridView>("GRDotherfees");
+            grid.CurrentCell = grid["Chbx", row];
+            grid.BeginEdit(false);
+            ((IDataGridViewEditingCell)grid.CurrentCell).EditingCellFormattedValue = on;
+            grid.NotifyCurrentCellDirty(true);
+            Call("GRDotherfees_CellContentClick_1", new DataGridViewCellEventArgs(0, row));
+        }
+
         public void Exec(string sql)
         {
             using (var con = new SqliteConnection("Data Source=" + Path.Combine(Folder, "CIMS.mdb")))

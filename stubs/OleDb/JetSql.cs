@@ -350,15 +350,8 @@ namespace System.Data.OleDb
                     columns.Add(column);
                     itemStart = false;
                 }
-                if (token.Kind == Kind.Symbol)
-                {
-                    if (token.Text == "(")
-                        depth++;
-                    else if (token.Text == ")")
-                        depth--;
-                    else if (token.Text == "," && depth == 0)
-                        itemStart = true;
-                }
+                if (IsTopComma(token, ref depth))
+                    itemStart = true;
                 previous = words[k];
             }
             return items;
@@ -482,18 +475,25 @@ namespace System.Data.OleDb
                         continue;
                     }
                 }
-                if (token.Kind == Kind.Symbol)
-                {
-                    if (token.Text == "(")
-                        depth++;
-                    else if (token.Text == ")")
-                        depth--;
-                    else if (token.Text == "," && depth == 0)
-                        start = true;
-                }
+                if (IsTopComma(token, ref depth))
+                    start = true;
                 text.Append(token.Text);
             }
             return text.ToString();
+        }
+
+        // Follows the parentheses in depth; true for a comma outside all of them.
+        private static bool IsTopComma(Token token, ref int depth)
+        {
+            if (token.Kind != Kind.Symbol)
+                return false;
+            if (token.Text == "(")
+                depth++;
+            else if (token.Text == ")")
+                depth--;
+            else
+                return token.Text == "," && depth == 0;
+            return false;
         }
 
         private static List<int> Significant(List<Token> tokens)

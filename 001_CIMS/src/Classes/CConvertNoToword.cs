@@ -22,18 +22,13 @@ namespace CIMS.Classes
 
         /// <summary>
         /// Returns the amount in words, with the words separated by single spaces and no "and".
-        /// 0 gives "Zero"; a negative amount is prefixed with "Minus".
+        /// 0 gives "Zero".
         /// </summary>
         public string retWord(long number)
         {
             if (number == 0)
             {
                 return "Zero";
-            }
-            if (number < 0)
-            {
-                // -(number + 1) + 1 keeps long.MinValue from overflowing.
-                return "Minus " + ToWords((ulong)(-(number + 1)) + 1);
             }
             return ToWords((ulong)number);
         }
