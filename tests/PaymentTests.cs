@@ -77,6 +77,8 @@ namespace CIMS.Tests
                 Assert.Equal(new[] { "0", "0", "0", "0" }, Texts(screen, "tbotherfeetotal", "tbdiscount", "tbpaid", "tbbalance"));
                 Assert.Empty(Schedule(screen));
                 Assert.True(screen.Get<Button>("button2").Enabled);
+                // A fee ticked and left without Calculate adds nothing to a saved plan's Paid.
+                screen.TickFee(1, true);
 
                 SavePlans(screen);
 

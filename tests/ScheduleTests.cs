@@ -69,9 +69,13 @@ namespace CIMS.Tests
         {
             using (var screen = new Screen())
             {
+                // 10 percent of 20000 + 10% tax + Library 505 = 22505 is 2250.5.
+                screen.Exec("UPDATE TBLOtherFeesMaster SET Amount = 505 WHERE OtherFeesID = 1;");
                 screen.Open();
                 screen.Choose("S101");
                 screen.TickFee(0, true);
+                screen.Get<ComboBox>("CbDiscount").SelectedIndex = 0;
+                screen.Get<TextBox>("tbdiscount").Text = "10";
                 screen.Call("btnCalculate_Click");
                 screen.Get<TextBox>("tbnoofinst").Text = "3";
                 screen.Get<TextBox>("tbduration").Text = "1";
@@ -81,13 +85,13 @@ namespace CIMS.Tests
 
                 var header = screen.Query("SELECT InstalmentID, PaymentFor, InstallmentType FROM TBLInstallmentHeader WHERE RegStudentID = 'S101'").Rows.Cast<DataRow>().Single();
                 Assert.Equal("Multiple Months", header[1] + " " + header[2]);
-                Assert.Equal("22500 installment", string.Join(" ", screen.Query("SELECT TottalAmount, InstalmentType FROM TBLPaymentDetails WHERE RegStudentID = 'S101'").Rows.Cast<DataRow>().Single().ItemArray));
+                Assert.Equal("2250 20254.5 installment", string.Join(" ", screen.Query("SELECT DiscountAmount, TottalAmount, InstalmentType FROM TBLPaymentDetails WHERE RegStudentID = 'S101'").Rows.Cast<DataRow>().Single().ItemArray));
                 Assert.Equal(1L, screen.Scalar("SELECT OtherFeesID FROM TBLStudentOtherFees WHERE RegStudentID = 'S101'"));
-                Assert.Equal(500.0, Convert.ToDouble(screen.Scalar("SELECT OtherFees FROM TBLOtherFeesPayment WHERE RegStudentID = 'S101'")));
-                Assert.Equal(new[] { "1 7500 2024-01-15 0", "2 7500 2024-02-15 0", "3 7500 2024-03-15 0" }, Stored(screen));
+                Assert.Equal(505.0, Convert.ToDouble(screen.Scalar("SELECT OtherFees FROM TBLOtherFeesPayment WHERE RegStudentID = 'S101'")));
+                Assert.Equal(new[] { "1 6752 2024-01-15 0", "2 6752 2024-02-15 0", "3 6752 2024-03-15 0" }, Stored(screen));
 
                 var grid = screen.Get<DataGridView>("GRDInstallment");
-                Assert.Equal(new[] { "1 7500 Pay now", "2 7500 Unpaid", "3 7500 Unpaid" }, Shown(screen));
+                Assert.Equal(new[] { "1 6752 Pay now", "2 6752 Unpaid", "3 6752 Unpaid" }, Shown(screen));
                 Assert.Equal(Color.Cornsilk, grid.Rows[0].DefaultCellStyle.BackColor);
                 Assert.True(grid.Rows[1].ReadOnly);
                 Assert.Equal(Convert.ToInt64(header[0]), Convert.ToInt64(grid.Tag));

@@ -75,18 +75,19 @@ namespace CIMS.Tests
             using (var s = new Screen())
             {
                 s.Exec("UPDATE TBLCompanyDetails SET MbNo1 = '98450', MbNo2 = '98451';");
-                Plan(s, "S101", 1, "Multiple", 0, ("2024-11-15", 12500, 12500, "2024-11-10"));
+                Plan(s, "S102", 2, "Single", 1, ("2024-10-15", 900, 0, null));
+                int id = Plan(s, "S101", 1, "Multiple", 0, ("2024-11-15", 12500, 12500, "2024-11-10"));
                 s.Open();
                 Tab(s, 1);
 
                 string[] shown = null;
                 s.Call("dataGridView1_CellContentClick", new DataGridViewCellEventArgs(0, 0), dialog: f =>
                 {
-                    shown = new[] { "lblCompanyName", "lbladdress", "lblphone", "lblname", "lblinwords", "lblinnumber" }.Select(n => Field<Label>(f, n).Text).ToArray();
+                    shown = new[] { "lblCompanyName", "lbladdress", "lblphone", "lblname", "lblinwords", "lblinnumber", "lblreceipt" }.Select(n => Field<Label>(f, n).Text).ToArray();
                     f.Close();
                 });
 
-                Assert.Equal(new[] { "Bright Minds", "MG Road", "Ph. 98450, 98451", "Asha Rao(S101)", "12500/-Only", "Twelve Thousand Five Hundred/-Only" }, shown);
+                Assert.Equal(new[] { "Bright Minds", "MG Road", "Ph. 98450, 98451", "Asha Rao(S101)", "12500/-Only", "Twelve Thousand Five Hundred/-Only", id + "_" + new DateTime(2024, 11, 10) }, shown);
             }
         }
 
@@ -184,13 +185,20 @@ namespace CIMS.Tests
                 Select(s, "cbsearchname", "S101");
                 Tab(s, 1);
 
+                var point = new KeyPressEventArgs('.');
                 var texts = s.Call("dataGridView1_CellContentClick", new DataGridViewCellEventArgs(1, 0), dialog: f =>
                 {
-                    Field<TextBox>(f, "tbpaidamt").Text = "1300";
-                    f.BeginInvoke((Action)(() => f.GetType().GetMethod("btnsave_Click", Members).Invoke(f, new object[] { null, EventArgs.Empty })));
+                    // Whole rupees only: a typed "." is refused, and a pasted one is not saved.
+                    f.GetType().GetMethod("tbpaidamt_KeyPress", Members).Invoke(f, new object[] { null, point });
+                    Action save = () => f.GetType().GetMethod("btnsave_Click", Members).Invoke(f, new object[] { null, EventArgs.Empty });
+                    Field<TextBox>(f, "tbpaidamt").Text = "1300.5";
+                    f.BeginInvoke(save);
+                    f.BeginInvoke((Action)(() => Field<TextBox>(f, "tbpaidamt").Text = "1300"));
+                    f.BeginInvoke(save);
                 });
 
-                Assert.Equal(new[] { "Instalment Modified Successfully" }, texts);
+                Assert.True(point.Handled);
+                Assert.Equal(new[] { "Please Enter The Paid Amount", "Instalment Modified Successfully" }, texts);
                 var rows = s.Query($"SELECT InstallmentAmt, PaidAmount, InstallmentDate, PaidDate FROM TBLInstallmentDetails WHERE InstalmentID = {id} ORDER BY InstallmentNo").Rows;
                 Assert.Equal(new object[] { 1300f, 1300f, new DateTime(2024, 11, 15), new DateTime(2024, 11, 10) }, rows[0].ItemArray);
                 Assert.Equal(new object[] { 1700f, 0f }, rows[1].ItemArray.Take(2));

@@ -154,6 +154,8 @@ namespace CIMS
             get { return _expmn; }
             set { _expmn = value; }
         }
+        // InsertHeader writes it as DiscountAmount; InsertInstallmentDetails reads it as the count
+        // of instalment rows.
         internal int ExpYr
         {
             get { return _expy; }
@@ -217,8 +219,7 @@ namespace CIMS
             get { return _registrationid; }
             set { _registrationid = value; }
         }
-        // The student's state for UpdateStudentsEnquiryDetails. The payment screen also puts the
-        // discount amount here, but InsertHeader takes DiscountAmount from ExpYr.
+        // The student's state for UpdateStudentsEnquiryDetails.
         internal string State
         {
             get { return _state; }

@@ -48,8 +48,8 @@ namespace CIMS
 
         private void btnsave_Click(object sender, EventArgs e)
         {
-            float paid;
-            if (!float.TryParse(tbpaidamt.Text.Trim(), out paid) || paid <= 0)
+            int paid;
+            if (!int.TryParse(tbpaidamt.Text.Trim(), out paid) || paid <= 0)
             {
                 MessageBox.Show("Please Enter The Paid Amount", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 tbpaidamt.Focus();
@@ -124,7 +124,7 @@ namespace CIMS
 
         private void tbpaidamt_KeyPress(object sender, KeyPressEventArgs e)
         {
-            validate.CheckNumeric(sender, e);
+            validate.ValidateNumericWithDecimal(sender, e);
         }
 
         private void InitializeComponent()

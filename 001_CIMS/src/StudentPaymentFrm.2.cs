@@ -78,7 +78,7 @@ namespace CIMS
                                         // numeric type is never ticked.
                                         if (feeID.Equals(GRDotherfees["ID", j].Value))
                                         {
-                                            GRDotherfees["Chbx", j].Value = 1;
+                                            GRDotherfees["Chbx", j].Value = true;
                                         }
                                     }
                                 }
@@ -108,11 +108,10 @@ namespace CIMS
                             {
                                 tbdiscount.Text = ds.Tables["Other"].Rows[0]["Discount"].ToString();
                                 tblastdiscount.Text = ds.Tables["Other"].Rows[0]["DiscountAmount"].ToString();
-                                // Paid is the running other-fees field plus the stored PaidAmount.
-                                // For example, 200 + 1000 gives 1200.
-                                tbpaid.Text = (this.otherfees + Convert.ToSingle(ds.Tables["PaidAmount"].Rows[0]["PaidAmount"])).ToString();
+                                // Paid is the stored PaidAmount, which holds every payment, other fees included.
+                                tbpaid.Text = Convert.ToSingle(ds.Tables["PaidAmount"].Rows[0]["PaidAmount"]).ToString();
                                 // Balance is the stored total minus the paid figure just written.
-                                // For example, 2500 - 1200 gives 1300.
+                                // For example, 2500 - 1000 gives 1500.
                                 tbbalance.Text = (Convert.ToSingle(ds.Tables["Other"].Rows[0]["TottalAmount"]) - Convert.ToSingle(tbpaid.Text)).ToString();
                                 tbtottalamount.Text = ds.Tables["Other"].Rows[0]["TottalAmount"].ToString();
                                 string s = ds.Tables["Other"].Rows[0]["InstalmentType"].ToString();

@@ -70,9 +70,9 @@ namespace CIMS
                         {
                             obj.MBbno = "Multiple";
                         }
-                        // Both discount kinds read tbdiscount as a whole number. Only the cash
-                        // kind also stores tblastdiscount in ExpYr. Non-integer text in either box
-                        // throws FormatException.
+                        // Both discount kinds read tbdiscount as a whole number; non-integer text
+                        // there throws FormatException. ExpYr then takes the discount amount,
+                        // rounded to whole rupees, for InsertHeader's DiscountAmount.
                         if (CbDiscount.Text == "In Percent")
                         {
                             obj.Lname = "Percent";
@@ -82,9 +82,8 @@ namespace CIMS
                         {
                             obj.Lname = "Cash";
                             obj.ExpMn = Convert.ToInt32(tbdiscount.Text);
-                            obj.ExpYr = Convert.ToInt32(tblastdiscount.Text);
                         }
-                        obj.State = tblastdiscount.Text;
+                        obj.ExpYr = Convert.ToInt32(Convert.ToSingle(tblastdiscount.Text));
                         // Other fees are collected only when listBoxsubjects.Tag is null.
                         if (listBoxsubjects.Tag == null)
                         {
@@ -365,9 +364,9 @@ namespace CIMS
             else if ((e.RowIndex >= 0 && e.ColumnIndex == 0))
             {
                 s = GRDSearch.Rows[e.RowIndex].Cells["COLPaidAmt"].Value.ToString();
-                // The receipt number is the grid Tag and the paid date joined by "_". For example,
-                // a Tag of 12 and a paid date of 05/03 give "12_05/03".
-                receipt.lblreceipt.Text = Convert.ToInt32(GRDSearch.Tag) + "_" + GRDSearch["COLPatDate", e.RowIndex].Value.ToString();
+                // The receipt number is the row's InstalmentID and the paid date joined by "_". For
+                // example, an InstalmentID of 12 and a paid date of 05/03 give "12_05/03".
+                receipt.lblreceipt.Text = Convert.ToInt32(GRDSearch["InstalmentID", e.RowIndex].Value) + "_" + GRDSearch["COLPatDate", e.RowIndex].Value.ToString();
                 receipt.lblinwords.Text = GRDSearch["COLPaidAmt", e.RowIndex].Value.ToString() + "/-Only"; ;
                 Data = GRDSearch["COLPaidAmt", e.RowIndex].Value.ToString();
                 receipt.lbldate.Text = GRDSearch["COLPatDate", e.RowIndex].Value.ToString();

@@ -317,7 +317,7 @@ namespace CIMS
                         // Int32 and not some other numeric type.
                         if (OtherFeesID.Equals(GRDotherfees["ID", j].Value))
                         {
-                            GRDotherfees["Chbx", j].Value = 1;
+                            GRDotherfees["Chbx", j].Value = true;
                         }
                     }
                 }
@@ -339,9 +339,9 @@ namespace CIMS
                     this.tblastdiscount.Text = ds.Tables["Other"].Rows[0]["DiscountAmount"].ToString();
                     this.balanceamt = Convert.ToSingle(ds.Tables["Other"].Rows[0]["TottalAmount"]);
                     this.tbtottalamount.Text = Convert.ToString(balanceamt);
-                    // The paid total adds the other-fees field to the amount paid so far, and
-                    // balance = total − paid. For example 10000 total with 3000 paid gives 7000.
-                    this.tbpaid.Text = (this.otherfees + Convert.ToSingle(ds.Tables["Paid"].Rows[0]["PaidAmount"])).ToString();
+                    // The paid total is the amount paid so far, and balance = total − paid. For
+                    // example 10000 total with 3000 paid gives 7000.
+                    this.tbpaid.Text = Convert.ToSingle(ds.Tables["Paid"].Rows[0]["PaidAmount"]).ToString();
                     this.tbbalance.Text = ((balanceamt) - Convert.ToSingle(this.tbpaid.Text)).ToString();
                     string instal = ds.Tables["Other"].Rows[0]["InstalmentType"].ToString();
                     Isquickinstallment(instal);

@@ -57,7 +57,7 @@ namespace CIMS
                     }
                 }
 
-                obj.State = tblastdiscount.Text;
+                obj.ExpYr = Convert.ToInt32(Convert.ToSingle(tblastdiscount.Text));
                 if (listBoxsubjects.Tag == null)
                 {
                     obj.InstalAmount = Convert.ToSingle(tbotherfeetotal.Text);

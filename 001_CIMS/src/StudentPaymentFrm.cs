@@ -353,7 +353,7 @@ namespace CIMS
                 obj.Lname = "Cash";
                 obj.ExpMn = Convert.ToInt32(tbdiscount.Text);
             }
-            obj.State = tblastdiscount.Text;
+            obj.ExpYr = Convert.ToInt32(Convert.ToSingle(tblastdiscount.Text));
             // A null listBoxsubjects.Tag marks the case where other fees are included. The IDs of
             // the ticked fee rows are joined into a comma-separated list.
             if (listBoxsubjects.Tag == null)
@@ -500,7 +500,7 @@ namespace CIMS
                 obj.Lname = "Cash";
                 obj.ExpMn = Convert.ToInt32(tbdiscount.Text);
             }
-            obj.State = tblastdiscount.Text;
+            obj.ExpYr = Convert.ToInt32(Convert.ToSingle(tblastdiscount.Text));
             if (listBoxsubjects.Tag == null)
             {
                 obj.InstalAmount = Convert.ToSingle(tbotherfeetotal.Text);
