@@ -2,9 +2,8 @@
 // a result read from SQLite and given Jet's column types. By declared column type: INTEGER -> Int32
 // (Int64 only if a value does not fit), BOOLEAN -> Boolean, DATETIME -> DateTime, REAL -> Double,
 // TEXT -> String, BLOB -> Byte[]. A column that is an expression takes its type from the SELECT item
-// (Count -> Int32, Sum and Avg -> Double, Max and Min of a column -> that column's type) or else from
-// its values (whole numbers -> Int32, numbers -> Double, text that is all stored dates -> DateTime,
-// other text -> String).
+// (Count -> Int32, Sum -> Double, Max and Min of a column -> that column's type) or else from its
+// values (whole numbers -> Int32, numbers -> Double, text -> String).
 namespace System.Data.OleDb
 {
     using System;
@@ -144,7 +143,6 @@ namespace System.Data.OleDb
             bool any = false;
             bool whole = true;
             bool number = true;
-            bool dates = true;
             bool binary = true;
             foreach (object[] row in rows)
             {
@@ -155,10 +153,6 @@ namespace System.Data.OleDb
                 whole &= value is long;
                 number &= value is long || value is double;
                 binary &= value is byte[];
-                DateTime date;
-                string text = value as string;
-                dates &= text != null && DateTime.TryParseExact(text, JetDates.StoredFormat,
-                    CultureInfo.InvariantCulture, DateTimeStyles.None, out date);
             }
             if (!any)
                 return typeof(string);
@@ -166,8 +160,6 @@ namespace System.Data.OleDb
                 return FitsInt32(rows, i) ? typeof(int) : typeof(long);
             if (number)
                 return typeof(double);
-            if (dates)
-                return typeof(DateTime);
             if (binary)
                 return typeof(byte[]);
             return typeof(string);

@@ -1,7 +1,6 @@
 // Stands in for the Jet OLE DB provider (Microsoft.Jet.OLEDB.4.0), which does not exist on Linux:
 // Jet's SQL turned into SQLite's, where SQLite rejects it or reads it otherwise.
 //   #date# literals, and dates given as quoted text  -> 'yyyy-MM-dd HH:mm:ss'
-//   "text" (a string in Jet, a name in SQLite)      -> 'text'
 //   + beside a string literal                        -> ||
 //   UPDATE a INNER JOIN b ON c SET a.x=… WHERE w    -> UPDATE a SET x=… FROM b WHERE (c) AND (w)
 //   DELETE * FROM                                    -> DELETE FROM
@@ -112,7 +111,7 @@ namespace System.Data.OleDb
                         i++;
                     tokens.Add(new Token(Kind.Space, sql.Substring(start, i - start)));
                 }
-                else if (c == '\'' || c == '"')
+                else if (c == '\'')
                 {
                     // The value between the quotes, with a doubled quote read as one.
                     StringBuilder value = new StringBuilder();
@@ -308,19 +307,16 @@ namespace System.Data.OleDb
             List<JetItem> items = new List<JetItem>();
             List<int> words = Significant(tokens);
             int k = 1;
-            while (k < words.Count && (IsWord(tokens[words[k]], "DISTINCT") || IsWord(tokens[words[k]], "ALL")
-                || IsWord(tokens[words[k]], "DISTINCTROW")))
-            {
+            while (k < words.Count && IsWord(tokens[words[k]], "DISTINCT"))
                 k++;
-            }
             int depth = 0;
             bool itemStart = true;
             int previous = -1;
             for (; k < words.Count; k++)
             {
                 Token token = tokens[words[k]];
-                if (depth == 0 && (IsWord(token, "FROM") || IsWord(token, "WHERE") || IsWord(token, "UNION")
-                    || IsWord(token, "ORDER") || IsWord(token, "GROUP")))
+                if (depth == 0 && (IsWord(token, "FROM") || IsWord(token, "WHERE") || IsWord(token, "ORDER")
+                    || IsWord(token, "GROUP")))
                 {
                     break;
                 }
@@ -338,7 +334,7 @@ namespace System.Data.OleDb
                     {
                         if (IsWord(token, "COUNT"))
                             item = JetItem.Count;
-                        else if (IsWord(token, "SUM") || IsWord(token, "AVG"))
+                        else if (IsWord(token, "SUM"))
                             item = JetItem.Sum;
                         else if (IsWord(token, "MAX") || IsWord(token, "MIN"))
                         {
@@ -395,17 +391,11 @@ namespace System.Data.OleDb
             int on = -1;
             int set = -1;
             int where = -1;
-            int nextJoin = -1;
             for (int k = 1; k < top.Count; k++)
             {
                 Token token = tokens[top[k]];
-                if (set < 0 && IsWord(token, "JOIN"))
-                {
-                    if (join < 0)
-                        join = k;
-                    else if (on >= 0 && nextJoin < 0)
-                        nextJoin = k;
-                }
+                if (set < 0 && join < 0 && IsWord(token, "JOIN"))
+                    join = k;
                 else if (join >= 0 && on < 0 && IsWord(token, "ON"))
                     on = k;
                 else if (set < 0 && IsWord(token, "SET"))
@@ -418,24 +408,13 @@ namespace System.Data.OleDb
             int targetEnd = JoinStart(tokens, top, join);
             string target = Join(tokens, top[0] + 1, top[targetEnd]);
             string joined = Join(tokens, top[join] + 1, top[on]);
-            string condition;
-            string moreJoins = string.Empty;
-            if (nextJoin >= 0)
-            {
-                int conditionEnd = JoinStart(tokens, top, nextJoin);
-                condition = Join(tokens, top[on] + 1, top[conditionEnd]);
-                moreJoins = " " + Join(tokens, top[conditionEnd], top[set]).Trim();
-            }
-            else
-            {
-                condition = Join(tokens, top[on] + 1, top[set]);
-            }
+            string condition = Join(tokens, top[on] + 1, top[set]);
             int setEnd = where >= 0 ? top[where] : tokens.Count;
             string assignments = Assignments(tokens, top[set] + 1, setEnd);
             StringBuilder sql = new StringBuilder();
             sql.Append(Join(tokens, 0, top[0] + 1)).Append(' ').Append(target.Trim());
             sql.Append(" SET ").Append(assignments.Trim());
-            sql.Append(" FROM ").Append(joined.Trim()).Append(moreJoins);
+            sql.Append(" FROM ").Append(joined.Trim());
             sql.Append(" WHERE (").Append(condition.Trim()).Append(')');
             if (where >= 0)
                 sql.Append(" AND (").Append(Join(tokens, top[where] + 1, tokens.Count).Trim()).Append(')');
