@@ -108,7 +108,8 @@ namespace CIMS
                             {
                                 tbdiscount.Text = ds.Tables["Other"].Rows[0]["Discount"].ToString();
                                 tblastdiscount.Text = ds.Tables["Other"].Rows[0]["DiscountAmount"].ToString();
-                                // Paid is the stored PaidAmount, which holds every payment, other fees included.
+                                // Paid is the stored PaidAmount, which holds every payment, other
+                                // fees included.
                                 tbpaid.Text = Convert.ToSingle(ds.Tables["PaidAmount"].Rows[0]["PaidAmount"]).ToString();
                                 // Balance is the stored total minus the paid figure just written.
                                 // For example, 2500 - 1000 gives 1500.
