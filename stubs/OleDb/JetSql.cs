@@ -405,7 +405,8 @@ namespace System.Data.OleDb
             }
             if (join < 0 || on < 0 || set < 0 || on > set)
                 return null;
-            int targetEnd = JoinStart(tokens, top, join);
+            // The target ends before "INNER JOIN", the only join the program's UPDATEs use.
+            int targetEnd = IsWord(tokens[top[join - 1]], "INNER") ? join - 1 : join;
             string target = Join(tokens, top[0] + 1, top[targetEnd]);
             string joined = Join(tokens, top[join] + 1, top[on]);
             string condition = Join(tokens, top[on] + 1, top[set]);
@@ -419,18 +420,6 @@ namespace System.Data.OleDb
             if (where >= 0)
                 sql.Append(" AND (").Append(Join(tokens, top[where] + 1, tokens.Count).Trim()).Append(')');
             return sql.ToString();
-        }
-
-        // The first token of "INNER JOIN", "LEFT OUTER JOIN", … whose JOIN is top[join].
-        private static int JoinStart(List<Token> tokens, List<int> top, int join)
-        {
-            int start = join;
-            while (start > 1 && (IsWord(tokens[top[start - 1]], "INNER") || IsWord(tokens[top[start - 1]], "LEFT")
-                || IsWord(tokens[top[start - 1]], "RIGHT") || IsWord(tokens[top[start - 1]], "OUTER")))
-            {
-                start--;
-            }
-            return start;
         }
 
         // The SET list with the table name or alias taken off each column assigned (x.c = v -> c = v).
