@@ -54,6 +54,13 @@ namespace CIMS.Tests
             backup.RestoreDB(out err);
             Assert.Contains("DirectoryNotFoundException", err);
             Assert.Equal("first", File.ReadAllText("CIMS.mdb"));
+
+            // Once the folder is there, the next calls succeed and say so.
+            backup.FolderPath = Path.Combine(work, "backup");
+            backup.BackUpDB(out err);
+            Assert.Null(err);
+            backup.RestoreDB(out err);
+            Assert.Null(err);
         }
     }
 
@@ -78,10 +85,10 @@ namespace CIMS.Tests
         }
 
         [Fact]
-        public void ValidateNumericWithDecimalLetsOnlyDigitsThroughSilently()
+        public void ValidateNumericWithDecimalLetsDigitsAndPointThroughSilently()
         {
             Assert.False(Refused(validate.ValidateNumericWithDecimal, '7', 0));
-            Assert.True(Refused(validate.ValidateNumericWithDecimal, '.', 0));
+            Assert.False(Refused(validate.ValidateNumericWithDecimal, '.', 0));
             Assert.True(Refused(validate.ValidateNumericWithDecimal, 'x', 0));
         }
 
@@ -90,6 +97,8 @@ namespace CIMS.Tests
         {
             var e = new CancelEventArgs();
             Assert.Empty(Dialogs.Answer(() => validate.IsValidEmail(null, e, "ravi.k@mail.co.in")));
+            Assert.False(e.Cancel);
+            Assert.Empty(Dialogs.Answer(() => validate.IsValidEmail(null, e, "")));
             Assert.False(e.Cancel);
             Assert.Single(Dialogs.Answer(() => validate.IsValidEmail(null, e, "ravi.k@mail")));
             Assert.True(e.Cancel);

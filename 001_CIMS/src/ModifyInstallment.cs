@@ -48,8 +48,8 @@ namespace CIMS
 
         private void btnsave_Click(object sender, EventArgs e)
         {
-            int paid;
-            if (!int.TryParse(tbpaidamt.Text.Trim(), out paid) || paid <= 0)
+            float paid;
+            if (!float.TryParse(tbpaidamt.Text.Trim(), out paid) || paid <= 0)
             {
                 MessageBox.Show("Please Enter The Paid Amount", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 tbpaidamt.Focus();

@@ -26,6 +26,7 @@ namespace VallaNo
         {
             string _destinationFilePath, CurrentPath;
             CurrentPath = Environment.CurrentDirectory; // Current Working directory.
+            Error = null; // Clears the message of an earlier call
             try
             {
                 string[] _checkdb, _folder;
@@ -50,8 +51,6 @@ namespace VallaNo
             {
                 Error = targeterror.ToString(); // Converts the error into a string and sets it to the Error variable
             }
-            // Error is never reset, so after one failure every later call, even a successful one,
-            // returns that same message.
             rrror = Error; // Sets the rrror variable to the value of Error 
         }
         /// <summary>
@@ -62,6 +61,7 @@ namespace VallaNo
         {
             string _destinationFilePath, CurrentPath;
             CurrentPath = Environment.CurrentDirectory;  // Current Working directory.
+            Error = null; // Clears the message of an earlier call
             try
             {
                 string[] _checkdb, _folder;

@@ -21,9 +21,10 @@ namespace DalveNo
             string ValidEmail = @"^([a-zA-Z0-9_\-\.]+)@((\[[0-9]{1,3}" + @"\.[0-9]{1,3}\.[0-9]{1,3}\.)|(([a-zA-Z0-9\-]" + @"+\.)+))([a-zA-Z]{2,4}|[0-9]{1,3})(\]?)$";
 
             System.Text.RegularExpressions.Regex RE = new System.Text.RegularExpressions.Regex(ValidEmail);
-            if (!RE.IsMatch(Email))
+            if (Email != "" && !RE.IsMatch(Email))
             {
-                // Cancelling the Validating event keeps focus on the field until the text matches.
+                // Cancelling the Validating event keeps focus on the field until the text matches
+                // or is left blank.
                 e.Cancel = true;
                 MessageBox.Show("Invalid Email Address.This Feild Can be Left Blank");
             }
@@ -42,9 +43,8 @@ namespace DalveNo
         }
         public void ValidateNumericWithDecimal(object sender, KeyPressEventArgs e)
         {
-            // Code 46 is '.', so both tests name the period and it is rejected; only digits and
-            // backspace pass, without a message.
-            if (!(Char.IsDigit(e.KeyChar) || (Convert.ToInt32(e.KeyChar) == 8)) || ((Convert.ToInt32(e.KeyChar) == 46) && (e.KeyChar == '.')))
+            // Code 46 is '.', so digits, backspace and the period pass, without a message.
+            if (!(Char.IsDigit(e.KeyChar) || (Convert.ToInt32(e.KeyChar) == 8) || ((Convert.ToInt32(e.KeyChar) == 46) && (e.KeyChar == '.'))))
             {
                 e.Handled = true;
             }
