@@ -107,6 +107,15 @@ namespace CIMS.Tests
                 Assert.Equal(new[] { Color.DarkSeaGreen, Color.Cornsilk }, Colours(screen).Take(2));
                 Assert.False(screen.Get<Button>("btnCalculate").Enabled);
                 Assert.False(screen.Get<Button>("button2").Enabled);
+
+                // Paise in the paid sum stay in Paid and Balance.
+                screen.Exec("UPDATE TBLInstallmentDetails SET PaidAmount = 6750.5 WHERE InstalmentID = 1 AND InstallmentNo = 1;");
+                screen.Choose("S102");
+                screen.Choose("S101");
+                Assert.Equal(new[] { "6750.5", "13499.5" }, Texts(screen, "tbpaid", "tbbalance"));
+                // A letter typed into Paid is dropped, and the balance follows the digits left.
+                screen.Get<TextBox>("tbpaid").Text = "67x50";
+                Assert.Equal(new[] { "6750", "13500" }, Texts(screen, "tbpaid", "tbbalance"));
             }
         }
         [Fact]
@@ -193,6 +202,19 @@ namespace CIMS.Tests
                     (SELECT OtherFees FROM TBLOtherFeesPayment WHERE RegStudentID = 'S101'), (SELECT Sum(InstallmentAmt) FROM TBLInstallmentDetails)").Rows[0].ItemArray));
                 Assert.Equal(new[] { "1 3100 0 Pay now", "2 3100 0 Unpaid", "3 3100 0 Unpaid" }, Schedule(screen));
                 Assert.Equal(new[] { false, true }, FeeTicks(screen));
+
+                // Paying more than the first instalment, typed into the grid, touches this subject's
+                // plan alone, not the student's plan for another subject.
+                screen.Exec(@"INSERT INTO TBLInstallmentHeader (InstalmentID, EnquiryID, RegStudentID, PaymentFor, SubjectID, Insatallments, InstallmentType) VALUES (9, 1, 'S101', 'Single', 1, 1, 'Months');
+                    INSERT INTO TBLPaymentDetails (RegStudentID, InstalmentID, TottalAmount, InstalmentType) VALUES ('S101', 9, 13200, 'installment');
+                    INSERT INTO TBLInstallmentDetails (InstalmentID, InstallmentNo, InstallmentAmt, InstallmentDate) VALUES (9, 1, 6600, '2026-01-10 00:00:00'), (9, 2, 6600, '2026-02-10 00:00:00');");
+                var grid = screen.Get<DataGridView>("GRDInstallment");
+                grid["PaidAmount", 0].Value = "3500";
+                grid["PaidDate", 0].Value = "01/05/2026";
+                grid.CurrentCell = grid[1, 0];
+                Assert.Equal(new[] { "Installment Has Been Paid Successfully..!!" }, screen.Call("GRDInstallment_CellContentClick_1", new DataGridViewCellEventArgs(7, 0)));
+                Assert.Equal(new[] { "1 3500 3500 Paid", "2 2700 0 Pay now", "3 3100 0 Unpaid" }, Schedule(screen));
+                Assert.Equal("6600 0 6600 0", string.Join(" ", screen.Query("SELECT InstallmentAmt, PaidAmount FROM TBLInstallmentDetails WHERE InstalmentID = 9").Rows.Cast<System.Data.DataRow>().SelectMany(r => r.ItemArray)));
             }
         }
 

@@ -80,12 +80,17 @@ namespace CIMS.Tests
                 screen.Get<TextBox>("tbnoofinst").Text = "3";
                 screen.Get<TextBox>("tbduration").Text = "1";
                 screen.Get<DateTimePicker>("dtstartdate").Value = new DateTime(2024, 1, 15);
+                // Paid by cheque, the paid box left empty.
+                screen.Get<TextBox>("tbchequeno").Text = "CH12";
+                screen.Get<TextBox>("tbbankname").Text = "SBI";
+                screen.Get<TextBox>("tbbranch").Text = "Camp";
+                screen.Get<TextBox>("tbpaid").Text = "";
 
                 Assert.Equal(new[] { Saved }, screen.Call("button2_Click"));
 
                 var header = screen.Query("SELECT InstalmentID, PaymentFor, InstallmentType FROM TBLInstallmentHeader WHERE RegStudentID = 'S101'").Rows.Cast<DataRow>().Single();
                 Assert.Equal("Multiple Months", header[1] + " " + header[2]);
-                Assert.Equal("2250 20254.5 installment", string.Join(" ", screen.Query("SELECT DiscountAmount, TottalAmount, InstalmentType FROM TBLPaymentDetails WHERE RegStudentID = 'S101'").Rows.Cast<DataRow>().Single().ItemArray));
+                Assert.Equal("2250 20254.5 installment SBI Camp CH12 0", string.Join(" ", screen.Query("SELECT DiscountAmount, TottalAmount, InstalmentType, BankName, BranchName, ChequeNumber, PaidAmount FROM TBLPaymentDetails WHERE RegStudentID = 'S101'").Rows.Cast<DataRow>().Single().ItemArray));
                 Assert.Equal(1L, screen.Scalar("SELECT OtherFeesID FROM TBLStudentOtherFees WHERE RegStudentID = 'S101'"));
                 Assert.Equal(505.0, Convert.ToDouble(screen.Scalar("SELECT OtherFees FROM TBLOtherFeesPayment WHERE RegStudentID = 'S101'")));
                 Assert.Equal(new[] { "1 6752 2024-01-15 0", "2 6752 2024-02-15 0", "3 6752 2024-03-15 0" }, Stored(screen));
@@ -95,6 +100,10 @@ namespace CIMS.Tests
                 Assert.Equal(Color.Cornsilk, grid.Rows[0].DefaultCellStyle.BackColor);
                 Assert.True(grid.Rows[1].ReadOnly);
                 Assert.Equal(Convert.ToInt64(header[0]), Convert.ToInt64(grid.Tag));
+
+                // The next student's plan, with no fee ticked, gets none of the first one's fees.
+                Assert.Equal(new[] { Saved }, Plan(screen, "S102", 2, 1, true, new DateTime(2024, 1, 15)));
+                Assert.Equal(0L, screen.Scalar("SELECT count(*) FROM TBLStudentOtherFees WHERE RegStudentID = 'S102'"));
             }
         }
 
@@ -127,6 +136,13 @@ namespace CIMS.Tests
                 screen.Get<RadioButton>("rdbquickpay").Checked = true;
                 Assert.True(screen.Get<GroupBox>("grppay").Visible);
                 Assert.False(screen.Get<GroupBox>("Grpinst").Visible);
+                screen.Get<TextBox>("txtquickpayamount").Text = "13700";
+
+                // A header that cannot be written shows why, and nothing is saved.
+                screen.Exec("ALTER TABLE TBLInstallmentHeader RENAME TO Away;");
+                Assert.Contains("TBLInstallmentHeader", Assert.Single(screen.Call("btnquickpay_Click")));
+                screen.Exec("ALTER TABLE Away RENAME TO TBLInstallmentHeader;");
+                Assert.Equal(0L, screen.Scalar("SELECT count(*) FROM TBLPaymentDetails"));
                 screen.Get<TextBox>("txtquickpayamount").Text = "13700";
 
                 Assert.Equal(new[] { Saved }, screen.Call("btnquickpay_Click"));
@@ -198,33 +214,38 @@ namespace CIMS.Tests
         [Fact]
         public void PayingFromTheGridCarriesTheDifferenceToTheNextInstalment()
         {
-            using (var screen = new Screen())
+            // On a machine whose culture puts the day first; the grid takes dates month first.
+            Screen.InCulture("en-GB", () =>
             {
-                screen.Open();
-                Plan(screen, "S101", 4, 1, true, new DateTime(2024, 1, 31));
+                using (var screen = new Screen())
+                {
+                    screen.Open();
+                    Plan(screen, "S101", 4, 1, true, new DateTime(2024, 1, 31));
 
-                Assert.Equal(new[] { "Plaese Enter The Date For Installment Payment..!!" }, PayInGrid(screen, 0, "5000", ""));
+                    Assert.Equal(new[] { "Plaese Enter The Date For Installment Payment..!!" }, PayInGrid(screen, 0, "5000", ""));
 
-                // 500 short: this instalment becomes what was paid, the next one takes the rest.
-                Assert.Equal(new[] { "Installment Has Been Paid Successfully..!!" }, PayInGrid(screen, 0, "5000", "02/03/2024"));
-                Assert.Equal(new[] { "1 5000 2024-01-31 5000", "2 6000 2024-02-29 0" }, Stored(screen).Take(2));
-                Assert.Equal("17000", screen.Get<TextBox>("tbbalance").Text);
-                Assert.Equal("5000", screen.Get<TextBox>("tbpaid").Text);
-                Assert.Equal(new[] { "1 5000 Paid", "2 6000 Pay now" }, Shown(screen).Take(2));
+                    // 500 short: this instalment becomes what was paid, the next one takes the rest.
+                    Assert.Equal(new[] { "Installment Has Been Paid Successfully..!!" }, PayInGrid(screen, 0, "5000", "02/03/2024"));
+                    Assert.Equal(new[] { "1 5000 2024-01-31 5000", "2 6000 2024-02-29 0" }, Stored(screen).Take(2));
+                    Assert.Equal("17000", screen.Get<TextBox>("tbbalance").Text);
+                    Assert.Equal("5000", screen.Get<TextBox>("tbpaid").Text);
+                    Assert.Equal(new[] { "1 5000 Paid", "2 6000 Pay now" }, Shown(screen).Take(2));
 
-                // 1000 over: the next instalment is lowered by it.
-                PayInGrid(screen, 1, "7000", "03/03/2024");
-                Assert.Equal(new[] { "2 7000 2024-02-29 7000", "3 4500 2024-03-29 0" }, Stored(screen).Skip(1).Take(2));
-                Assert.Equal(1L, screen.Scalar("SELECT InstalmentID FROM TBLInstallmentBankDetails WHERE InstallmentNo = 2"));
+                    // 1000 over: the next instalment is lowered by it.
+                    PayInGrid(screen, 1, "7000", "03/03/2024");
+                    Assert.Equal(new[] { "2 7000 2024-02-29 7000", "3 4500 2024-03-29 0" }, Stored(screen).Skip(1).Take(2));
+                    Assert.Equal(1L, screen.Scalar("SELECT InstalmentID FROM TBLInstallmentBankDetails WHERE InstallmentNo = 2"));
 
-                // The last instalment has nothing to carry into: it must be paid in full.
-                PayInGrid(screen, 2, "4500", "03/29/2024");
-                Assert.Equal(new[] { "Installment Can Not Be Paid.Please Pay Tottal Instalment-Amount Of Last Installment.... !!" }, PayInGrid(screen, 3, "5000", "04/29/2024"));
-                Assert.Equal("4 5500 2024-04-29 0", Stored(screen)[3]);
-                Assert.Equal(new[] { "Installment Has Been Paid Successfully..!!" }, PayInGrid(screen, 3, "5500", "04/29/2024"));
-                Assert.Equal("4 5500 2024-04-29 5500", Stored(screen)[3]);
-                Assert.Equal("0", screen.Get<TextBox>("tbbalance").Text);
-            }
+                    // The last instalment has nothing to carry into: it must be paid in full.
+                    PayInGrid(screen, 2, "4500", "03/29/2024");
+                    Assert.Equal(new object[] { new DateTime(2024, 2, 3), new DateTime(2024, 3, 29) }, new[] { 1, 3 }.Select(n => screen.Scalar("SELECT PaidDate FROM TBLInstallmentDetails WHERE InstallmentNo = " + n)).ToArray());
+                    Assert.Equal(new[] { "Installment Can Not Be Paid.Please Pay Tottal Instalment-Amount Of Last Installment.... !!" }, PayInGrid(screen, 3, "5000", "04/29/2024"));
+                    Assert.Equal("4 5500 2024-04-29 0", Stored(screen)[3]);
+                    Assert.Equal(new[] { "Installment Has Been Paid Successfully..!!" }, PayInGrid(screen, 3, "5500", "04/29/2024"));
+                    Assert.Equal("4 5500 2024-04-29 5500", Stored(screen)[3]);
+                    Assert.Equal("0", screen.Get<TextBox>("tbbalance").Text);
+                }
+            });
         }
 
         [Fact]
@@ -275,6 +296,13 @@ namespace CIMS.Tests
                 Assert.False(screen.Get<Panel>("pnlreset").Visible);
                 Assert.Equal(new[] { "1 5500 2024-01-31 5500", "2 8250 2024-06-01 0", "3 8250 2024-06-11 0" }, Stored(screen));
                 Assert.Equal(new[] { "1 5500 Paid", "2 8250 Pay now", "3 8250 Unpaid" }, Shown(screen));
+
+                // With nothing paid, the new instalments belong to the plan saved with them.
+                Plan(screen, "S102", 2, 1, true, new DateTime(2024, 1, 31));
+                screen.Call("button10_Click");
+                screen.Get<TextBox>("tbnoofinst2").Text = "3";
+                screen.Call("btninstallment_Click", answer: DialogResult.Yes);
+                Assert.Equal(3L, screen.Scalar("SELECT count(*) FROM TBLInstallmentDetails d JOIN TBLInstallmentHeader h ON d.InstalmentID = h.InstalmentID WHERE h.RegStudentID = 'S102'"));
             }
         }
 
@@ -304,6 +332,8 @@ namespace CIMS.Tests
                 screen.Get<TextBox>("tbnoofinst").Text = "5";
                 screen.Get<TextBox>("tbduration").Text = "1";
                 screen.Call("button2_Click");
+                // A paid date typed on an instalment with nothing paid leaves it among the unpaid.
+                screen.Get<DataGridView>("GRDInstallment")["PaidDate", 4].Value = "06/01/2024";
                 Assert.Equal(new[] { "SAved Successfullu...!!" }, screen.Call("btnsave_Click"));
 
                 var day = DateTime.Today;
@@ -329,7 +359,8 @@ namespace CIMS.Tests
                 Assert.Equal(new[] { "2 4125 Pay now", "3 4125 Unpaid", "4 4125 Unpaid", "5 4125 Unpaid" }, Shown(screen));
                 screen.Call("btnsave_Click");
 
-                Assert.Equal(new[] { "1 5500 2024-01-31 5500", "2 4125 2024-03-29 0", "3 4125 2024-04-29 0", "4 4125 2024-05-29 0", "5 4125 2024-06-29 0" }, Stored(screen));
+                // The new instalments follow the date SelectLastInstallmentDate gives, the first one.
+                Assert.Equal(new[] { "1 5500 2024-01-31 5500", "2 4125 2024-02-29 0", "3 4125 2024-03-29 0", "4 4125 2024-04-29 0", "5 4125 2024-05-29 0" }, Stored(screen));
             }
         }
     }

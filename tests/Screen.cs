@@ -1,7 +1,9 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Mono.Data.Sqlite;
 
@@ -96,6 +98,21 @@ namespace CIMS.Tests
             ((IDataGridViewEditingCell)grid.CurrentCell).EditingCellFormattedValue = on;
             grid.NotifyCurrentCellDirty(true);
             Call("GRDotherfees_CellContentClick_1", new DataGridViewCellEventArgs(0, row));
+        }
+
+        /// <summary>Runs the action with the machine's culture set to the named one.</summary>
+        public static void InCulture(string name, Action action)
+        {
+            CultureInfo saved = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo(name);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = saved;
+            }
         }
 
         public void Exec(string sql)

@@ -54,7 +54,8 @@ namespace CIMS.Tests
         {
             using (var s = new Screen())
             {
-                int id = Plan(s, "S101", 1, "Multiple", 0, ("2024-11-15", 1500, 1500, "2024-11-10"), ("2024-12-15", 1500, 0, null));
+                // Paid with paise: the receipt is in whole rupees.
+                int id = Plan(s, "S101", 1, "Multiple", 0, ("2024-11-15", 1500, 1500.5, "2024-11-10"), ("2024-12-15", 1500, 0, null));
                 s.Exec("UPDATE TBLInstallmentDetails SET chequeno = 'CH12', bankname = 'SBI', chequedate = '2024-11-09 00:00:00' WHERE InstallmentNo = 1;");
                 s.Open();
                 s.Choose("S101");
@@ -76,7 +77,7 @@ namespace CIMS.Tests
             {
                 s.Exec("UPDATE TBLCompanyDetails SET MbNo1 = '98450', MbNo2 = '98451';");
                 Plan(s, "S102", 2, "Single", 1, ("2024-10-15", 900, 0, null));
-                int id = Plan(s, "S101", 1, "Multiple", 0, ("2024-11-15", 12500, 12500, "2024-11-10"));
+                int id = Plan(s, "S101", 1, "Multiple", 0, ("2024-11-15", 12500, 12500.5, "2024-11-10"));
                 s.Open();
                 Tab(s, 1);
 
@@ -87,7 +88,7 @@ namespace CIMS.Tests
                     f.Close();
                 });
 
-                Assert.Equal(new[] { "Bright Minds", "MG Road", "Ph. 98450, 98451", "Asha Rao(S101)", "12500/-Only", "Twelve Thousand Five Hundred/-Only", id + "_" + new DateTime(2024, 11, 10) }, shown);
+                Assert.Equal(new[] { "Bright Minds", "MG Road", "Ph. 98450, 98451", "Asha Rao(S101)", "12500.5/-Only", "Twelve Thousand Five Hundred/-Only", id + "_" + new DateTime(2024, 11, 10) }, shown);
             }
         }
 
@@ -188,22 +189,19 @@ namespace CIMS.Tests
                 var point = new KeyPressEventArgs('.');
                 var texts = s.Call("dataGridView1_CellContentClick", new DataGridViewCellEventArgs(1, 0), dialog: f =>
                 {
-                    // Whole rupees only: a typed "." is refused, and a pasted one is not saved.
+                    // Rupees and paise: a typed "." is let through, and the amount is saved.
                     f.GetType().GetMethod("tbpaidamt_KeyPress", Members).Invoke(f, new object[] { null, point });
-                    Action save = () => f.GetType().GetMethod("btnsave_Click", Members).Invoke(f, new object[] { null, EventArgs.Empty });
                     Field<TextBox>(f, "tbpaidamt").Text = "1300.5";
-                    f.BeginInvoke(save);
-                    f.BeginInvoke((Action)(() => Field<TextBox>(f, "tbpaidamt").Text = "1300"));
-                    f.BeginInvoke(save);
+                    f.BeginInvoke((Action)(() => f.GetType().GetMethod("btnsave_Click", Members).Invoke(f, new object[] { null, EventArgs.Empty })));
                 });
 
-                Assert.True(point.Handled);
-                Assert.Equal(new[] { "Please Enter The Paid Amount", "Instalment Modified Successfully" }, texts);
+                Assert.False(point.Handled);
+                Assert.Equal(new[] { "Instalment Modified Successfully" }, texts);
                 var rows = s.Query($"SELECT InstallmentAmt, PaidAmount, InstallmentDate, PaidDate FROM TBLInstallmentDetails WHERE InstalmentID = {id} ORDER BY InstallmentNo").Rows;
-                Assert.Equal(new object[] { 1300f, 1300f, new DateTime(2024, 11, 15), new DateTime(2024, 11, 10) }, rows[0].ItemArray);
-                Assert.Equal(new object[] { 1700f, 0f }, rows[1].ItemArray.Take(2));
+                Assert.Equal(new object[] { 1300.5f, 1300.5f, new DateTime(2024, 11, 15), new DateTime(2024, 11, 10) }, rows[0].ItemArray);
+                Assert.Equal(new object[] { 1699.5f, 0f }, rows[1].ItemArray.Take(2));
                 Assert.Equal(new object[] { 1500f, 0f }, rows[2].ItemArray.Take(2));
-                Assert.Equal(new[] { "1300" }, Column(s.Get<DataGridView>("GRDSearch"), "COLPaidAmt"));
+                Assert.Equal(new[] { "1300.5" }, Column(s.Get<DataGridView>("GRDSearch"), "COLPaidAmt"));
             }
         }
 
@@ -225,6 +223,7 @@ namespace CIMS.Tests
                 s.Call("btnshow_Click");
                 Assert.Equal(new[] { "22000", "2000", "20000", "" }, figures());
                 Assert.Equal(new[] { "S101" }, Column(grid, "RegStudentID"));
+                Assert.Equal(new[] { "1" }, Column(grid, "RefundID"));
 
                 s.Get<TextBox>("tbrefunding").Text = "3000";
                 s.Get<DateTimePicker>("DTRefDt").Value = new DateTime(2025, 1, 5);
@@ -286,6 +285,105 @@ namespace CIMS.Tests
             "StudentCopositeSearchEnquiryCoursewiseBoth:x StudentCopositeSearchEnquiryBoth StudentCopositeSearchEnquiryBoth2:x SelectEnquirySubjects " +
             "SelectAllStudents SelectCoursedetails UpdateStudentsDetails").Split(' ');
 
+        static readonly Type CommandType = typeof(StudentPaymentFrm).Assembly.GetType("CIMS.ClassCommand");
+
+        /// <summary>A new ClassCommand whose fields hold plausible values for every method (S101's plan 1,
+        /// course C1, subject 1, 15 Dec 2024), then the given "field", value pairs.</summary>
+        static object Command(params object[] fields)
+        {
+            object command = Activator.CreateInstance(CommandType, true);
+            var values = new Dictionary<Type, object> { { typeof(string), "1" }, { typeof(int), 1 }, { typeof(float), 1500f }, { typeof(DateTime), new DateTime(2024, 12, 15) }, { typeof(byte[]), new byte[] { 1 } } };
+            foreach (FieldInfo f in CommandType.GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => values.ContainsKey(f.FieldType) && !"error mode deter regist CID SID ID image".Split(' ').Contains(f.Name)))
+                f.SetValue(command, values[f.FieldType]);
+            for (int i = 0; i < fields.Length; i += 2)
+                CommandType.GetField((string)fields[i], Members).SetValue(command, fields[i + 1]);
+            return command;
+        }
+
+        /// <summary>Calls a method of the command with the given arguments, out parameters left out.</summary>
+        static object Run(object command, string method, params object[] args)
+        {
+            MethodInfo m = CommandType.GetMethod(method, Members);
+            int next = 0;
+            object result = m.Invoke(command, m.GetParameters().Select(p => p.IsOut ? null : args[next++]).ToArray());
+            Assert.Null(CommandType.GetField("error", Members).GetValue(command));
+            return result;
+        }
+
+        [Fact]
+        public void ClassCommandWritesEachValueToItsColumnAndReadsTheRightRows()
+        {
+            using (var s = new Screen())
+            {
+                s.Exec(@"UPDATE TBLStudentEnquiryDetails SET EnquiryDate = '2024-12-10 00:00:00', EmailID = 'asha@example.com', Photograph = X'0102';
+                    INSERT INTO TBLBatchAllotment (BatchID, TrainerID, CourseID, SubjectID, BatchName) VALUES (1, 1, 'C1', 1, 'Morning'), (2, 1, 'C1', 1, 'Evening');
+                    INSERT INTO TBLBatchStudents (BatchID, RegStudentID) VALUES (1, 'S101'), (2, 'S102');
+                    UPDATE TBLStudentRegistrationSubject SET BatchAlloted = 1;");
+                Plan(s, "S101", 1, "Multiple", 0, ("2024-11-15", 1500, 1500, "2024-11-10"), ("2024-12-15", 1500, 0, null), ("2025-01-15", 1500, 0, null));
+                Plan(s, "S102", 2, "Single", 1, ("2024-12-01", 6600, 0, null));
+
+                // A lookup that finds nothing gives nothing, not the previous one's answer.
+                object command = Command();
+                Assert.Equal("asha@example.com", Run(command, "getstudentmailid", "S101"));
+                Assert.Null(Run(command, "getstudentmailid", "S999"));
+                command = Command("_trainerID", 1);
+                Assert.Equal(2L, ((MemoryStream)Run(command, "RetreiveImage")).Length);
+                CommandType.GetField("_trainerID", Members).SetValue(command, 2);
+                s.Exec("UPDATE TBLStudentEnquiryDetails SET Photograph = NULL WHERE EnquiryID = 2;");
+                Assert.Null(Run(command, "RetreiveImage"));
+                CommandType.GetField("_trainerID", Members).SetValue(command, 9);
+                Assert.Null(Run(command, "RetreiveImage"));
+
+                // An enquiry's parents' numbers, and a student's birth and enquiry dates.
+                Run(Command("_trainerID", 1, "_fathermbno", "9000000001", "_mothermbno", "9000000002", "_courseids", null), "UpdateStudentsEnquiryDetails");
+                Run(Command("_trainerID", 2, "_registrationid", "S102", "_date", new DateTime(2006, 3, 4), "_dateofjion", new DateTime(2024, 12, 10)), "UpdateStudentsDetails");
+                Assert.Equal("9000000001 9000000002", string.Join(" ", s.Query("SELECT FathersMobileNo, MothersMobileNo FROM TBLStudentEnquiryDetails WHERE EnquiryID = 1").Rows[0].ItemArray));
+                Assert.Equal(new DateTime(2006, 3, 4), s.Scalar("SELECT DateOfBirth FROM TBLStudentEnquiryDetails WHERE EnquiryID = 2"));
+
+                // Registered students enquired between two dates.
+                var found = (DataSet)Run(Command("_address", "RDate", "_date", new DateTime(2024, 12, 1), "_dateofjion", new DateTime(2024, 12, 31)), "selectStudentForFollowUp");
+                Assert.Equal(new[] { "S101", "S102" }, found.Tables[0].Rows.Cast<DataRow>().Select(r => r["RegStudentID"].ToString()));
+
+                // The paid sum of the fee breakdown counts each paid instalment once.
+                var fees = (DataSet)Run(Command("_registrationid", "S101"), "ChequeIFPaymentIsMade");
+                Assert.Equal(1500.0, Convert.ToDouble(fees.Tables["PaidAmount"].Rows[0][0]));
+
+                // The subjects of a single-subject student, after another call filled the command's DataSet.
+                command = Command("_registrationid", "S102");
+                Run(command, "SelectCompanyDetails");
+                Assert.Equal("Physics", ((DataSet)Run(command, "SelectCoursedetailsForReporting")).Tables["Subjects"].Rows[0]["SubjectName"]);
+
+                // A batch keeps its name while its trainer changes; deleting the other batch unallots its students alone.
+                Run(Command("_batchid", 1, "_trainerID", 1, "_expmn", 2, "_expy", 1, "_courseids", "C1", "_subjectfee", "Morning", "_oldstudent", null, "_newstudent", "S101"), "UpdateBatch");
+                Run(Command("_batchid", 2, "_expmn", 1, "_expy", 1, "_courseids", "C1"), "DeleteBatchDetails");
+                Assert.Equal(2L, s.Scalar("SELECT TrainerID FROM TBLBatchAllotment WHERE BatchID = 1"));
+                Assert.Equal("S101 True S102 False", string.Join(" ", s.Query("SELECT RegStudentID, BatchAlloted FROM TBLStudentRegistrationSubject WHERE SubjectID = 1 ORDER BY RegStudentID").Rows.Cast<DataRow>().SelectMany(r => r.ItemArray)));
+            }
+        }
+
+        [Fact]
+        public void ClassCommandDatesMeanTheSameDayWhenTheCultureWritesTheDayFirst()
+        {
+            using (var s = new Screen())
+            {
+                Plan(s, "S101", 1, "Multiple", 0, ("2024-02-01", 1500, 1500, "2024-02-05"), ("2024-03-01", 1500, 0, null));
+                Screen.InCulture("en-GB", () =>
+                {
+                    // Attendance saved twice for 3 February is replaced, and found again.
+                    object command = Command("_subjectid", 1, "_expmn", 1, "_date", new DateTime(2024, 2, 3), "_courseids", "S101", "_subjectids", "S102");
+                    Run(command, "InsertAttendance");
+                    Run(command, "InsertAttendance");
+                    Assert.Equal(2, ((DataSet)Run(command, "SelectAttaindenceForPerticulerDate")).Tables[0].Rows.Count);
+
+                    // Payments from 3 to 6 February.
+                    var sums = (DataSet)Run(Command("_date", new DateTime(2024, 2, 3), "_dateofjion", new DateTime(2024, 2, 6)), "SelectProfiteAndLoss");
+                    Assert.Equal(1500.0, Convert.ToDouble(sums.Tables["Payment"].Rows[0][0]));
+                });
+                Assert.Equal(2L, s.Scalar("SELECT count(*) FROM TBLStudentAttaindance"));
+                Assert.Equal(new DateTime(2024, 2, 3), s.Scalar("SELECT DISTINCT AttendanceDate FROM TBLStudentAttaindance"));
+            }
+        }
+
         [Fact]
         public void EveryClassCommandCallRunsItsSqlOnAFreshDatabase()
         {
@@ -297,7 +395,8 @@ namespace CIMS.Tests
             var failures = new List<string>();
             using (var s = new Screen())
             {
-                s.Exec("UPDATE TBLStudentEnquiryDetails SET Photograph = X'01', EmailID = 'asha@example.com' WHERE EnquiryID = 1;");
+                s.Exec(@"UPDATE TBLStudentEnquiryDetails SET Photograph = X'01', EmailID = 'asha@example.com' WHERE EnquiryID = 1;
+                    INSERT INTO TBLTrainerRegistrationDetails (TrainerID, FullName, EmailID) VALUES (1, 'Meera Iyer', 'meera@example.com');");
                 Plan(s, "S101", 1, "Multiple", 0, ("2024-11-15", 1500, 1500, "2024-11-10"), ("2024-12-15", 1500, 0, null), ("2025-01-15", 1500, 0, null));
                 string database = Path.Combine(s.Folder, "CIMS.mdb");
                 byte[] fresh = File.ReadAllBytes(database);
@@ -305,11 +404,7 @@ namespace CIMS.Tests
                 {
                     SqliteConnection.ClearAllPools();
                     File.WriteAllBytes(database, fresh);
-                    object command = Activator.CreateInstance(type, true);
-                    // Plausible values for every field the methods read: S101's plan 1, course C1, subject 1, 15 Dec 2024.
-                    var values = new Dictionary<Type, object> { { typeof(string), "1" }, { typeof(int), 1 }, { typeof(float), 1500f }, { typeof(DateTime), new DateTime(2024, 12, 15) }, { typeof(byte[]), new byte[] { 1 } } };
-                    foreach (FieldInfo f in type.GetFields(own).Where(f => values.ContainsKey(f.FieldType) && !"error mode deter regist CID SID ID image".Split(' ').Contains(f.Name)))
-                        f.SetValue(command, values[f.FieldType]);
+                    object command = Command();
                     foreach (string call in ("_registrationid=S101+_courseid=C1+_courseids=C1,1+" + line).Split('+'))
                     {
                         string[] given = call.Split(':', '=');

@@ -497,8 +497,8 @@ namespace CIMS
                     cmd.Parameters.AddWithValue("@Edate",_dateofjion);
                     cmd.Parameters.AddWithValue("@pmbno",_mbno);
                     cmd.Parameters.AddWithValue("@phno", _phno);
-                    cmd.Parameters.AddWithValue("@fmbno",_fathermbno);
                     cmd.Parameters.AddWithValue("@mmbno",_mothermbno);
+                    cmd.Parameters.AddWithValue("@fmbno",_fathermbno);
                     cmd.Parameters.AddWithValue("@email",_emailid);
                 
                     cmd.Parameters.AddWithValue("@ref",_reference);

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Data.OleDb;
+using System.Globalization;
 using System.Data;
 using System.Windows.Forms;
 
@@ -72,8 +73,8 @@ namespace CIMS
                     da.Fill(ds);
                     ID = Convert.ToInt32(cmd.ExecuteScalar());
                     // When all three of CourseName, Subjectname and _address are null, the cheque
-                    // variant is used. Otherwise the cheque columns are left out of the insert.
-                    if (!(CourseName == null && Subjectname == null && _address == null))
+                    // columns are left out of the insert. Otherwise the cheque variant is used.
+                    if (CourseName == null && Subjectname == null && _address == null)
                     {
                         cmd.CommandText = "INSERT INTO TBLPaymentDetails (RegStudentID,InstalmentID,DiscountIn,Discount,DiscountAmount,PaidAmount,TottalAmount,InstalmentType) Values(?," + ID + ",?," + _expmn + "," + _expy + "," + __paidamount + "," + __tottalamount + ",?)";
                         AddTextParameter(cmd, _registrationid);
@@ -340,14 +341,14 @@ namespace CIMS
                     {
                         cmd.CommandText = "Select InstallmentAmt from TBLInstallmentDetails where  InstalmentID=" + _subjectid + " and InstallmentNo=" + m + "";
                         __tottalamount = Convert.ToSingle(cmd.ExecuteScalar());
-                        // Overpayment is taken off the next installment. Example: a 1000
-                        // installment paid with 1200 turns a next installment of 1000 into 1200
-                        // here, as the code adds the difference.
+                        // The paid amount is lowered from __paidamount to _instalamt, so the
+                        // difference is added to the first unpaid installment. Example: 1500
+                        // lowered to 1300 turns a next installment of 1500 into 1700.
                         i = __paidamount - _instalamt;
                         __tottalamount = __tottalamount + i;
                         cmd.CommandText = "update TBLInstallmentDetails set InstallmentAmt=" + __tottalamount + " where InstalmentID=" + _subjectid + " and InstallmentNo=" + m + "";
                         cmd.ExecuteNonQuery();
-                        cmd.CommandText = "update TBLInstallmentDetails set InstallmentAmt=" + _instalamt + ", PaidAmount=" + _instalamt + ", chequeno=?, bankname=?, branch=?,InstallmentDate=#" + _instdate + "#,PaidDate=#" + _paiddate + "# where InstalmentID=" + _subjectid + " and InstallmentNo=" + _trainerID + "";
+                        cmd.CommandText = "update TBLInstallmentDetails set InstallmentAmt=" + _instalamt + ", PaidAmount=" + _instalamt + ", chequeno=?, bankname=?, branch=?,InstallmentDate=#" + _instdate.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "#,PaidDate=#" + _paiddate.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "# where InstalmentID=" + _subjectid + " and InstallmentNo=" + _trainerID + "";
                         AddTextParameter(cmd, _chequeno);
                         AddTextParameter(cmd, _bankname);
                         AddTextParameter(cmd, _branch);
@@ -361,7 +362,7 @@ namespace CIMS
                         __tottalamount = __tottalamount - i;
                         cmd.CommandText = "update TBLInstallmentDetails set InstallmentAmt=" + __tottalamount + " where InstalmentID=" + _subjectid + " and InstallmentNo=" + m + "";
                         cmd.ExecuteNonQuery();
-                        cmd.CommandText = "update TBLInstallmentDetails set InstallmentAmt=" + _instalamt + ", PaidAmount=" + _instalamt + ", chequeno=?, bankname=?, branch=?,InstallmentDate=#" + _instdate + "#,PaidDate=#" + _paiddate + "# where InstalmentID=" + _subjectid + " and InstallmentNo=" + _trainerID + "";
+                        cmd.CommandText = "update TBLInstallmentDetails set InstallmentAmt=" + _instalamt + ", PaidAmount=" + _instalamt + ", chequeno=?, bankname=?, branch=?,InstallmentDate=#" + _instdate.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "#,PaidDate=#" + _paiddate.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "# where InstalmentID=" + _subjectid + " and InstallmentNo=" + _trainerID + "";
                         AddTextParameter(cmd, _chequeno);
                         AddTextParameter(cmd, _bankname);
                         AddTextParameter(cmd, _branch);
@@ -373,7 +374,7 @@ namespace CIMS
                         __tottalamount = Convert.ToSingle(cmd.ExecuteScalar());
                         i = _instalamt - __paidamount;
                         __tottalamount = __tottalamount - i;
-                        cmd.CommandText = "update TBLInstallmentDetails set InstallmentAmt=" + _instalamt + ", PaidAmount=" + _instalamt + ", chequeno=?, bankname=?, branch=?,InstallmentDate=#" + _instdate + "#,PaidDate=#" + _paiddate + "# where InstalmentID=" + _subjectid + " and InstallmentNo=" + _trainerID + "";
+                        cmd.CommandText = "update TBLInstallmentDetails set InstallmentAmt=" + _instalamt + ", PaidAmount=" + _instalamt + ", chequeno=?, bankname=?, branch=?,InstallmentDate=#" + _instdate.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "#,PaidDate=#" + _paiddate.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "# where InstalmentID=" + _subjectid + " and InstallmentNo=" + _trainerID + "";
                         AddTextParameter(cmd, _chequeno);
                         AddTextParameter(cmd, _bankname);
                         AddTextParameter(cmd, _branch);
@@ -609,7 +610,7 @@ namespace CIMS
                     da = new OleDbDataAdapter("SELECT Sum(TCS.SubjectFees) AS SubjectFees FROM TBLCourseSubject AS TCS INNER JOIN TBLStudentRegistrationSubject AS TSRS ON TCS.SubjectID = TSRS.SubjectID WHERE TSRS.RegStudentID=?", con);
                     AddTextParameter(da.SelectCommand, _registrationid);
                     da.Fill(ds, "SubjectFees");
-                    da = new OleDbDataAdapter("SELECT Sum(TID.PaidAmount) AS PaidAmount FROM TBLPaymentDetails AS TPD INNER JOIN (TBLInstallmentDetails AS TIH INNER JOIN TBLInstallmentDetails AS TID ON TIH.InstalmentID = TID.InstalmentID) ON TPD.InstalmentID = TID.InstalmentID  WHERE TPD.RegStudentID=?", con);
+                    da = new OleDbDataAdapter("SELECT Sum(TID.PaidAmount) AS PaidAmount FROM TBLPaymentDetails AS TPD INNER JOIN (TBLInstallmentHeader AS TIH INNER JOIN TBLInstallmentDetails AS TID ON TIH.InstalmentID = TID.InstalmentID) ON TPD.InstalmentID = TID.InstalmentID  WHERE TPD.RegStudentID=?", con);
                     AddTextParameter(da.SelectCommand, _registrationid);
                     da.Fill(ds, "PaidAmount");
                     da = new OleDbDataAdapter("SELECT TOFP.OtherFees FROM TBLOtherFeesPayment AS TOFP WHERE (((TOFP.RegStudentID)=?))", con);

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.OleDb;
+using System.Globalization;
 namespace CIMS
 {
     partial class ClassCommand
@@ -250,7 +251,7 @@ namespace CIMS
                             // InstallmentAmt is rewritten to the amount actually paid, so that
                             // this row shows as settled in full and the remainder lives only on
                             // the next row.
-                            cmd.CommandText = "UPDATE TBLInstallmentDetails AS TID INNER JOIN TBLInstallmentHeader AS TIH ON TID.InstalmentID = TIH.InstalmentID SET  TID.InstallmentAmt = " + _instpay + " ,TID.PaidAmount = " + _instpay + ", TID.PaidDate = #" + _dateofjion.ToShortDateString() + "# WHERE (((TIH.RegStudentID)=?) AND ((TID.InstallmentNo)=" + _trainerID + ") AND ((TIH.SubjectID)=" + _subjectid + "))";
+                            cmd.CommandText = "UPDATE TBLInstallmentDetails AS TID INNER JOIN TBLInstallmentHeader AS TIH ON TID.InstalmentID = TIH.InstalmentID SET  TID.InstallmentAmt = " + _instpay.ToString(CultureInfo.InvariantCulture) + " ,TID.PaidAmount = " + _instpay.ToString(CultureInfo.InvariantCulture) + ", TID.PaidDate = #" + _dateofjion.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "# WHERE (((TIH.RegStudentID)=?) AND ((TID.InstallmentNo)=" + _trainerID + ") AND ((TIH.SubjectID)=" + _subjectid + "))";
                             cmd.Parameters.Clear();
                             cmd.Parameters.AddWithValue("@RSID", _registrationid ?? "");
 
@@ -284,7 +285,7 @@ namespace CIMS
                             // The ++ moves back to the next instalment and stores its enlarged
                             // amount. __tottalamount is a float, and its string form goes into the
                             // SQL text.
-                            cmd.CommandText = "UPDATE TBLInstallmentDetails AS TID INNER JOIN TBLInstallmentHeader AS TIH ON TID.InstalmentID = TIH.InstalmentID SET  TID.InstallmentAmt = " + __tottalamount + " WHERE (((TIH.RegStudentID)=?) AND ((TID.InstallmentNo)=" + ++_trainerID + ") AND ((TIH.SubjectID)=" + _subjectid + "))";
+                            cmd.CommandText = "UPDATE TBLInstallmentDetails AS TID INNER JOIN TBLInstallmentHeader AS TIH ON TID.InstalmentID = TIH.InstalmentID SET  TID.InstallmentAmt = " + __tottalamount.ToString(CultureInfo.InvariantCulture) + " WHERE (((TIH.RegStudentID)=?) AND ((TID.InstallmentNo)=" + ++_trainerID + ") AND ((TIH.SubjectID)=" + _subjectid + "))";
                             cmd.Parameters.Clear();
                             cmd.Parameters.AddWithValue("@RSID", _registrationid ?? "");
 
@@ -315,17 +316,14 @@ namespace CIMS
 
                             // In this branch the next row is reduced first, while _trainerID still
                             // points at it. It is then decremented so the paid row can be written.
-                            cmd.CommandText = "UPDATE TBLInstallmentDetails AS TID INNER JOIN TBLInstallmentHeader AS TIH ON TID.InstalmentID = TIH.InstalmentID SET  TID.InstallmentAmt = " + __tottalamount + " WHERE (((TIH.RegStudentID)=?) AND ((TID.InstallmentNo)=" + _trainerID + ") AND ((TIH.SubjectID)=" + _subjectid + "))";
+                            cmd.CommandText = "UPDATE TBLInstallmentDetails AS TID INNER JOIN TBLInstallmentHeader AS TIH ON TID.InstalmentID = TIH.InstalmentID SET  TID.InstallmentAmt = " + __tottalamount.ToString(CultureInfo.InvariantCulture) + " WHERE (((TIH.RegStudentID)=?) AND ((TID.InstallmentNo)=" + _trainerID + ") AND ((TIH.SubjectID)=" + _subjectid + "))";
                             cmd.Parameters.Clear();
                             cmd.Parameters.AddWithValue("@RSID", _registrationid ?? "");
                             cmd.ExecuteNonQuery();
 
                             --_trainerID;
 
-                            // Unlike the other subject-specific updates, this statement has no
-                            // SubjectID filter, so the same instalment number under every header
-                            // of the student is set.
-                            cmd.CommandText = "UPDATE TBLInstallmentDetails AS TID INNER JOIN TBLInstallmentHeader AS TIH ON TID.InstalmentID = TIH.InstalmentID SET  TID.InstallmentAmt = " + _instpay + " ,TID.PaidAmount = " + _instpay + ", TID.PaidDate = #" + _dateofjion.ToShortDateString() + "# WHERE (((TIH.RegStudentID)=?) AND ((TID.InstallmentNo)=" + _trainerID + "))";
+                            cmd.CommandText = "UPDATE TBLInstallmentDetails AS TID INNER JOIN TBLInstallmentHeader AS TIH ON TID.InstalmentID = TIH.InstalmentID SET  TID.InstallmentAmt = " + _instpay.ToString(CultureInfo.InvariantCulture) + " ,TID.PaidAmount = " + _instpay.ToString(CultureInfo.InvariantCulture) + ", TID.PaidDate = #" + _dateofjion.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "# WHERE (((TIH.RegStudentID)=?) AND ((TID.InstallmentNo)=" + _trainerID + ") AND ((TIH.SubjectID)=" + _subjectid + "))";
                             cmd.Parameters.Clear();
                             cmd.Parameters.AddWithValue("@RSID", _registrationid ?? "");
                             // result is assigned but not read afterwards.
@@ -356,10 +354,9 @@ namespace CIMS
                     }
                     else if (_instalamt == _instpay)
                     {
-                        // _dateofjion is written in short-date form between Access # delimiters.
-                        // Access reads these literals as month/day/year, so the current culture's
-                        // short-date format affects the date that gets stored.
-                        cmd.CommandText = "UPDATE TBLInstallmentDetails AS TID INNER JOIN TBLInstallmentHeader AS TIH ON TID.InstalmentID = TIH.InstalmentID SET TID.PaidAmount = " + _instpay + ", TID.PaidDate = #" + _dateofjion.ToShortDateString() + "# WHERE (((TIH.RegStudentID)=?) AND ((TID.InstallmentNo)=" + _trainerID + ") AND ((TIH.SubjectID)=" + _subjectid + "))";
+                        // Access reads # literals as month/day/year, so _dateofjion is written in
+                        // that form whatever the culture, and the amounts with a "." for decimals.
+                        cmd.CommandText = "UPDATE TBLInstallmentDetails AS TID INNER JOIN TBLInstallmentHeader AS TIH ON TID.InstalmentID = TIH.InstalmentID SET TID.PaidAmount = " + _instpay.ToString(CultureInfo.InvariantCulture) + ", TID.PaidDate = #" + _dateofjion.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "# WHERE (((TIH.RegStudentID)=?) AND ((TID.InstallmentNo)=" + _trainerID + ") AND ((TIH.SubjectID)=" + _subjectid + "))";
                         cmd.Parameters.Clear();
                         cmd.Parameters.AddWithValue("@RSID", _registrationid ?? "");
                         cmd.ExecuteNonQuery();
@@ -398,7 +395,7 @@ namespace CIMS
 
                             --_trainerID;
 
-                            cmd.CommandText = "UPDATE TBLInstallmentDetails AS TID INNER JOIN TBLInstallmentHeader AS TIH ON TID.InstalmentID = TIH.InstalmentID SET  TID.InstallmentAmt = " + _instpay + " ,TID.PaidAmount = " + _instpay + ", TID.PaidDate = #" + _dateofjion.ToShortDateString() + "# WHERE (((TIH.RegStudentID)=?) AND ((TID.InstallmentNo)=" + _trainerID + "))";
+                            cmd.CommandText = "UPDATE TBLInstallmentDetails AS TID INNER JOIN TBLInstallmentHeader AS TIH ON TID.InstalmentID = TIH.InstalmentID SET  TID.InstallmentAmt = " + _instpay.ToString(CultureInfo.InvariantCulture) + " ,TID.PaidAmount = " + _instpay.ToString(CultureInfo.InvariantCulture) + ", TID.PaidDate = #" + _dateofjion.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "# WHERE (((TIH.RegStudentID)=?) AND ((TID.InstallmentNo)=" + _trainerID + "))";
                             cmd.Parameters.Clear();
                             cmd.Parameters.AddWithValue("@RSID", _registrationid ?? "");
 
@@ -421,7 +418,7 @@ namespace CIMS
                                 cmd.ExecuteNonQuery();
 
                             }
-                            cmd.CommandText = "UPDATE TBLInstallmentDetails AS TID INNER JOIN TBLInstallmentHeader AS TIH ON TID.InstalmentID = TIH.InstalmentID SET  TID.InstallmentAmt = " + __tottalamount + " WHERE (((TIH.RegStudentID)=?) AND ((TID.InstallmentNo)=" + ++_trainerID + "))";
+                            cmd.CommandText = "UPDATE TBLInstallmentDetails AS TID INNER JOIN TBLInstallmentHeader AS TIH ON TID.InstalmentID = TIH.InstalmentID SET  TID.InstallmentAmt = " + __tottalamount.ToString(CultureInfo.InvariantCulture) + " WHERE (((TIH.RegStudentID)=?) AND ((TID.InstallmentNo)=" + ++_trainerID + "))";
                             cmd.Parameters.Clear();
                             cmd.Parameters.AddWithValue("@RSID", _registrationid ?? "");
 
@@ -445,14 +442,14 @@ namespace CIMS
                             __tottalamount = _instpay - _instalamt;
                             __tottalamount = __paidamount - __tottalamount;
 
-                            cmd.CommandText = "UPDATE TBLInstallmentDetails AS TID INNER JOIN TBLInstallmentHeader AS TIH ON TID.InstalmentID = TIH.InstalmentID SET  TID.InstallmentAmt = " + __tottalamount + " WHERE (((TIH.RegStudentID)=?) AND ((TID.InstallmentNo)=" + _trainerID + ") )";
+                            cmd.CommandText = "UPDATE TBLInstallmentDetails AS TID INNER JOIN TBLInstallmentHeader AS TIH ON TID.InstalmentID = TIH.InstalmentID SET  TID.InstallmentAmt = " + __tottalamount.ToString(CultureInfo.InvariantCulture) + " WHERE (((TIH.RegStudentID)=?) AND ((TID.InstallmentNo)=" + _trainerID + ") )";
                             cmd.Parameters.Clear();
                             cmd.Parameters.AddWithValue("@RSID", _registrationid ?? "");
                             cmd.ExecuteNonQuery();
 
                             --_trainerID;
 
-                            cmd.CommandText = "UPDATE TBLInstallmentDetails AS TID INNER JOIN TBLInstallmentHeader AS TIH ON TID.InstalmentID = TIH.InstalmentID SET  TID.InstallmentAmt = " + _instpay + " ,TID.PaidAmount = " + _instpay + ", TID.PaidDate = #" + _dateofjion.ToShortDateString() + "# WHERE (((TIH.RegStudentID)=?) AND ((TID.InstallmentNo)=" + _trainerID + "))";
+                            cmd.CommandText = "UPDATE TBLInstallmentDetails AS TID INNER JOIN TBLInstallmentHeader AS TIH ON TID.InstalmentID = TIH.InstalmentID SET  TID.InstallmentAmt = " + _instpay.ToString(CultureInfo.InvariantCulture) + " ,TID.PaidAmount = " + _instpay.ToString(CultureInfo.InvariantCulture) + ", TID.PaidDate = #" + _dateofjion.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "# WHERE (((TIH.RegStudentID)=?) AND ((TID.InstallmentNo)=" + _trainerID + "))";
                             cmd.Parameters.Clear();
                             cmd.Parameters.AddWithValue("@RSID", _registrationid ?? "");
                             result = cmd.ExecuteNonQuery();
@@ -482,7 +479,7 @@ namespace CIMS
                     }
                     else if (_instalamt == _instpay)
                     {
-                        cmd.CommandText = "UPDATE TBLInstallmentDetails AS TID INNER JOIN TBLInstallmentHeader AS TIH ON TID.InstalmentID = TIH.InstalmentID SET TID.PaidAmount = " + _instpay + ", TID.PaidDate = #" + _dateofjion.ToShortDateString() + "# WHERE (((TIH.RegStudentID)=?) AND ((TID.InstallmentNo)=" + _trainerID + "))";
+                        cmd.CommandText = "UPDATE TBLInstallmentDetails AS TID INNER JOIN TBLInstallmentHeader AS TIH ON TID.InstalmentID = TIH.InstalmentID SET TID.PaidAmount = " + _instpay.ToString(CultureInfo.InvariantCulture) + ", TID.PaidDate = #" + _dateofjion.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "# WHERE (((TIH.RegStudentID)=?) AND ((TID.InstallmentNo)=" + _trainerID + "))";
                         cmd.Parameters.Clear();
                         cmd.Parameters.AddWithValue("@RSID", _registrationid ?? "");
                         cmd.ExecuteNonQuery();

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Data;
 using System.Data.OleDb;
+using System.Globalization;
 
 namespace CIMS
 {
@@ -208,7 +209,7 @@ namespace CIMS
             }
             finally
             {
-                if (con.State == ConnectionState.Closed)
+                if (con.State == ConnectionState.Open)
                     con.Close();
             }
             err = error;
@@ -276,7 +277,7 @@ namespace CIMS
             try
             {
                 ds = new DataSet();
-                da = new OleDbDataAdapter("SELECT TSED.RegStudentID, TSED.FullName, TRD.RefundAmount, TRD.RefundDate FROM TBLStudentEnquiryDetails AS TSED INNER JOIN TBLRefundDetails AS TRD ON TSED.RegStudentID = TRD.RegStudentID where  TSED.RegStudentID=? order by TSED.RegStudentID", con);
+                da = new OleDbDataAdapter("SELECT TSED.RegStudentID, TSED.FullName, TRD.RefundID, TRD.RefundAmount, TRD.RefundDate FROM TBLStudentEnquiryDetails AS TSED INNER JOIN TBLRefundDetails AS TRD ON TSED.RegStudentID = TRD.RegStudentID where  TSED.RegStudentID=? order by TSED.RegStudentID", con);
                 da.SelectCommand.Parameters.AddWithValue("?", _registrationid ?? "");
                 da.Fill(ds);
             }
@@ -351,12 +352,12 @@ namespace CIMS
                 ds=new DataSet();
                 if (con.State == ConnectionState.Closed)
                   con.Open();
-                cmd.CommandText = "SELECT 'True',  TBLStudentAttaindance.AttendanceDate FROM TBLStudentAttaindance WHERE (((TBLStudentAttaindance.BatchID)=" + _subjectid + ") AND ((TBLStudentAttaindance.AttendanceDate)=#" + _date.ToShortDateString() + "#))";
+                cmd.CommandText = "SELECT 'True',  TBLStudentAttaindance.AttendanceDate FROM TBLStudentAttaindance WHERE (((TBLStudentAttaindance.BatchID)=" + _subjectid + ") AND ((TBLStudentAttaindance.AttendanceDate)=#" + _date.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "#))";
                 // ExecuteScalar gives null when no row matches, and Convert.ToBoolean(null) is
                 // false, which leads to the null result.
                 if (Convert.ToBoolean(cmd.ExecuteScalar()))
                 {
-                    cmd.CommandText = "SELECT TSED.FullName+'('+TSED.RegStudentID+')' AS FullName, TSED.RegStudentID, TSA.Status FROM TBLStudentAttaindance AS TSA INNER JOIN TBLStudentEnquiryDetails AS TSED ON TSA.RegStudentID = TSED.RegStudentID WHERE (((TSA.BatchID)=" + _subjectid + ") AND ((TSA.AttendanceDate)=#" + _date.ToShortDateString() + "#))";
+                    cmd.CommandText = "SELECT TSED.FullName+'('+TSED.RegStudentID+')' AS FullName, TSED.RegStudentID, TSA.Status FROM TBLStudentAttaindance AS TSA INNER JOIN TBLStudentEnquiryDetails AS TSED ON TSA.RegStudentID = TSED.RegStudentID WHERE (((TSA.BatchID)=" + _subjectid + ") AND ((TSA.AttendanceDate)=#" + _date.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "#))";
                     da = new OleDbDataAdapter(cmd);
                     da.Fill(ds);
                     }
@@ -366,6 +367,7 @@ namespace CIMS
                 }
 
                 Trans.Commit();
+                con.Close();
             }
             catch (Exception ee)
             {
@@ -403,7 +405,7 @@ namespace CIMS
                 cmd.Transaction = Trans;
                 // The existence check and the delete key on _subjectid as BatchID. The inserts
                 // write _expmn as BatchID, so both must hold the same batch.
-                cmd.CommandText = "Select True From TBLStudentAttaindance where BatchID=" + _subjectid + " and AttendanceDate=#" + _date.ToShortDateString() + "#";
+                cmd.CommandText = "Select True From TBLStudentAttaindance where BatchID=" + _subjectid + " and AttendanceDate=#" + _date.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "#";
                 resu = Convert.ToBoolean(cmd.ExecuteScalar());
 
 
@@ -452,7 +454,7 @@ namespace CIMS
                 {
                     // The day's rows are removed inside the transaction, so a failed reinsert
                     // rolls back to the old attendance.
-                    cmd.CommandText = "Delete from TBLStudentAttaindance where BatchID=" + _subjectid + " and AttendanceDate=#" + _date.ToShortDateString() + "#";
+                    cmd.CommandText = "Delete from TBLStudentAttaindance where BatchID=" + _subjectid + " and AttendanceDate=#" + _date.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "#";
                     cmd.ExecuteNonQuery();
 
                     if (_courseids != null)
@@ -462,7 +464,7 @@ namespace CIMS
                         {
                             CID = sourc[p].ToString();
 
-                            cmd.CommandText = "INSERT INTO TBLStudentAttaindance (BatchID,RegStudentID,AttendanceDate,Status) Values(" + _expmn + ",?,#" + _date.ToShortDateString() + "#,false)";
+                            cmd.CommandText = "INSERT INTO TBLStudentAttaindance (BatchID,RegStudentID,AttendanceDate,Status) Values(" + _expmn + ",?,#" + _date.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "#,false)";
                             cmd.Parameters.Clear();
                             cmd.Parameters.AddWithValue("?", CID);
                             cmd.ExecuteNonQuery();
@@ -475,7 +477,7 @@ namespace CIMS
                         for (int f = 0; f < d.Length; f++)
                         {
                             CID = d[f].ToString();
-                            cmd.CommandText = "INSERT INTO TBLStudentAttaindance (BatchID,RegStudentID,AttendanceDate,Status) Values(" + _expmn + ",?,#" + _date.ToShortDateString() + "#,true)";
+                            cmd.CommandText = "INSERT INTO TBLStudentAttaindance (BatchID,RegStudentID,AttendanceDate,Status) Values(" + _expmn + ",?,#" + _date.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "#,true)";
                             cmd.Parameters.Clear();
                             cmd.Parameters.AddWithValue("?", CID);
                             cmd.ExecuteNonQuery();
@@ -697,9 +699,9 @@ namespace CIMS
                         // one pair.
                         f++;
                         SID = d[f].ToString();
-                        // _subjectid is the TasteID. _date is written with its full default string
-                        // form inside the # delimiters.
-                        cmd.CommandText = "INSERT INTO TBLTasteResults(TasteID,RegStudentID,MarksObtained,TasteDate)values(" + _subjectid + ",?,?,#" + _date + "#)";
+                        // _subjectid is the TasteID. _date is written with its time, month first,
+                        // inside the # delimiters.
+                        cmd.CommandText = "INSERT INTO TBLTasteResults(TasteID,RegStudentID,MarksObtained,TasteDate)values(" + _subjectid + ",?,?,#" + _date.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "#)";
                         cmd.Parameters.Clear();
                         cmd.Parameters.AddWithValue("?", CID);
                         cmd.Parameters.AddWithValue("?", SID);

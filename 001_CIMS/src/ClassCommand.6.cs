@@ -3,6 +3,7 @@ namespace CIMS
     using System;
     using System.Data;
     using System.Data.OleDb;
+    using System.Globalization;
 
     internal partial class ClassCommand
     {
@@ -33,7 +34,7 @@ namespace CIMS
                 }
 
                 else if (_address == "ADate")
-                    da = new OleDbDataAdapter("SELECT EnquiryID, RegStudentID,FirstName as FullName,PersonalMobileNo,PhoneNo,EmailID from  TBLStudentEnquiryDetails WHERE EnquiryDate Between #" + _date.ToShortDateString() + "# And #" + _dateofjion.ToShortDateString() + "# ORDER BY EnquiryID", con);
+                    da = new OleDbDataAdapter("SELECT EnquiryID, RegStudentID,FirstName as FullName,PersonalMobileNo,PhoneNo,EmailID from  TBLStudentEnquiryDetails WHERE EnquiryDate Between #" + _date.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "# And #" + _dateofjion.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "# ORDER BY EnquiryID", con);
 
                 else if (_address == "ESC")
                 {
@@ -44,7 +45,7 @@ namespace CIMS
                 }
 
                 else if (_address == "EDate")
-                    da = new OleDbDataAdapter("SELECT TSED.RegStudentID, TSED.FullName, TSED.PersonalMobileNo, TSED.PhoneNo, TSED.EmailID FROM TBLStudentEnquiryDetails AS TSED WHERE (((TSED.RegistrationStatus)=False) AND ([TSED].[EnquiryDate] Between #" + _date.ToShortDateString() + "# And #" + _dateofjion.ToShortDateString() + "#));", con);
+                    da = new OleDbDataAdapter("SELECT TSED.RegStudentID, TSED.FullName, TSED.PersonalMobileNo, TSED.PhoneNo, TSED.EmailID FROM TBLStudentEnquiryDetails AS TSED WHERE (((TSED.RegistrationStatus)=False) AND ([TSED].[EnquiryDate] Between #" + _date.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "# And #" + _dateofjion.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "#));", con);
 
                 else if (_address == "RFN")
                 {
@@ -60,7 +61,7 @@ namespace CIMS
                 }
 
                 else if (_address == "RDate")
-                    da = new OleDbDataAdapter("SELECT TSED.EnquiryID,TSED.RegStudentID, TSED.FullName, TSED.PersonalMobileNo, TSED.PhoneNo, TSED.EmailID FROM TBLStudentEnquiryDetails AS TSED WHERE (((TSED.RegistrationStatus)=False) AND ([TSED].[EnquiryDate] Between #" + _date.ToShortDateString() + "# And #" + _dateofjion.ToShortDateString() + "#));", con);
+                    da = new OleDbDataAdapter("SELECT TSED.EnquiryID,TSED.RegStudentID, TSED.FullName, TSED.PersonalMobileNo, TSED.PhoneNo, TSED.EmailID FROM TBLStudentEnquiryDetails AS TSED WHERE (((TSED.RegistrationStatus)=True) AND ([TSED].[EnquiryDate] Between #" + _date.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "# And #" + _dateofjion.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "#));", con);
 
                 else if (_address == "EFN" && _TrainerID ==0)
                 {
@@ -178,9 +179,9 @@ namespace CIMS
             try
             {
                 ds = new DataSet();
-                // The follow-up date becomes an Access #date# literal made with ToShortDateString,
-                // so its format follows the current culture.
-                da = new OleDbDataAdapter("iNSERT INTO TBLStudentsRemarks(EnquiryID,RemarkID,FollowUpDate,Intrested,Comments) values(" + _expmn + "," + _subjectid + ",#" + _date.ToShortDateString() + "#,?,?)", con);
+                // The follow-up date becomes an Access #date# literal, written month first as
+                // Access reads it.
+                da = new OleDbDataAdapter("iNSERT INTO TBLStudentsRemarks(EnquiryID,RemarkID,FollowUpDate,Intrested,Comments) values(" + _expmn + "," + _subjectid + ",#" + _date.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "#,?,?)", con);
                 AddTextParameter(da.SelectCommand, _fname);
                 AddTextParameter(da.SelectCommand, _address);
                 da.Fill(ds);
@@ -359,7 +360,7 @@ namespace CIMS
                 {
                     // _subjectid is the ItemID. The two ? marks take the student ID and then the
                     // remarks.
-                    da = new OleDbDataAdapter("Insert into TBLStudentIssueDetails (RegStudentID,ItemID,IssueDate,Remarks) values(?," + _subjectid + ",#" + _date.ToShortDateString() + "#,?) ", con);
+                    da = new OleDbDataAdapter("Insert into TBLStudentIssueDetails (RegStudentID,ItemID,IssueDate,Remarks) values(?," + _subjectid + ",#" + _date.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "#,?) ", con);
                     AddTextParameter(da.SelectCommand, _registrationid);
                     AddTextParameter(da.SelectCommand, _address);
                 }
@@ -367,7 +368,7 @@ namespace CIMS
                 {
                     // _expmn is the ItemID the row has now and _subjectid is the ItemID it gets.
                     // The row is found by student and old item.
-                    da = new OleDbDataAdapter("UPDATE TBLStudentIssueDetails set ItemID=" + _subjectid + ",IssueDate=#" + _date.ToShortDateString() + "#,Remarks=? where RegStudentID=? and ItemID=" + _expmn + "", con);
+                    da = new OleDbDataAdapter("UPDATE TBLStudentIssueDetails set ItemID=" + _subjectid + ",IssueDate=#" + _date.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "#,Remarks=? where RegStudentID=? and ItemID=" + _expmn + "", con);
                     AddTextParameter(da.SelectCommand, _address);
                     AddTextParameter(da.SelectCommand, _registrationid);
                 }
@@ -375,7 +376,7 @@ namespace CIMS
                 {
                     // The delete also matches the issue date, so a row is removed only if _date
                     // equals its stored IssueDate.
-                    da = new OleDbDataAdapter("DELETE from  TBLStudentIssueDetails  where IssueDate=#" + _date.ToShortDateString() + "# and RegStudentID=? and ItemID=" + _expmn + "", con);
+                    da = new OleDbDataAdapter("DELETE from  TBLStudentIssueDetails  where IssueDate=#" + _date.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "# and RegStudentID=? and ItemID=" + _expmn + "", con);
                     AddTextParameter(da.SelectCommand, _registrationid);
                 }
                 da.Fill(ds);
@@ -409,10 +410,10 @@ namespace CIMS
                 cmd.Connection = con;
                 cmd.Transaction = Trans;
                 cmd.Connection = con;
-                // Looks for an identical allotment, or any batch already using the chosen name.
+                // Looks for an identical allotment, or another batch already using the chosen name.
                 // ExecuteScalar returns the first TrainerID, or null when nothing matches.
                 // Convert.ToInt32 turns null into 0.
-                cmd.CommandText = "SELECT TrainerID FROM TBLBatchAllotment where (TrainerID=" + _expmn + " and CourseID=? and SubjectID=" + _expy + " and BatchName=? and BeginTime=? and EndTime=?) OR (BatchName=?)";
+                cmd.CommandText = "SELECT TrainerID FROM TBLBatchAllotment where (TrainerID=" + _expmn + " and CourseID=? and SubjectID=" + _expy + " and BatchName=? and BeginTime=? and EndTime=?) OR (BatchName=? and BatchID<>" + _batchid + ")";
                 AddTextParameter(cmd, _courseids);
                 AddTextParameter(cmd, _subjectfee);
                 AddTextParameter(cmd, _city);
@@ -529,9 +530,8 @@ namespace CIMS
             return ds;
         }
         /// <summary>
-        /// Removes the batch row, then clears BatchAlloted for every student of this course and
-        /// subject (not only this batch's members), then removes the membership rows. All of this
-        /// runs in one transaction.
+        /// Removes the batch row, then clears BatchAlloted for this batch's members in its course
+        /// and subject, then removes the membership rows. All of this runs in one transaction.
         /// </summary>
         internal bool DeleteBatchDetails(out string err)
         {
@@ -549,7 +549,7 @@ namespace CIMS
                 cmd.ExecuteNonQuery();
                 // The UPDATE is the only statement here with a ? mark. Its parameter is cleared
                 // once it has run.
-                cmd.CommandText = "UPDATE  TBLStudentRegistrationSubject set BatchAlloted=false where  CourseID=? And SubjectID=" + _expy + "";
+                cmd.CommandText = "UPDATE  TBLStudentRegistrationSubject set BatchAlloted=false where  CourseID=? And SubjectID=" + _expy + " And RegStudentID In (SELECT RegStudentID From TBLBatchStudents WHERE BatchID=" + _batchid + ")";
                 AddTextParameter(cmd, _courseids);
                 cmd.ExecuteNonQuery();
                 cmd.Parameters.Clear();
@@ -676,13 +676,13 @@ namespace CIMS
             try
             {
                 ds = new DataSet();
-                // _date goes into the #...# literal through its default ToString, so the stored
-                // text includes the time and follows the current culture.
+                // _date goes into the #...# literal month first and with its time, so the stored
+                // value includes the time.
                 if (_address == "Save")
-                    da = new OleDbDataAdapter("INSERT INTO TBLExpenseDetails(ExpenseTypeID,Amount,DateOfEntry) values(" + _batchid + "," + _instalamt + ",#" + _date + "#)", con);
+                    da = new OleDbDataAdapter("INSERT INTO TBLExpenseDetails(ExpenseTypeID,Amount,DateOfEntry) values(" + _batchid + "," + _instalamt + ",#" + _date.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "#)", con);
 
                 else if (_address == "Update")
-                    da = new OleDbDataAdapter("Update TBLExpenseDetails set Amount=" + _instalamt + ",DateOfEntry=#" + _date + "# where  ID=" + _batchid + "", con);
+                    da = new OleDbDataAdapter("Update TBLExpenseDetails set Amount=" + _instalamt + ",DateOfEntry=#" + _date.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "# where  ID=" + _batchid + "", con);
 
                 else if (_address == "Delete")
                     da = new OleDbDataAdapter("DELETE From  TBLExpenseDetails  where  ID=" + _batchid + "", con);

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Data;
 using System.Data.OleDb;
+using System.Globalization;
 using System.Windows.Forms;
 using System.IO;
 using System.Net.Mail;
@@ -24,6 +25,7 @@ namespace CIMS
         
         internal DataSet SelectExpenseDetailsWithAmount(out string err)
         {
+            error = null;
             try
             {
                 ds= new DataSet();
@@ -106,15 +108,14 @@ namespace CIMS
         {
             try
             {
-                // This Fill goes into the existing ds field, not a fresh DataSet, so Tables[0] is
-                // whichever table ds already held first. The check below only reads the PaymentFor
-                // value when this table is the first one in ds.
+                // A fresh DataSet, so Tables[0] below is the PaymentFor table.
+                ds = new DataSet();
                 da = new OleDbDataAdapter("Select  PaymentFor from   TBLInstallmentHeader where RegStudentID=?",con);
                 da.SelectCommand.Parameters.AddWithValue("@RegStudentID", _registrationid ?? string.Empty);
                 da.Fill(ds, "PaymentFor");
                 // This throws when the student has no instalment header row, because Rows[0] does
-                // not exist. The exception message then goes to err, and ds keeps whatever the
-                // earlier Fill left in it.
+                // not exist. The exception message then goes to err, and ds holds the empty
+                // PaymentFor table.
                 if (ds.Tables[0].Rows[0][0].ToString() == "Single")
                 {
                     ds = new DataSet();
@@ -162,9 +163,9 @@ namespace CIMS
                     cmd.Parameters.AddWithValue("@RegStudentID", _registrationid ?? string.Empty);
                 }
 
-                // ExecuteScalar returns null when no row matches, and the cast then leaves image
-                // null. A DBNull photo makes the cast throw, and the catch records the message.
-                image = (byte[])cmd.ExecuteScalar();
+                // ExecuteScalar returns null when no row matches, and DBNull for a student
+                // without a photo; both leave image null.
+                image = cmd.ExecuteScalar() as byte[];
             }
             catch (Exception ex)
             {
@@ -176,10 +177,8 @@ namespace CIMS
                 con.Close();
             }
             err = error;          
-            // The stream is built outside the try block. When image is null, this line throws
-            // ArgumentNullException after err has already been set, so the caller sees an
-            // exception rather than only an error message.
-            return new MemoryStream(image); 
+            // No row, or a student without a photo, gives null.
+            return image == null ? null : new MemoryStream(image); 
         }
 
         internal DataSet SelectProfiteAndLoss(out string err)
@@ -187,18 +186,18 @@ namespace CIMS
             try
             {
                 ds = new DataSet();
-                 // The payment and refund ranges use the full default string form of _date and
-                 // _dateofjion, while the expense range below uses only the short date part. Both
-                 // ends of each BETWEEN are inclusive.
-                 da = new OleDbDataAdapter("SELECT sum(TBLInstallmentDetails.PaidAmount) AS PaidAmount FROM TBLInstallmentDetails where TBLInstallmentDetails.PaidDate between #" + _date + "# and #" + _dateofjion + "#", con);
+                 // The payment and refund ranges use _date and _dateofjion with their time, while
+                 // the expense range below uses only the date part. Both ends of each BETWEEN are
+                 // inclusive.
+                 da = new OleDbDataAdapter("SELECT sum(TBLInstallmentDetails.PaidAmount) AS PaidAmount FROM TBLInstallmentDetails where TBLInstallmentDetails.PaidDate between #" + _date.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "# and #" + _dateofjion.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "#", con);
                  
                 // Each result goes into its own named table ("Payment", "Refund", "Expense") so
                 // the report can read the three sums separately. When no rows fall in the range,
                 // SUM returns DBNull rather than 0.
                 da.Fill(ds, "Payment");
-                da = new OleDbDataAdapter("SELECT Sum(TBLRefundDetails.RefundAmount) AS RefundAmount FROM TBLRefundDetails where TBLRefundDetails.RefundDate between #" + _date + "# and #" + _dateofjion + "#", con);
+                da = new OleDbDataAdapter("SELECT Sum(TBLRefundDetails.RefundAmount) AS RefundAmount FROM TBLRefundDetails where TBLRefundDetails.RefundDate between #" + _date.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "# and #" + _dateofjion.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "#", con);
                 da.Fill(ds, "Refund");
-                da = new OleDbDataAdapter("SELECT Sum(TBLExpenseDetails.Amount) AS  Amount1 FROM TBLExpenseDetails where TBLExpenseDetails.DateOfEntry between #" + _date.ToShortDateString() + "# and #" + _dateofjion.ToShortDateString() + "#", con);
+                da = new OleDbDataAdapter("SELECT Sum(TBLExpenseDetails.Amount) AS  Amount1 FROM TBLExpenseDetails where TBLExpenseDetails.DateOfEntry between #" + _date.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "# and #" + _dateofjion.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "#", con);
                 da.Fill(ds, "Expense");
             }
             catch (Exception ex)
@@ -469,10 +468,10 @@ namespace CIMS
         {
             try
             {
-                // The #...# literal is built in M/d/yyyy form, which is the month-first layout
-                // Access date literals expect, for example #3/7/2024#. Only unpaid instalments
-                // (PaidAmount = 0) dated exactly today are returned.
-                string q = "SELECT TBLStudentEnquiryDetails.FullName, TBLStudentEnquiryDetails.PersonalMobileNo, TBLInstallmentDetails.InstallmentAmt, TBLInstallmentDetails.InstallmentDate FROM (TBLStudentEnquiryDetails INNER JOIN TBLInstallmentHeader ON TBLStudentEnquiryDetails.EnquiryID = TBLInstallmentHeader.EnquiryID AND TBLStudentEnquiryDetails.RegStudentID = TBLInstallmentHeader.RegStudentID)  INNER JOIN TBLInstallmentDetails ON TBLInstallmentHeader.InstalmentID = TBLInstallmentDetails.InstalmentID WHERE (((TBLInstallmentDetails.PaidAmount)=0) AND ((TBLInstallmentDetails.InstallmentDate)=#"+DateTime.Now.ToString("M/d/yyyy")+"#)) GROUP BY TBLStudentEnquiryDetails.FullName, TBLStudentEnquiryDetails.PersonalMobileNo, TBLInstallmentDetails.InstallmentAmt, TBLInstallmentDetails.InstallmentDate";
+                // The #...# literal is built in M/d/yyyy form with "/" whatever the culture, the
+                // month-first layout Access date literals expect, for example #3/7/2024#. Only
+                // unpaid instalments (PaidAmount = 0) dated exactly today are returned.
+                string q = "SELECT TBLStudentEnquiryDetails.FullName, TBLStudentEnquiryDetails.PersonalMobileNo, TBLInstallmentDetails.InstallmentAmt, TBLInstallmentDetails.InstallmentDate FROM (TBLStudentEnquiryDetails INNER JOIN TBLInstallmentHeader ON TBLStudentEnquiryDetails.EnquiryID = TBLInstallmentHeader.EnquiryID AND TBLStudentEnquiryDetails.RegStudentID = TBLInstallmentHeader.RegStudentID)  INNER JOIN TBLInstallmentDetails ON TBLInstallmentHeader.InstalmentID = TBLInstallmentDetails.InstalmentID WHERE (((TBLInstallmentDetails.PaidAmount)=0) AND ((TBLInstallmentDetails.InstallmentDate)=#"+DateTime.Now.ToString("M/d/yyyy", CultureInfo.InvariantCulture)+"#)) GROUP BY TBLStudentEnquiryDetails.FullName, TBLStudentEnquiryDetails.PersonalMobileNo, TBLInstallmentDetails.InstallmentAmt, TBLInstallmentDetails.InstallmentDate";
                 con.Open();
                 ds = new DataSet();
                 da = new OleDbDataAdapter(q, con);
@@ -524,7 +523,7 @@ namespace CIMS
                 // The dates are formatted as MM/dd/yyyy to match the month-first #...# literal,
                 // and both bounds are inclusive. Only enquiries that have not yet been registered
                 // are listed.
-                da = new OleDbDataAdapter("SELECT EnquiryID, FullName,PersonalMobileNo,TBLStudentEnquiryDetails.FathersMobileNo,TBLStudentEnquiryDetails.MothersMobileNo from  TBLStudentEnquiryDetails where RegistrationStatus=false and EnquiryDate>=#" + _fromdate.ToString("MM/dd/yyyy") +"# and EnquiryDate<=#" + _todate.ToString("MM/dd/yyyy") + "# order by FullName ", con);
+                da = new OleDbDataAdapter("SELECT EnquiryID, FullName,PersonalMobileNo,TBLStudentEnquiryDetails.FathersMobileNo,TBLStudentEnquiryDetails.MothersMobileNo from  TBLStudentEnquiryDetails where RegistrationStatus=false and EnquiryDate>=#" + _fromdate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) +"# and EnquiryDate<=#" + _todate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "# order by FullName ", con);
                 da.Fill(ds, "Enquiry");
             }
             catch (Exception err1)
@@ -545,7 +544,7 @@ namespace CIMS
                 ds = new DataSet();
                 // The course ID is passed positionally as the only ? parameter. The date bounds
                 // are inlined in the SQL text, so parameter order only matters for the course ID.
-                da = new OleDbDataAdapter("SELECT TBLStudentEnquiryDetails.EnquiryID, TBLStudentEnquiryDetails.FullName,TBLStudentEnquiryDetails.PersonalMobileNo,TBLStudentEnquiryDetails.FathersMobileNo,TBLStudentEnquiryDetails.MothersMobileNo FROM TBLStudentEnquiryDetails INNER JOIN TBLStudentEnquiryCourse ON (TBLStudentEnquiryDetails.EnquiryID = TBLStudentEnquiryCourse.EnquiryID) AND (TBLStudentEnquiryDetails.EnquiryID = TBLStudentEnquiryCourse.EnquiryID) WHERE (((TBLStudentEnquiryDetails.[RegistrationStatus])=False) AND ((TBLStudentEnquiryCourse.CourseID)=?)) and EnquiryDate>=#" + _fromdate.ToString("MM/dd/yyyy") + "# and EnquiryDate<=#" + _todate.ToString("MM/dd/yyyy") + "# order by FullName ", con);
+                da = new OleDbDataAdapter("SELECT TBLStudentEnquiryDetails.EnquiryID, TBLStudentEnquiryDetails.FullName,TBLStudentEnquiryDetails.PersonalMobileNo,TBLStudentEnquiryDetails.FathersMobileNo,TBLStudentEnquiryDetails.MothersMobileNo FROM TBLStudentEnquiryDetails INNER JOIN TBLStudentEnquiryCourse ON (TBLStudentEnquiryDetails.EnquiryID = TBLStudentEnquiryCourse.EnquiryID) AND (TBLStudentEnquiryDetails.EnquiryID = TBLStudentEnquiryCourse.EnquiryID) WHERE (((TBLStudentEnquiryDetails.[RegistrationStatus])=False) AND ((TBLStudentEnquiryCourse.CourseID)=?)) and EnquiryDate>=#" + _fromdate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "# and EnquiryDate<=#" + _todate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "# order by FullName ", con);
                 da.SelectCommand.Parameters.AddWithValue("@CourseID", _courseid ?? string.Empty);
                 da.Fill(ds, "Enquiry");
             }
@@ -565,7 +564,7 @@ namespace CIMS
             try
             {
                 ds = new DataSet();
-                da = new OleDbDataAdapter("SELECT TBLStudentEnquiryDetails.EnquiryID, TBLStudentEnquiryDetails.FullName,TBLStudentEnquiryDetails.PersonalMobileNo,TBLStudentEnquiryDetails.FathersMobileNo,TBLStudentEnquiryDetails.MothersMobileNo FROM TBLStudentEnquiryDetails INNER JOIN TBLStudentEnquirySubject ON (TBLStudentEnquiryDetails.EnquiryID = TBLStudentEnquirySubject.EnquiryID) WHERE (((TBLStudentEnquiryDetails.[RegistrationStatus])=False) AND ((TBLStudentEnquirySubject.SubjectID)=?)) and EnquiryDate>=#" + _fromdate.ToString("MM/dd/yyyy") + "# and EnquiryDate<=#" + _todate.ToString("MM/dd/yyyy") + "# order by FullName ", con);
+                da = new OleDbDataAdapter("SELECT TBLStudentEnquiryDetails.EnquiryID, TBLStudentEnquiryDetails.FullName,TBLStudentEnquiryDetails.PersonalMobileNo,TBLStudentEnquiryDetails.FathersMobileNo,TBLStudentEnquiryDetails.MothersMobileNo FROM TBLStudentEnquiryDetails INNER JOIN TBLStudentEnquirySubject ON (TBLStudentEnquiryDetails.EnquiryID = TBLStudentEnquirySubject.EnquiryID) WHERE (((TBLStudentEnquiryDetails.[RegistrationStatus])=False) AND ((TBLStudentEnquirySubject.SubjectID)=?)) and EnquiryDate>=#" + _fromdate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "# and EnquiryDate<=#" + _todate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "# order by FullName ", con);
                 da.SelectCommand.Parameters.AddWithValue("@SubjectID", (object)_subjectid ?? string.Empty);
                 da.Fill(ds, "Enquiry");
             }
@@ -653,6 +652,7 @@ namespace CIMS
             try
             {
                 ds = new DataSet();
+                _emailid = null;
                 da = new OleDbDataAdapter("SELECT TBLStudentEnquiryDetails.EmailID FROM TBLStudentEnquiryDetails WHERE TBLStudentEnquiryDetails.RegStudentID=?", con);
                 da.SelectCommand.Parameters.AddWithValue("@RegStudentID", regid ?? string.Empty);
                 da.Fill(ds, "email");
@@ -660,8 +660,7 @@ namespace CIMS
                 {
                     if (ds.Tables[0].Rows.Count > 0)
                     {
-                        // _emailid is set only when a row is found. Otherwise the value left over
-                        // from an earlier lookup is returned.
+                        // _emailid is set only when a row is found. Otherwise null is returned.
                         _emailid = ds.Tables[0].Rows[0][0].ToString();
                     }
                 }
@@ -681,6 +680,7 @@ namespace CIMS
             try
             {
                 ds = new DataSet();
+                _emailid = null;
                 da = new OleDbDataAdapter("SELECT TBLTrainerRegistrationDetails.EmailID FROM TBLTrainerRegistrationDetails WHERE TBLTrainerRegistrationDetails.TrainerID=?", con);
                 da.SelectCommand.Parameters.Add("@TrainerID", OleDbType.Integer).Value = regid;
                 da.Fill(ds, "email");
@@ -688,8 +688,7 @@ namespace CIMS
                 {
                     if (ds.Tables[0].Rows.Count > 0)
                     {
-                        // As with students, a trainer with no row leaves the earlier _emailid in
-                        // place.
+                        // As with students, a trainer with no row gives null.
                         _emailid = ds.Tables[0].Rows[0][0].ToString();
                     }
                 }
@@ -740,6 +739,7 @@ namespace CIMS
                 // A failed row rolls back every row inserted since the transaction began.
                 // Resetting count lets the next batch start again from the first row.
                 Trans.Rollback();
+                con.Close();
                 count = 1;
             }
             err = error;

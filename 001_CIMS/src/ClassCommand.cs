@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 
 namespace CIMS
@@ -752,7 +753,7 @@ namespace CIMS
 
                     // Boolean values concatenated into the text render as True or False. The row
                     // is keyed by _trainerID used as EnquiryID.
-                    cmd.CommandText = "Update TBLStudentEnquiryDetails set RegStudentID=@RegStudentID, FirstName=@FirstName,MiddleName=@MiddleName,LastName=@LastName,Address=@Address,City=@City,State=@State,Gender=" + _gender +",DateOfBirth=" + _date.ToShortDateString()+ ",EnquiryDate=" + _dateofjion.ToShortDateString() +",PersonalMobileNo=@PersonalMobileNo,PhoneNo=@PhoneNo,MothersMobileNo=@MothersMobileNo,FathersMobileNo=@FathersMobileNo,EmailID=@EmailID,Reference=@Reference,SchoolName=@SchoolName,ClassYear=@ClassYear,Stream=@StreamName,RegistrationStatus="+true +", Photograph=@stream, formno=@formno, enrollmentno=@enrollmentno, MotherName=@MotherName, FatherName=@FatherName,Reference1=@Reference1,Artificalshipdetail=@Artificalshipdetail,EnquirybyID="+TrainerID1+",ExamDue=@ExamDue where EnquiryID=" + _trainerID + "";
+                    cmd.CommandText = "Update TBLStudentEnquiryDetails set RegStudentID=@RegStudentID, FirstName=@FirstName,MiddleName=@MiddleName,LastName=@LastName,Address=@Address,City=@City,State=@State,Gender=" + _gender +",DateOfBirth=#" + _date.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "#,EnquiryDate=#" + _dateofjion.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "#,PersonalMobileNo=@PersonalMobileNo,PhoneNo=@PhoneNo,MothersMobileNo=@MothersMobileNo,FathersMobileNo=@FathersMobileNo,EmailID=@EmailID,Reference=@Reference,SchoolName=@SchoolName,ClassYear=@ClassYear,Stream=@StreamName,RegistrationStatus="+true +", Photograph=@stream, formno=@formno, enrollmentno=@enrollmentno, MotherName=@MotherName, FatherName=@FatherName,Reference1=@Reference1,Artificalshipdetail=@Artificalshipdetail,EnquirybyID="+TrainerID1+",ExamDue=@ExamDue where EnquiryID=" + _trainerID + "";
 
                     // These must be added in the same order their placeholders appear in the
                     // UPDATE text, because OLE DB matches them by position.

@@ -572,7 +572,7 @@ namespace CIMS
                 for (int i = 0; i < text.Length; i++)
                 {
                     char c = text[i];
-                    if (c < '0' || c > '9')
+                    if ((c < '0' || c > '9') && c != '.')
                     {
                         // Each dropped character at or before the caret moves the caret one place
                         // left, so it stays beside the same digit.
@@ -582,8 +582,8 @@ namespace CIMS
                     else
                     {
                         digits += c;
-                        // The balance is recalculated from the raw box text once the last
-                        // character is reached and that character is a digit.
+                        // The balance is recalculated from the kept digits and points once the
+                        // last character is reached and that character is a digit.
                         if (i == text.Length - 1)
                         {
                             if (tbtottalamount.Text != "" || tbpaid.Text != "")
@@ -593,7 +593,7 @@ namespace CIMS
                                 else
                                     spareamt = 0;
                                 if (tbpaid.Text != "")
-                                    paidamt = Convert.ToSingle(tbpaid.Text);
+                                    paidamt = Convert.ToSingle(digits);
                                 else
                                     paidamt = 0;
                                 tbbalance.Text = (spareamt - paidamt).ToString();

@@ -39,7 +39,7 @@ namespace CIMS
                         // date at midnight. The round trip uses the current culture in both
                         // directions.
                         obj.DateOfJoin = Convert.ToDateTime(DateTime.Today.ToShortDateString());
-                        obj.PadeAmount = Convert.ToSingle(tbpaid.Text);
+                        obj.PadeAmount = tbpaid.Text == "" ? 0 : Convert.ToSingle(tbpaid.Text);
                         obj.Address = tbchequeno.Text.Trim();
                         obj.CourseName = tbbankname.Text.Trim();
                         obj.Subjectname = tbbranch.Text.Trim();
@@ -84,6 +84,7 @@ namespace CIMS
                             obj.ExpMn = Convert.ToInt32(tbdiscount.Text);
                         }
                         obj.ExpYr = Convert.ToInt32(Convert.ToSingle(tblastdiscount.Text));
+                        obj.SubjectIDS = null;
                         // Other fees are collected only when listBoxsubjects.Tag is null.
                         if (listBoxsubjects.Tag == null)
                         {
@@ -101,8 +102,8 @@ namespace CIMS
                                 }
                                 i++;
                             }
-                            // otherIDS stays null when no row is checked, so SubjectIDS is left
-                            // unset. When it is set, the trailing comma is removed, for example
+                            // otherIDS stays null when no row is checked, so SubjectIDS stays
+                            // null. When it is set, the trailing comma is removed, for example
                             // "3,7," becomes "3,7". It is then reset to null so the next save
                             // starts empty.
                             if (otherIDS != null)
@@ -194,14 +195,13 @@ namespace CIMS
             }
             else
             {
-                // Update path. l counts the rows whose PaidDate is blank and sizes the data array.
-                // Rows are then filled only where PaidAmount is blank or zero. The two tests must
-                // pick the same rows, or i runs past l.
+                // Update path. l counts the rows whose PaidAmount is blank or zero and sizes the
+                // data array; the same rows are then filled.
                 n = GRDInstallment.Rows.Count;
                 l = 0;
                 foreach (DataGridViewRow dr1s in GRDInstallment.Rows)
                 {
-                    if (dr1s.Cells["PaidDate"].Value.ToString() == "")
+                    if (dr1s.Cells["PaidAmount"].Value.ToString() == "" || Convert.ToSingle(dr1s.Cells["PaidAmount"].Value) == 0)
                     {
                         l++;
                     }
@@ -213,7 +213,7 @@ namespace CIMS
                     // Each data row holds five columns: instalment number, amount, due date, paid
                     // amount, and paid date. The paid date slot stays null when cell 5 is blank.
                     p = 0;
-                    if (dr1.Cells["PaidAmount"].Value.ToString() == "" || Convert.ToInt32(dr1.Cells["PaidAmount"].Value) == 0)
+                    if (dr1.Cells["PaidAmount"].Value.ToString() == "" || Convert.ToSingle(dr1.Cells["PaidAmount"].Value) == 0)
                     {
                         obj.ExpYr = l;
                         // GRDInstallment.Tag holds the header id, which is set when the schedule
@@ -315,8 +315,7 @@ namespace CIMS
             else
             {
                 // A date-range search runs only when a real student is chosen. Index 0 is the
-                // list's placeholder. When the range returns nothing, the grid keeps its previous
-                // rows.
+                // list's placeholder. When the range returns nothing, the grid is hidden.
                 if (cbsearchname.SelectedIndex > 0)
                 {
                     obj.Address = "";
@@ -328,6 +327,7 @@ namespace CIMS
                     {
                         GRDSearch.DataSource = ds.Tables[0];
                     }
+                    else GRDSearch.Visible = false;
                 }
             }
         }
@@ -371,9 +371,9 @@ namespace CIMS
                 Data = GRDSearch["COLPaidAmt", e.RowIndex].Value.ToString();
                 receipt.lbldate.Text = GRDSearch["COLPatDate", e.RowIndex].Value.ToString();
                 receipt.lblname.Text = GRDSearch["FullName", e.RowIndex].Value.ToString();
-                // retWord takes a whole number, so the paid amount text must be an integer. Text
-                // such as "1500.50" makes Convert.ToInt64 throw.
-                long devs = Convert.ToInt64(Data);
+                // retWord takes a whole number, so the whole rupees of the paid amount are put
+                // in words: "1500.50" gives 1500.
+                long devs = (long)Convert.ToSingle(Data);
                 string valss = tow.retWord(devs);
                 receipt.lblinnumber.Text = valss + "/-Only"; ;
                 ds = new DataSet();

@@ -61,6 +61,7 @@ namespace CIMS
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     GRDRefundDetails.Rows.Add(dr);
+                    GRDRefundDetails["RefundID", count].Value = dr["RefundID"];
                     GRDRefundDetails["RegStudentID", count].Value = dr["RegStudentID"];
                     GRDRefundDetails["StudName", count].Value = dr["FullName"];
                     GRDRefundDetails["Amount", count].Value = dr["RefundAmount"];
@@ -395,9 +396,9 @@ namespace CIMS
                     {
                         if (GRDInstallment.Rows[e.RowIndex].Cells["PaidAmount"].ReadOnly == false)
                         {
-                            // Convert.ToInt32 is evaluated first, so a paid amount that is empty
-                            // or has decimals throws before the empty-string test is reached.
-                            if (Convert.ToInt32(GRDInstallment["PaidAmount", e.RowIndex].Value) == 0 || GRDInstallment["PaidAmount", e.RowIndex].Value.ToString() == "")
+                            // The empty-string test comes first, so an empty paid amount is not
+                            // converted.
+                            if (GRDInstallment["PaidAmount", e.RowIndex].Value.ToString() == "" || Convert.ToSingle(GRDInstallment["PaidAmount", e.RowIndex].Value) == 0)
                             {
                                 if (panel2.Visible == false)
                                 {
@@ -434,7 +435,7 @@ namespace CIMS
                                                 obj.SubjectID = 0;
                                             obj.InstalAmount = Convert.ToSingle(GRDInstallment["InstallmentAmt", e.RowIndex].Value);
                                             obj.InstalmentPay = Convert.ToSingle(GRDInstallment["PaidAmount", e.RowIndex].Value);
-                                            obj.DateOfJoin = Convert.ToDateTime(GRDInstallment["PaidDate", e.RowIndex].Value);
+                                            obj.DateOfJoin = Convert.ToDateTime(GRDInstallment["PaidDate", e.RowIndex].Value, System.Globalization.CultureInfo.InvariantCulture);
                                             // Lname, Mname and Fname are reused to carry bank
                                             // name, branch and cheque number into PayInstallment.
                                             obj.Lname = tbbankname.Text.Trim();//bank name
@@ -518,17 +519,15 @@ namespace CIMS
                             // '(' in the text, IndexOf returns -1 and Substring gets length -2,
                             // which throws.
                             name = name.Substring(0, name.IndexOf('(') - 1); receipt.lblname.Text = name;
-                            // Convert.ToInt64 on the grid text only succeeds for whole-number
-                            // strings, so a stored value such as "1500.0000" fails here; the
-                            // amount in words and viv.amount both depend on this text being a
-                            // plain integer.
-                            long number = Convert.ToInt64(intamount);
+                            // The amount in words and viv.amount take the whole rupees of the
+                            // paid amount, so "1500.5" gives 1500.
+                            long number = (long)Convert.ToSingle(intamount);
                             string word = tow.retWord(number);
                             receipt.lblinnumber.Text = word + "/-Only";
 
 
                             CIMS.CRTViewer.CRTViewerBaseForm viv = new CIMS.CRTViewer.CRTViewerBaseForm("Receipt");
-                            viv.amount = Convert.ToInt32(intamount);
+                            viv.amount = (int)Convert.ToSingle(intamount);
                             viv.FromDt = Convert.ToDateTime(GRDInstallment["PaidDate", e.RowIndex].Value.ToString());
 
                             viv.chequenumber = GRDInstallment["chequeno", e.RowIndex].Value.ToString();
@@ -563,11 +562,11 @@ namespace CIMS
             DateTime paidate;
             if (e.ColumnIndex == 5)
             {
-                bool isDate = DateTime.TryParseExact(e.Value.ToString(), "d", null, System.Globalization.DateTimeStyles.None, out paidate);
+                bool isDate = DateTime.TryParseExact(e.Value.ToString(), "M/d/yyyy", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out paidate);
 
-                // The "d" pattern follows the current culture's short date, and the date it
-                // parsed is the value stored.
-                if (DateTime.TryParseExact(e.Value.ToString(), "d", null, System.Globalization.DateTimeStyles.None, out paidate) == true)
+                // The date is read month first, as CellValidating asks for it, whatever the
+                // culture, and the date it parsed is the value stored.
+                if (DateTime.TryParseExact(e.Value.ToString(), "M/d/yyyy", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out paidate) == true)
                 {
                     e.Value = paidate;
                     e.ParsingApplied = true;
@@ -583,6 +582,8 @@ namespace CIMS
 
             DataGridView dgvObj = (DataGridView)sender;
 
+            // The editing TextBox is reused for every column, so the handler is taken off first.
+            e.Control.KeyPress -= new KeyPressEventHandler(tb_KeyPress);
             if (dgvObj.CurrentCell.ColumnIndex == 4)
             {
                 if (e.Control is TextBox)

@@ -20,7 +20,7 @@ namespace CIMS
             {
                 obj.InstalmentType = "quick"; obj.TottalAmount = Convert.ToSingle(tbtottalamount.Text); obj.RegistrationID = cbstudentname.SelectedValue.ToString();
                 obj.MotherMBno = tbotherfeetotal.Text; obj.DateOfJoin = Convert.ToDateTime(DateTime.Today.ToShortDateString());
-                obj.PadeAmount = Convert.ToSingle(tbpaid.Text); obj.Address = tbchequeno.Text.Trim(); obj.CourseName = tbbankname.Text.Trim();
+                obj.PadeAmount = tbpaid.Text == "" ? 0 : Convert.ToSingle(tbpaid.Text); obj.Address = tbchequeno.Text.Trim(); obj.CourseName = tbbankname.Text.Trim();
                 obj.Subjectname = tbbranch.Text.Trim();
                 obj.TrainerID = obj.getenquiryid(cbstudentname.SelectedValue.ToString());
 
@@ -58,6 +58,7 @@ namespace CIMS
                 }
 
                 obj.ExpYr = Convert.ToInt32(Convert.ToSingle(tblastdiscount.Text));
+                obj.SubjectIDS = null;
                 if (listBoxsubjects.Tag == null)
                 {
                     obj.InstalAmount = Convert.ToSingle(tbotherfeetotal.Text);
@@ -153,6 +154,10 @@ namespace CIMS
                     }
 
                 }
+                else
+                {
+                    MessageBox.Show(error);
+                }
 
             }
             else
@@ -194,7 +199,11 @@ namespace CIMS
                 obj.installmentno = Convert.ToInt32(txtinstall.Tag);
                 obj._updateinstall = txtinstall.Text;
                 obj._updateddate = Convert.ToDateTime(dateTimePicker6install.Text);
-                obj.updateinstallamt(out error);
+                if (!obj.updateinstallamt(out error))
+                {
+                    MessageBox.Show(error);
+                    return;
+                }
                 fillinstallmentgrid();
                 int tot = Convert.ToInt32(label48.Text);
                 int val = Convert.ToInt32(txtinstall.Text);
@@ -218,7 +227,11 @@ namespace CIMS
                 obj.installmentno = row + 1;
                 obj._updateinstall = txtbalance.Text;
                 obj._updateddate = Convert.ToDateTime(dateTimePicker6install.Text);
-                obj.insertinstallamt(out error);
+                if (!obj.insertinstallamt(out error))
+                {
+                    MessageBox.Show(error);
+                    return;
+                }
                 fillinstallmentgrid();
                 groupBox7.Visible = false;
 

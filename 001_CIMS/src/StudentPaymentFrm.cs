@@ -223,13 +223,12 @@ namespace CIMS
                                         if (ds != null)
                                         {
                                             // When no last instalment date is stored, the new
-                                            // dates start from today. Otherwise the date is read
-                                            // from grid row 1, which means the grid must have at
-                                            // least two rows at this point.
+                                            // dates start from today; otherwise from the date
+                                            // that SelectLastInstallmentDate gives.
                                             if (ds.Tables[0].Rows[0]["InstallmentDate"] == DBNull.Value)
                                                 dt = DateTime.Today;
                                             else
-                                                dt = Convert.ToDateTime(GRDInstallment["InstallmentDate", 1].Value);
+                                                dt = Convert.ToDateTime(ds.Tables[0].Rows[0]["InstallmentDate"]);
 
                                             DataRow row = null;
                                             if (dtall.Columns.Count > 0)
@@ -319,7 +318,7 @@ namespace CIMS
             // values; the property names do not match what they hold.
             obj.MotherMBno = tbotherfeetotal.Text;
             obj.DateOfJoin = Convert.ToDateTime(DateTime.Today.ToShortDateString());
-            obj.PadeAmount = Convert.ToSingle(tbpaid.Text);
+            obj.PadeAmount = tbpaid.Text == "" ? 0 : Convert.ToSingle(tbpaid.Text);
             obj.Address = tbchequeno.Text.Trim();
             obj.CourseName = tbbankname.Text.Trim();
             obj.Subjectname = tbbranch.Text.Trim();
@@ -354,6 +353,7 @@ namespace CIMS
                 obj.ExpMn = Convert.ToInt32(tbdiscount.Text);
             }
             obj.ExpYr = Convert.ToInt32(Convert.ToSingle(tblastdiscount.Text));
+            obj.SubjectIDS = null;
             // A null listBoxsubjects.Tag marks the case where other fees are included. The IDs of
             // the ticked fee rows are joined into a comma-separated list.
             if (listBoxsubjects.Tag == null)
@@ -468,7 +468,7 @@ namespace CIMS
             obj.RegistrationID = cbstudentname.SelectedValue.ToString();
             obj.MotherMBno = tbotherfeetotal.Text;
             obj.DateOfJoin = Convert.ToDateTime(DateTime.Today.ToShortDateString());
-            obj.PadeAmount = Convert.ToSingle(tbpaid.Text);
+            obj.PadeAmount = tbpaid.Text == "" ? 0 : Convert.ToSingle(tbpaid.Text);
             obj.Address = tbchequeno.Text.Trim();
             obj.CourseName = tbbankname.Text.Trim();
             obj.Subjectname = tbbranch.Text.Trim();
@@ -501,6 +501,7 @@ namespace CIMS
                 obj.ExpMn = Convert.ToInt32(tbdiscount.Text);
             }
             obj.ExpYr = Convert.ToInt32(Convert.ToSingle(tblastdiscount.Text));
+            obj.SubjectIDS = null;
             if (listBoxsubjects.Tag == null)
             {
                 obj.InstalAmount = Convert.ToSingle(tbotherfeetotal.Text);
@@ -537,12 +538,12 @@ namespace CIMS
                     cmd.Connection = con;
                     string regstudid1 = cbstudentname.SelectedValue.ToString();
                     obj.SubjectID = Convert.ToInt32(getcheckedsubject());
-                        // ExecuteScalar returns the first matching header ID for the student,
-                        // which is not necessarily the header just inserted. Convert.ToInt32 turns
-                        // a null result into 0.
+                        // ExecuteScalar returns the first header of the student that still has
+                        // instalments, so the new rows join the plan's paid ones. When none is
+                        // left, the rows go to the header just inserted.
                         cmd.CommandText = "Select TBLInstallmentHeader.InstalmentID from TBLInstallmentHeader INNER JOIN TBLInstallmentDetails ON TBLInstallmentDetails.InstalmentID=TBLInstallmentHeader.InstalmentID where TBLInstallmentHeader.RegStudentID=?";
                     cmd.Parameters.AddWithValue("@RegStudentID", regstudid1);
-                    int InstalID = Convert.ToInt32(cmd.ExecuteScalar());               
+                    int InstalID = Convert.ToInt32(cmd.ExecuteScalar() ?? IDD);               
 
                     obj.ExpYr = GRDInstallment.Rows.Count;
                     obj.ExpMn = InstalID;
@@ -699,8 +700,8 @@ namespace CIMS
                 drinst["FullName"] = "- -Select- -";
                 dt.Rows.InsertAt(drinst, 0);
                 ds.Tables.Add(dt);
-                // The same placeholder is added to the raw table, which is shared as the data
-                // source of both cbsearchname and cbstdentlist.
+                // The same placeholder is added to the raw table, the data source of
+                // cbsearchname; cbstdentlist gets a copy, so choosing in one list leaves the other.
                 DataTable dtstd = ds1.Tables[0];
                 DataRow dr1 = dtstd.NewRow();
                 dr1["FullName"] = "- -Select- -";
@@ -716,7 +717,7 @@ namespace CIMS
                 dr1["FullName"] = "- -Select- -";
                 cbstdentlist.DisplayMember = "FullName";
                 cbstdentlist.ValueMember = "RegStudentID";
-                cbstdentlist.DataSource = ds1.Tables[0];
+                cbstdentlist.DataSource = ds1.Tables[0].Copy();
 
                 // When the form is opened for a given student, that student is selected after the
                 // lists are bound.
