@@ -165,6 +165,8 @@ namespace CIMS.Tests
                 screen.Open();
                 Plan(screen, "S101", 4, 1, true, new DateTime(2024, 1, 31));
 
+                // The paid cell emptied in the grid counts as nothing paid.
+                screen.Get<DataGridView>("GRDInstallment")["PaidAmount", 0].Value = "";
                 Assert.Empty(Click(screen, 7, 0));
                 Assert.True(screen.Get<Panel>("panel2").Visible);
                 Assert.Equal("1", screen.Get<Label>("lblinstallmentno").Text);
@@ -232,13 +234,13 @@ namespace CIMS.Tests
                     Assert.Equal(new[] { "1 5000 Paid", "2 6000 Pay now" }, Shown(screen).Take(2));
 
                     // 1000 over: the next instalment is lowered by it.
-                    PayInGrid(screen, 1, "7000", "03/03/2024");
+                    PayInGrid(screen, 1, "7000", "03/13/2024");
                     Assert.Equal(new[] { "2 7000 2024-02-29 7000", "3 4500 2024-03-29 0" }, Stored(screen).Skip(1).Take(2));
                     Assert.Equal(1L, screen.Scalar("SELECT InstalmentID FROM TBLInstallmentBankDetails WHERE InstallmentNo = 2"));
 
                     // The last instalment has nothing to carry into: it must be paid in full.
-                    PayInGrid(screen, 2, "4500", "03/29/2024");
-                    Assert.Equal(new object[] { new DateTime(2024, 2, 3), new DateTime(2024, 3, 29) }, new[] { 1, 3 }.Select(n => screen.Scalar("SELECT PaidDate FROM TBLInstallmentDetails WHERE InstallmentNo = " + n)).ToArray());
+                    PayInGrid(screen, 2, "4500", "03/05/2024");
+                    Assert.Equal(new object[] { new DateTime(2024, 2, 3), new DateTime(2024, 3, 13), new DateTime(2024, 3, 5) }, new[] { 1, 2, 3 }.Select(n => screen.Scalar("SELECT PaidDate FROM TBLInstallmentDetails WHERE InstallmentNo = " + n)).ToArray());
                     Assert.Equal(new[] { "Installment Can Not Be Paid.Please Pay Tottal Instalment-Amount Of Last Installment.... !!" }, PayInGrid(screen, 3, "5000", "04/29/2024"));
                     Assert.Equal("4 5500 2024-04-29 0", Stored(screen)[3]);
                     Assert.Equal(new[] { "Installment Has Been Paid Successfully..!!" }, PayInGrid(screen, 3, "5500", "04/29/2024"));
