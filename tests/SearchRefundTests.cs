@@ -293,7 +293,7 @@ namespace CIMS.Tests
         {
             object command = Activator.CreateInstance(CommandType, true);
             var values = new Dictionary<Type, object> { { typeof(string), "1" }, { typeof(int), 1 }, { typeof(float), 1500f }, { typeof(DateTime), new DateTime(2024, 12, 15) }, { typeof(byte[]), new byte[] { 1 } } };
-            foreach (FieldInfo f in CommandType.GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => values.ContainsKey(f.FieldType) && !"error mode deter regist CID SID ID image".Split(' ').Contains(f.Name)))
+            foreach (FieldInfo f in CommandType.GetFields(Members).Where(f => values.ContainsKey(f.FieldType) && !"error mode deter regist CID SID ID image".Split(' ').Contains(f.Name)))
                 f.SetValue(command, values[f.FieldType]);
             for (int i = 0; i < fields.Length; i += 2)
                 CommandType.GetField((string)fields[i], Members).SetValue(command, fields[i + 1]);
@@ -387,9 +387,7 @@ namespace CIMS.Tests
         [Fact]
         public void EveryClassCommandCallRunsItsSqlOnAFreshDatabase()
         {
-            Type type = typeof(StudentPaymentFrm).Assembly.GetType("CIMS.ClassCommand");
-            const BindingFlags own = BindingFlags.Instance | BindingFlags.NonPublic;
-            var declared = type.GetMethods(Members | BindingFlags.DeclaredOnly).Where(m => !m.IsSpecialName && !m.IsPrivate).Select(m => m.Name);
+            var declared = CommandType.GetMethods(Members | BindingFlags.DeclaredOnly).Where(m => !m.IsSpecialName && !m.IsPrivate).Select(m => m.Name);
             Assert.Equal(declared.Except(LeftOut).OrderBy(n => n), Calls.SelectMany(c => c.Split('+')).Where(c => !c.Contains("=")).Select(c => c.Split(':')[0]).Distinct().OrderBy(n => n));
 
             var failures = new List<string>();
@@ -410,20 +408,20 @@ namespace CIMS.Tests
                         string[] given = call.Split(':', '=');
                         if (call.Contains("="))
                         {
-                            type.GetField(given[0], own).SetValue(command, given[1]);
+                            CommandType.GetField(given[0], Members).SetValue(command, given[1]);
                             continue;
                         }
-                        MethodInfo method = type.GetMethod(given[0], Members);
+                        MethodInfo method = CommandType.GetMethod(given[0], Members);
                         int next = 1;
                         object[] args = method.GetParameters().Select(p => p.IsOut ? null
                             : p.ParameterType == typeof(string[,]) ? new string[,] { { "2", "1500", "12/15/2024", "0", null } }
-                            : p.ParameterType.IsByRef ? Activator.CreateInstance(p.ParameterType.GetElementType(), "", type.GetField("con", own).GetValue(command))
+                            : p.ParameterType.IsByRef ? Activator.CreateInstance(p.ParameterType.GetElementType(), "", CommandType.GetField("con", Members).GetValue(command))
                             : Convert.ChangeType(next < given.Length ? given[next++] : p.ParameterType == typeof(DateTime) ? "12/15/2024" : "1", p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
                         try
                         {
                             object result = null;
                             var boxes = Dialogs.Answer(() => result = method.Invoke(command, args));
-                            string error = (string)type.GetField("error", own).GetValue(command);
+                            string error = (string)CommandType.GetField("error", Members).GetValue(command);
                             if (error != null || boxes.Any() || Equals(result, false) || Equals(result, 0) || (method.ReturnType == typeof(string) && result == null))
                                 failures.Add(given[0] + ": " + (error ?? string.Join(" ", boxes) + " returned " + (result ?? "null")));
                         }
