@@ -467,7 +467,6 @@ namespace CIMS
         /// </summary>
         internal bool UpdateStudentsEnquiryDetails(out string err)
         {
-            string registrationstatus = null;
             bool res=false;
             try
             {

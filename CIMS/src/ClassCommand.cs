@@ -782,7 +782,7 @@ namespace CIMS
                     cmd.Parameters.AddWithValue("@Reference1", reference1 ?? string.Empty);
                     cmd.Parameters.AddWithValue("@Artificalshipdetail", artficialshipdetail ?? string.Empty);
                     cmd.Parameters.AddWithValue("@ExamDue", datetimeexamdue ?? string.Empty);
-                    int i = cmd.ExecuteNonQuery();
+                    cmd.ExecuteNonQuery();
                     // OLE DB binds parameters by position, not by name. The list is cleared before
                     // each new command text, so that only the parameters that text uses are bound,
                     // in its order.
@@ -830,7 +830,7 @@ namespace CIMS
                                 {
                                     cmd.CommandText = "Select True From TBLStudentRegistrationCourse where RegStudentID=@RegStudentID and CourseID=@CourseID";
                                     // Only the course insert below affects the tables.
-                                    bool courseRegistered = Convert.ToBoolean(cmd.ExecuteScalar());
+                                    Convert.ToBoolean(cmd.ExecuteScalar());
                                     cmd.CommandText = "INSERT INTO TBLStudentRegistrationCourse (EnquiryID,RegStudentID,CourseID) Values(" + _trainerID + ",@RegStudentID,@CourseID)";
                                     cmd.ExecuteNonQuery();
                                     identifer = CID;
