@@ -274,8 +274,7 @@ namespace CIMS
                 // nothing.
                 int InstalmentID=Convert.ToInt32(cmd.ExecuteScalar());
                 // Only unpaid rows (PaidAmount=0) are removed. Installments already paid are kept.
-                string str = "DELETE * from TBLInstallmentDetails where  InstalmentID=" + InstalmentID + " and PaidAmount=0";
-                da = new OleDbDataAdapter(str, con);
+                da = new OleDbDataAdapter("DELETE * from TBLInstallmentDetails where  InstalmentID=" + InstalmentID + " and PaidAmount=0", con);
                 // Fill on a DELETE statement still runs it. No result table is produced.
                 da.Fill(ds);
                 con.Close();
