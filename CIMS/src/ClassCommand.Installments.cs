@@ -407,7 +407,7 @@ namespace CIMS
             float i = 0;
             try
             {
-                int m,qw,coun;
+                int m,nextno,coun;
                 if (con.State == ConnectionState.Closed)
                     con.Open();
                 Trans = con.BeginTransaction(IsolationLevel.ReadCommitted);
@@ -426,13 +426,13 @@ namespace CIMS
                     if (m != _trainerID)
                     {
 
-                        // qw is the second-lowest unpaid, non-zero installment, meaning the first
+                        // nextno is the second-lowest unpaid, non-zero installment, meaning the first
                         // one after the installment currently due. Any adjustment to cover a
                         // difference lands there.
                         cmd.CommandText = "Select min(InstallmentNo) from TBLInstallmentDetails WHERE InstallmentNo > ( SELECT min( InstallmentNo ) FROM TBLInstallmentDetails where InstalmentID=" + _subjectid + " and PaidAmount=0 and InstallmentAmt<>0) and InstalmentID=" + _subjectid + " and PaidAmount=0 and InstallmentAmt<>0";
                         if (cmd.ExecuteScalar() != DBNull.Value)
                         {
-                            qw = Convert.ToInt32(cmd.ExecuteScalar());
+                            nextno = Convert.ToInt32(cmd.ExecuteScalar());
                             cmd.CommandText = "select count(*) from TBLInstallmentDetails where  InstalmentID=" + _subjectid + "";
                             coun = Convert.ToInt32(cmd.ExecuteScalar());
 
@@ -443,7 +443,7 @@ namespace CIMS
                             cmd.ExecuteNonQuery();
 
 
-                            // The extra amount is spread forward over installments qw, qw+1, and
+                            // The extra amount is spread forward over installments nextno, nextno+1, and
                             // so on until it is used up. Example: an extra 1500 against next
                             // amounts of 1000 and 1000 sets the first to 0 and the second to 500.
                             if (__paidamount > _instalamt)
@@ -451,11 +451,11 @@ namespace CIMS
                                 i =  __paidamount - _instalamt;
                                 while (i != 0)
                                 {
-                                    adjustextrapayment(ref i,qw);
+                                    adjustextrapayment(ref i,nextno);
                                     // Reaching the last installment number, which equals the row
                                     // count, with money left over asks the user. Answering No
                                     // rolls back everything done in this call.
-                                    if (qw == coun)
+                                    if (nextno == coun)
                                     {
                                         if (DialogResult.Yes == MessageBox.Show("Payment amount seems more than remaining payment. Do you still want to proceed? ","Just a second", MessageBoxButtons.YesNo))
                                         {
@@ -469,7 +469,7 @@ namespace CIMS
                                             return flag;
                                         }
                                     }
-                                    qw = qw + 1;
+                                    nextno = nextno + 1;
                                 }
                                 flag = true;
                                  
@@ -481,13 +481,13 @@ namespace CIMS
                                 if (__paidamount < _instalamt)
                                 {
                                     cmd.Parameters.Clear();
-                                    cmd.CommandText = "Select InstallmentAmt from TBLInstallmentDetails where  InstalmentID=" + _subjectid + " and InstallmentNo=" + qw + "";
+                                    cmd.CommandText = "Select InstallmentAmt from TBLInstallmentDetails where  InstalmentID=" + _subjectid + " and InstallmentNo=" + nextno + "";
                                     __tottalamount = Convert.ToSingle(cmd.ExecuteScalar());
                                     i = _instalamt - __paidamount;
-                                    // A shortfall is added to installment qw. Example: an
+                                    // A shortfall is added to installment nextno. Example: an
                                     // installment of 1000 paid with 700 adds 300 to the next one.
                                     __tottalamount = __tottalamount + i;
-                                    cmd.CommandText = "update TBLInstallmentDetails set InstallmentAmt=" + __tottalamount + " where InstalmentID=" + _subjectid + " and InstallmentNo=" + qw + "";
+                                    cmd.CommandText = "update TBLInstallmentDetails set InstallmentAmt=" + __tottalamount + " where InstalmentID=" + _subjectid + " and InstallmentNo=" + nextno + "";
                                     cmd.ExecuteNonQuery();
                                     cmd.CommandText = "update TBLInstallmentDetails set InstallmentAmt=" + _instalamt + ", PaidAmount=" + __paidamount + ",PaidDate='"+dt+"', chequeno=?, bankname=?, branch=?, chequedate='"+_chequedate+"' where InstalmentID=" + _subjectid + " and InstallmentNo=" + _trainerID + "";
                                     AddTextParameter(cmd, _chequeno);
@@ -563,16 +563,16 @@ namespace CIMS
         {
             cmd.Parameters.Clear();
             cmd.CommandText = "Select InstallmentAmt from TBLInstallmentDetails where  InstalmentID=" + _subjectid + " and InstallmentNo=" + instno + "";
-            int qw = Convert.ToInt32(cmd.ExecuteScalar());
-            if (rem <= qw)
+            int instamt = Convert.ToInt32(cmd.ExecuteScalar());
+            if (rem <= instamt)
             {
-                __tottalamount = qw - rem;
+                __tottalamount = instamt - rem;
                 rem = 0;
             }
             else
             {
                 __tottalamount = 0;
-                 rem = rem - qw;   
+                 rem = rem - instamt;   
             }
             cmd.CommandText = "update TBLInstallmentDetails set InstallmentAmt=" + __tottalamount + " where InstalmentID=" + _subjectid + " and InstallmentNo=" + instno + "";
             cmd.ExecuteNonQuery();
