@@ -168,7 +168,7 @@ namespace CIMS
         internal bool CreateBatch(out string err)
         {
 
-            int count=0;
+            int foundTrainerID=0;
             try
             {
                 //connection open
@@ -196,8 +196,8 @@ namespace CIMS
                   // ExecuteScalar returns the first matching TrainerID, or null when nothing
                   // matches, and Convert turns null into 0. So 0 means "no such batch", and any
                   // other value is a trainer ID, not a row count.
-                  count = Convert.ToInt32(cmd.ExecuteScalar());
-                  if (count == 0)
+                  foundTrainerID = Convert.ToInt32(cmd.ExecuteScalar());
+                  if (foundTrainerID == 0)
                   {
                       cmd.Parameters.Clear();
                       // The eight values below are bound positionally in column order. Because
@@ -247,7 +247,7 @@ namespace CIMS
                       }
                   }
                   
-                // Commit is reached even when count is non-zero. In that case nothing was written
+                // Commit is reached even when foundTrainerID is non-zero. In that case nothing was written
                 // and the transaction is simply closed.
                 Trans.Commit();
                
@@ -268,7 +268,7 @@ namespace CIMS
             // call makes this return false.
             if (error == null)
             {
-                err = count.ToString();
+                err = foundTrainerID.ToString();
                 return true;
             }
             else
