@@ -27,7 +27,7 @@ namespace CIMS
             DataSet ds = new DataSet();
 
             string registrationstatus_withID;
-            string regid=null;
+            string prefix=null;
             int r;
 
             // Rows whose RegStudentID is the 'Not -Registerd' marker are excluded, so only real
@@ -41,8 +41,8 @@ namespace CIMS
                 long l;
 
 
-                // With no rows, c is forced to 1 so that s1[0] exists and holds 0. regid then
-                // stays null, so regid.ToString() throws and the catch returns null. Callers must
+                // With no rows, c is forced to 1 so that s1[0] exists and holds 0. prefix then
+                // stays null, so prefix.ToString() throws and the catch returns null. Callers must
                 // therefore handle null for an empty table.
                 int c = ds.Tables["enquiryid"].Rows.Count; //count the number of rows
                 long[] s1; // creating array
@@ -65,7 +65,7 @@ namespace CIMS
                         //check exact position of data
                         r = Regex.Matches(registrationstatus_withID, "[a-zA-Z]").Count;
                         //getting other data on postion wise
-                        regid = registrationstatus_withID.Substring(0, r);
+                        prefix = registrationstatus_withID.Substring(0, r);
                         //numeric data
                         s = registrationstatus_withID.Substring(r);
                         //convert numeric data into numeric
@@ -92,7 +92,7 @@ namespace CIMS
                 l = a + 1;
                 // No zero padding is applied. "ABC9" is followed by "ABC10", and the digit count
                 // of the new number is not preserved.
-                registrationstatus_withID = regid.ToString() + l.ToString();
+                registrationstatus_withID = prefix.ToString() + l.ToString();
             }
             catch
             {
