@@ -193,7 +193,6 @@ namespace CIMS
             mode = null;
             float paidamt;
             int instlmntID;
-            int result;
 
             try
             {
@@ -326,8 +325,7 @@ namespace CIMS
                             cmd.CommandText = "UPDATE TBLInstallmentDetails AS TID INNER JOIN TBLInstallmentHeader AS TIH ON TID.InstalmentID = TIH.InstalmentID SET  TID.InstallmentAmt = " + _instpay.ToString(CultureInfo.InvariantCulture) + " ,TID.PaidAmount = " + _instpay.ToString(CultureInfo.InvariantCulture) + ", TID.PaidDate = #" + _dateofjion.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "# WHERE (((TIH.RegStudentID)=?) AND ((TID.InstallmentNo)=" + _trainerID + ") AND ((TIH.SubjectID)=" + _subjectid + "))";
                             cmd.Parameters.Clear();
                             cmd.Parameters.AddWithValue("@RSID", _registrationid ?? "");
-                            // result is assigned but not read afterwards.
-                            result = cmd.ExecuteNonQuery();
+                            cmd.ExecuteNonQuery();
 
 
 
@@ -452,7 +450,7 @@ namespace CIMS
                             cmd.CommandText = "UPDATE TBLInstallmentDetails AS TID INNER JOIN TBLInstallmentHeader AS TIH ON TID.InstalmentID = TIH.InstalmentID SET  TID.InstallmentAmt = " + _instpay.ToString(CultureInfo.InvariantCulture) + " ,TID.PaidAmount = " + _instpay.ToString(CultureInfo.InvariantCulture) + ", TID.PaidDate = #" + _dateofjion.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "# WHERE (((TIH.RegStudentID)=?) AND ((TID.InstallmentNo)=" + _trainerID + "))";
                             cmd.Parameters.Clear();
                             cmd.Parameters.AddWithValue("@RSID", _registrationid ?? "");
-                            result = cmd.ExecuteNonQuery();
+                            cmd.ExecuteNonQuery();
 
                             
 
