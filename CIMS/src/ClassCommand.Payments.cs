@@ -191,7 +191,7 @@ namespace CIMS
         {
             bool success = false;
             mode = null;
-            float paidamt;
+            float nextinstalamt;
             int instlmntID;
 
             try
@@ -207,7 +207,7 @@ namespace CIMS
                 cmd.Connection = con;
                 cmd.Transaction = Trans;
 
-                paidamt = 0;
+                nextinstalamt = 0;
 
                 // ExecuteScalar returns the first matching header only. When _subjectid is 0 this
                 // matches headers with SubjectID 0, and Convert.ToInt32 turns a missing row (null)
@@ -240,9 +240,9 @@ namespace CIMS
                         {
                             // ExecuteScalar runs twice, once for the null check and once for the
                             // value. Both runs happen within the same transaction.
-                            paidamt = Convert.ToSingle(cmd.ExecuteScalar());
+                            nextinstalamt = Convert.ToSingle(cmd.ExecuteScalar());
                             __paidamount = _instalamt - _instpay;
-                            __tottalamount = paidamt + __paidamount;
+                            __tottalamount = nextinstalamt + __paidamount;
 
 
                             --_trainerID;
@@ -387,9 +387,9 @@ namespace CIMS
                         cmd.Parameters.AddWithValue("@RSID", _registrationid ?? "");
                         if (cmd.ExecuteScalar() != null)
                         {
-                            paidamt = Convert.ToSingle(cmd.ExecuteScalar());
+                            nextinstalamt = Convert.ToSingle(cmd.ExecuteScalar());
                             __paidamount = _instalamt - _instpay;
-                            __tottalamount = paidamt + __paidamount;
+                            __tottalamount = nextinstalamt + __paidamount;
 
                             --_trainerID;
 
