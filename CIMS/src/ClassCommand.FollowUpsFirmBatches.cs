@@ -612,7 +612,6 @@ namespace CIMS
             {            
                 int i;
                 int j;
-                int k;
                 int Count;
                 if (con.State == ConnectionState.Closed)
                     con.Open();
@@ -629,7 +628,7 @@ namespace CIMS
                 Count = Convert.ToInt32(cmd.ExecuteScalar());
                 // Removes the first unpaid instalment and every later one, whether paid or not.
                 cmd.CommandText = "Delete from TBLInstallmentDetails where InstalmentID=" + _expmn + " and InstallmentNo>=" + Count + "";
-                i = cmd.ExecuteNonQuery();
+                cmd.ExecuteNonQuery();
                 i = 0;
                 j = 0;
                 // Arra.Length counts every cell, and j steps by 5, so each row of Arra is taken to
@@ -645,7 +644,7 @@ namespace CIMS
                     AddTextParameter(cmd, Arra[i, 0]);
                     AddTextParameter(cmd, Arra[i, 1]);
                     AddTextParameter(cmd, Arra[i, 2]);
-                    k = cmd.ExecuteNonQuery();
+                    cmd.ExecuteNonQuery();
                     i = i + 1;
                     j = j + 5;
                 }
