@@ -612,7 +612,7 @@ namespace CIMS
             {            
                 int i;
                 int j;
-                int Count;
+                int firstUnpaidNo;
                 if (con.State == ConnectionState.Closed)
                     con.Open();
                 Trans = con.BeginTransaction();
@@ -625,9 +625,9 @@ namespace CIMS
                 cmd.CommandText = "Select Min(InstallmentNo) from TBLInstallmentDetails where InstalmentID=" + _expmn + " and PaidAmount=0";
                 if (!cmd.ExecuteScalar().Equals(DBNull.Value))
                 {
-                Count = Convert.ToInt32(cmd.ExecuteScalar());
+                firstUnpaidNo = Convert.ToInt32(cmd.ExecuteScalar());
                 // Removes the first unpaid instalment and every later one, whether paid or not.
-                cmd.CommandText = "Delete from TBLInstallmentDetails where InstalmentID=" + _expmn + " and InstallmentNo>=" + Count + "";
+                cmd.CommandText = "Delete from TBLInstallmentDetails where InstalmentID=" + _expmn + " and InstallmentNo>=" + firstUnpaidNo + "";
                 cmd.ExecuteNonQuery();
                 i = 0;
                 j = 0;
