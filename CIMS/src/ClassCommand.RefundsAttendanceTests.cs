@@ -559,7 +559,7 @@ namespace CIMS
         internal bool InsertTasteDetails(out string err)
         {
             ds = new DataSet();
-            bool split = false;
+            bool resu = false;
             try
             {
                 ds = new DataSet();
@@ -567,7 +567,7 @@ namespace CIMS
                 da.SelectCommand.Parameters.AddWithValue("?", _address ?? "");
                 da.SelectCommand.Parameters.AddWithValue("?", _courseid ?? "");
                 da.Fill(ds);
-                split = true;
+                resu = true;
             }
             catch (Exception ee)
             {
@@ -575,7 +575,7 @@ namespace CIMS
                 ds = null;
             }
             err = error;
-            return split;
+            return resu;
         }
 
         /// <summary>
@@ -753,7 +753,7 @@ namespace CIMS
         internal bool InsertIssueItemsDetails(out string err)
         {
             ds = new DataSet();
-            bool split = false;
+            bool resu = false;
             try
             {
                 ds = new DataSet();
@@ -771,7 +771,7 @@ namespace CIMS
                     da.SelectCommand.Parameters.AddWithValue("?", _city ?? "");
                 }
                 da.Fill(ds);
-                split = true;
+                resu = true;
             }
             catch (Exception ee)
             {
@@ -779,7 +779,7 @@ namespace CIMS
                 ds = null;
             }
             err = error;
-            return split;
+            return resu;
         }
 
         internal DataSet SelectAllIssueItemsDetails(out string err)
