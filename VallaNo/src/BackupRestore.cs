@@ -24,7 +24,7 @@ namespace VallaNo
         /// <param name="rrror">This output parameter is set to the Error msg if an error occurrs</param>
         public void BackUpDB(out string rrror)
         {
-            string _destinationFilePath, CurrentPath;
+            string _fileName, CurrentPath;
             CurrentPath = Environment.CurrentDirectory; // Current Working directory.
             Error = null; // Clears the message of an earlier call
             try
@@ -38,11 +38,11 @@ namespace VallaNo
                 // counterpart in the working directory are left as they are.
                 foreach (string str in _checkdb)
                 {
-                    _destinationFilePath = Path.GetFileName(str); // Creates the name of the file
+                    _fileName = Path.GetFileName(str); // Creates the name of the file
                     // Passing true overwrites a backup of the same name. A locked or read-only
                     // target throws an IOException or UnauthorizedAccessException, which is not
                     // caught here.
-                    File.Copy(System.IO.Path.Combine(CurrentPath, _destinationFilePath), System.IO.Path.Combine(_folderpath, _destinationFilePath), true); // Overwrites the target file with the latest version from the source
+                    File.Copy(System.IO.Path.Combine(CurrentPath, _fileName), System.IO.Path.Combine(_folderpath, _fileName), true); // Overwrites the target file with the latest version from the source
                 }
 
             }
@@ -59,7 +59,7 @@ namespace VallaNo
         /// <param name="rrror">This output parameter is set to the Error msg if an error occurrs</param>
         public void RestoreDB(out string rrror)
         {
-            string _destinationFilePath, CurrentPath;
+            string _fileName, CurrentPath;
             CurrentPath = Environment.CurrentDirectory;  // Current Working directory.
             Error = null; // Clears the message of an earlier call
             try
@@ -72,10 +72,10 @@ namespace VallaNo
 
                 foreach (string str in _folder)
                 {
-                    _destinationFilePath = Path.GetFileName(str); // Creates the name of the file
+                    _fileName = Path.GetFileName(str); // Creates the name of the file
                     // Working-directory files with the same name are overwritten without any
                     // prompt.
-                    File.Copy(System.IO.Path.Combine(_folderpath, _destinationFilePath), System.IO.Path.Combine(CurrentPath, _destinationFilePath), true); // Overwrites the target file with the latest version from the source
+                    File.Copy(System.IO.Path.Combine(_folderpath, _fileName), System.IO.Path.Combine(CurrentPath, _fileName), true); // Overwrites the target file with the latest version from the source
                 }
 
             }
