@@ -29,11 +29,11 @@ namespace VallaNo
             Error = null; // Clears the message of an earlier call
             try
             {
-                string[] _checkdb, _folder;
+                string[] _checkdb;
                 _checkdb = Directory.GetFiles(CurrentPath, "*.mdb"); // Retrieves the list of Microsoft Access 2003 files from the current working directory
                 // Listing the backup folder before copying means a missing folder throws
                 // DirectoryNotFoundException here, so no file is copied into a partial location.
-                _folder = Directory.GetFiles(_folderpath, "*.mdb"); // Retrieves the list of Microsoft Access 2003 files from the folder your Db resides in
+                Directory.GetFiles(_folderpath, "*.mdb"); // Retrieves the list of Microsoft Access 2003 files from the folder your Db resides in
                 // Only .mdb files in the working directory are copied. Backup files with no
                 // counterpart in the working directory are left as they are.
                 foreach (string str in _checkdb)
@@ -64,8 +64,8 @@ namespace VallaNo
             Error = null; // Clears the message of an earlier call
             try
             {
-                string[] _checkdb, _folder;
-                _checkdb = Directory.GetFiles(CurrentPath, "*.mdb"); // Retrieves the list of Microsoft Access 2003 files from the current working directory
+                string[] _folder;
+                Directory.GetFiles(CurrentPath, "*.mdb"); // Retrieves the list of Microsoft Access 2003 files from the current working directory
                 // This listing drives the restore. A missing backup folder fails here before any
                 // working file is touched.
                 _folder = Directory.GetFiles(_folderpath, "*.mdb"); // Retrieves the list of Microsoft Access 2003 files from the folder your Db resides in
