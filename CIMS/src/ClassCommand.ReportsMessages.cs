@@ -288,7 +288,6 @@ namespace CIMS
         /// </summary>
         public void savesmsconfig()
         {
-            Boolean b = false;
             string q = "update tbl_smsconfig set url=?,username=?,[password]=?,senderid=? where ID = 1";
             OleDbCommand cmd = new OleDbCommand(q, con);
             cmd.Parameters.AddWithValue("@url", _smsurl ?? string.Empty);
@@ -300,7 +299,6 @@ namespace CIMS
             try
             {
                 cmd.ExecuteNonQuery();
-                b = true;
             }
             catch
             {
