@@ -129,7 +129,7 @@ namespace CIMS
                             // A single DataRow is created and reused for every instalment; it is
                             // only a scratch holder, and each grid cell is then set explicitly by
                             // row index k.
-                            row = (DataRow)dtall.NewRow();
+                            row = dtall.NewRow();
                             for (k = 0, j = 1; k <= Convert.ToInt32(tbnoofinst.Text) - 1; k++)
                             {
                                 // The first instalment falls on the chosen start date; every later
@@ -242,7 +242,7 @@ namespace CIMS
                                             dtall.Columns.Add("PaidAmount");
                                             dtall.Columns.Add("PaidDate");
 
-                                            row = (DataRow)dtall.NewRow();
+                                            row = dtall.NewRow();
                                             j = 1;
                                             GRDInstallment.Rows.Clear();
                                             for (int s = 1; s <= installments; s++)
