@@ -352,7 +352,6 @@ namespace CIMS
                                         dr["PaidDate"] = "";
                                         dr["PaidAmount"] = "0";
                                         GRDInstallment.Rows.Add(dr);
-                                        int count = GRDInstallment.Rows.Count;
                                         GRDInstallment["InstNo", k].Value = j;
                                         GRDInstallment["InstallmentAmt", k].Value = paidamt;
                                         GRDInstallment["InstallmentDate", k].Value = dt.ToString("d");
@@ -469,7 +468,6 @@ namespace CIMS
                                                 dr["PaidDate"] = "";
                                                 dr["PaidAmount"] = "0";
                                                 GRDInstallment.Rows.Add(dr);
-                                                int count = GRDInstallment.Rows.Count;
                                                 GRDInstallment["InstNo", paidcount - 1].Value = (paidcount - 1) + 1;
                                                 paidcount = paidcount - 1;
                                                 GRDInstallment["InstallmentAmt", paidcount].Value = paidamt;

@@ -392,10 +392,8 @@ namespace CIMS
             obj.Fname = "Registered";
             obj.RegistrationID = cbstudentname.SelectedValue.ToString();
             ds = obj.SelectCoursedetails(out error);
-            DataTable cc;
             if (!IsEmpty(ds))
             {
-                cc = ds.Tables[0];
                 if (ds.Tables.Count > 0)
                 {
                     listBoxsubjects.DataSource = ds.Tables[0];

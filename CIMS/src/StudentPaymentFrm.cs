@@ -152,7 +152,6 @@ namespace CIMS
                                 row["PaidDate"] = "";
                                 row["PaidAmount"] = "0";
                                 GRDInstallment.Rows.Add(new object[] { row });
-                                int i = GRDInstallment.Rows.Count;
                                 GRDInstallment["InstNo", k].Value = j;
                                 GRDInstallment["InstallmentAmt", k].Value = paidamt;
                                 GRDInstallment["InstallmentDate", k].Value = dt.ToString("d");
@@ -266,7 +265,6 @@ namespace CIMS
                                                 row["PaidDate"] = "";
                                                 row["PaidAmount"] = "0";
                                                 GRDInstallment.Rows.Add(new object[] { row });
-                                                int i = GRDInstallment.Rows.Count;
                                                 GRDInstallment["InstNo", s - 1].Value = indx;
                                                 GRDInstallment["InstallmentAmt", s - 1].Value = paidamt;
                                                 GRDInstallment["InstallmentDate", s - 1].Value = dt.ToString("d");
