@@ -223,8 +223,7 @@ namespace CIMS
             if (txtbalance.Text != "")
             {
                 obj.installmentid = Convert.ToInt32(GRDInstallment.Tag);
-                int row = GRDInstallment.Rows.Count;
-                obj.installmentno = row + 1;
+                obj.installmentno = GRDInstallment.Rows.Count + 1;
                 obj._updateinstall = txtbalance.Text;
                 obj._updateddate = Convert.ToDateTime(dateTimePicker6install.Text);
                 if (!obj.insertinstallamt(out error))

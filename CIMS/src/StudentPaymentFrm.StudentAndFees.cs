@@ -115,8 +115,7 @@ namespace CIMS
                                 // For example, 2500 - 1000 gives 1500.
                                 tbbalance.Text = (Convert.ToSingle(ds.Tables["Other"].Rows[0]["TottalAmount"]) - Convert.ToSingle(tbpaid.Text)).ToString();
                                 tbtottalamount.Text = ds.Tables["Other"].Rows[0]["TottalAmount"].ToString();
-                                string s = ds.Tables["Other"].Rows[0]["InstalmentType"].ToString();
-                                Isquickinstallment(s);
+                                Isquickinstallment(ds.Tables["Other"].Rows[0]["InstalmentType"].ToString());
                             }
                             else
                             {
@@ -308,9 +307,7 @@ namespace CIMS
                 GRDInstallment.Rows.Add(datarow);
                 this.GRDInstallment["InstNo", count].Value = ds.Tables[0].Rows[i]["InstallmentNo"];
                 this.GRDInstallment["InstallmentAmt", count].Value = ds.Tables[0].Rows[i]["InstallmentAmt"];
-                DateTime ss = Convert.ToDateTime(ds.Tables[0].Rows[i]["InstallmentDate"]);
-                string sss = ss.ToShortDateString();
-                this.GRDInstallment["InstallmentDate", count].Value = sss;
+                this.GRDInstallment["InstallmentDate", count].Value = Convert.ToDateTime(ds.Tables[0].Rows[i]["InstallmentDate"]).ToShortDateString();
                 this.GRDInstallment["PaidAmount", count].Value = ds.Tables[0].Rows[i]["PaidAmount"];
                 if (ds.Tables[0].Rows[i]["PaidDate"] != DBNull.Value)
                 {
