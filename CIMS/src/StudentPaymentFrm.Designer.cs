@@ -11,7 +11,7 @@ namespace CIMS
 {
     public partial class StudentPaymentFrm : System.Windows.Forms.Form
     {
-        static double spareamt = 0.0, paidamt = 0;
+        static double totalamt = 0.0, paidamt = 0;
        
 
         private void savepaymentwithoutinstallment()

@@ -553,10 +553,10 @@ namespace CIMS
                     else
                         paidamt = Convert.ToSingle(tbpaid.Text);
                     if (tbtottalamount.Text == "")
-                        spareamt = 0;
+                        totalamt = 0;
                     else
-                        spareamt = Convert.ToSingle(tbtottalamount.Text);
-                    tbbalance.Text = (spareamt - paidamt).ToString();
+                        totalamt = Convert.ToSingle(tbtottalamount.Text);
+                    tbbalance.Text = (totalamt - paidamt).ToString();
                 }
                 _myTextBoxChanging = false;
             }
@@ -584,14 +584,14 @@ namespace CIMS
                             if (tbtottalamount.Text != "" || tbpaid.Text != "")
                             {
                                 if (tbtottalamount.Text != "")
-                                    spareamt = Convert.ToSingle(tbtottalamount.Text);
+                                    totalamt = Convert.ToSingle(tbtottalamount.Text);
                                 else
-                                    spareamt = 0;
+                                    totalamt = 0;
                                 if (tbpaid.Text != "")
                                     paidamt = Convert.ToSingle(digits);
                                 else
                                     paidamt = 0;
-                                tbbalance.Text = (spareamt - paidamt).ToString();
+                                tbbalance.Text = (totalamt - paidamt).ToString();
                             }
                         }
                     }
