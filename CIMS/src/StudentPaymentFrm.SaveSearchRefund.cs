@@ -18,7 +18,7 @@ namespace CIMS
         {
             int j;
             string amount, cutinstpaid;
-            int n, l;
+            int l;
             string[,] data;
             int i, p;
             if (btnreset.Tag.ToString() == "NO")
@@ -197,7 +197,6 @@ namespace CIMS
             {
                 // Update path. l counts the rows whose PaidAmount is blank or zero and sizes the
                 // data array; the same rows are then filled.
-                n = GRDInstallment.Rows.Count;
                 l = 0;
                 foreach (DataGridViewRow dr1s in GRDInstallment.Rows)
                 {
@@ -338,7 +337,6 @@ namespace CIMS
         private void dataGridView1_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
             ModifyInstallment mi;
-            string s;
             string Data;
 
 
@@ -363,7 +361,6 @@ namespace CIMS
             }
             else if ((e.RowIndex >= 0 && e.ColumnIndex == 0))
             {
-                s = GRDSearch.Rows[e.RowIndex].Cells["COLPaidAmt"].Value.ToString();
                 // The receipt number is the row's InstalmentID and the paid date joined by "_". For
                 // example, an InstalmentID of 12 and a paid date of 05/03 give "12_05/03".
                 receipt.lblreceipt.Text = Convert.ToInt32(GRDSearch["InstalmentID", e.RowIndex].Value) + "_" + GRDSearch["COLPatDate", e.RowIndex].Value.ToString();
@@ -520,7 +517,6 @@ namespace CIMS
         private void Delete_Click(object sender, EventArgs e)
         {
             int j;
-            DataGridViewRow dr;
             if (cbstudentname.SelectedIndex > 0)
             {
                 if (MessageBox.Show("Do you Realy Want to delete this Students Payment Information?", "Confirmation", MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.Yes)
