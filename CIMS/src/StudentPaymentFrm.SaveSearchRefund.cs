@@ -278,13 +278,13 @@ namespace CIMS
         /// </summary>
         string getcheckedsubjecttext()
         {
-            string subids = "";
+            string subjectname = "";
             foreach (var item in listBoxsubjects.CheckedItems)
             {
                 DataRowView drv = item as DataRowView;
-                subids = drv["SubjectName"].ToString();
+                subjectname = drv["SubjectName"].ToString();
             }
-            return subids;
+            return subjectname;
         }
         private void btnsearch_Click(object sender, EventArgs e)
         {
