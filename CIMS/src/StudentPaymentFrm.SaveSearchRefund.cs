@@ -337,7 +337,7 @@ namespace CIMS
         private void dataGridView1_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
             ModifyInstallment mi;
-            string Data;
+            string paidamount;
 
 
             if (e.RowIndex >= 0 && e.ColumnIndex == 1)
@@ -365,14 +365,13 @@ namespace CIMS
                 // example, an InstalmentID of 12 and a paid date of 05/03 give "12_05/03".
                 receipt.lblreceipt.Text = Convert.ToInt32(GRDSearch["InstalmentID", e.RowIndex].Value) + "_" + GRDSearch["COLPatDate", e.RowIndex].Value.ToString();
                 receipt.lblinwords.Text = GRDSearch["COLPaidAmt", e.RowIndex].Value.ToString() + "/-Only"; ;
-                Data = GRDSearch["COLPaidAmt", e.RowIndex].Value.ToString();
+                paidamount = GRDSearch["COLPaidAmt", e.RowIndex].Value.ToString();
                 receipt.lbldate.Text = GRDSearch["COLPatDate", e.RowIndex].Value.ToString();
                 receipt.lblname.Text = GRDSearch["FullName", e.RowIndex].Value.ToString();
                 // retWord takes a whole number, so the whole rupees of the paid amount are put
                 // in words: "1500.50" gives 1500.
-                long devs = (long)Convert.ToSingle(Data);
-                string valss = tow.retWord(devs);
-                receipt.lblinnumber.Text = valss + "/-Only"; ;
+                long number = (long)Convert.ToSingle(paidamount);
+                receipt.lblinnumber.Text = tow.retWord(number) + "/-Only"; ;
                 ds = new DataSet();
                 ds = obj.SelectCompanyDetails(out error);
                 // The receipt is shown only when the company details row exists.
