@@ -505,7 +505,6 @@ namespace CIMS
                         // in either form.
                         if (GRDInstallment.Rows[e.RowIndex].Cells[1].ReadOnly && GRDInstallment.Rows[e.RowIndex].Cells["PaidAmount"].Value.ToString() != "0.0000" && GRDInstallment.Rows[e.RowIndex].Cells["PaidAmount"].Value.ToString() != "0")
                         {
-                            string paidamount = GRDInstallment.Rows[e.RowIndex].Cells["PaidAmount"].Value.ToString();
                             // The receipt number is the batch id from the grid tag joined to the
                             // instalment number, for example batch 12 and instalment 3 give
                             // "12_3". The viewer receives the same value below.
@@ -562,8 +561,6 @@ namespace CIMS
             DateTime paidate;
             if (e.ColumnIndex == 5)
             {
-                bool isDate = DateTime.TryParseExact(e.Value.ToString(), "M/d/yyyy", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out paidate);
-
                 // The date is read month first, as CellValidating asks for it, whatever the
                 // culture, and the date it parsed is the value stored.
                 if (DateTime.TryParseExact(e.Value.ToString(), "M/d/yyyy", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out paidate) == true)
@@ -660,7 +657,7 @@ namespace CIMS
             {
                 if (tbdiscount.Text != "" && tbdiscount.Text.ToString() != "")
                 {
-                    decimal d = decimal.Parse(tbdiscount.Text);
+                    decimal.Parse(tbdiscount.Text);
                 }
             }
             catch (Exception)
