@@ -110,12 +110,12 @@ namespace CIMS
                 // used as the batch id.
                 int batchid = Convert.ToInt32(GRDInstallment.Tag);
                 DataGridViewRow gridrow = GRDInstallment.CurrentRow;
-                int trainingid = Convert.ToInt32(gridrow.Cells[1].Value);
+                int instno = Convert.ToInt32(gridrow.Cells[1].Value);
                 int amount = Convert.ToInt32(gridrow.Cells[2].Value);
                 int paidamount = Convert.ToInt32(txtamount.Text);
                 DateTime PaidDate = Convert.ToDateTime(dateTimePicker5.Text);
 
-                obj.TrainerID = trainingid;
+                obj.TrainerID = instno;
                 obj.SubjectID = batchid;
                 obj.InstalAmount = Convert.ToSingle(amount);
                 obj.InstalmentPay = Convert.ToSingle(paidamount);
