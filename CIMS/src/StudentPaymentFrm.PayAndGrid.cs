@@ -344,8 +344,7 @@ namespace CIMS
                     // example 10000 total with 3000 paid gives 7000.
                     this.tbpaid.Text = Convert.ToSingle(ds.Tables["Paid"].Rows[0]["PaidAmount"]).ToString();
                     this.tbbalance.Text = ((balanceamt) - Convert.ToSingle(this.tbpaid.Text)).ToString();
-                    string instal = ds.Tables["Other"].Rows[0]["InstalmentType"].ToString();
-                    Isquickinstallment(instal);
+                    Isquickinstallment(ds.Tables["Other"].Rows[0]["InstalmentType"].ToString());
 
 
                 }
@@ -521,8 +520,7 @@ namespace CIMS
                             // The amount in words and viv.amount take the whole rupees of the
                             // paid amount, so "1500.5" gives 1500.
                             long number = (long)Convert.ToSingle(intamount);
-                            string word = tow.retWord(number);
-                            receipt.lblinnumber.Text = word + "/-Only";
+                            receipt.lblinnumber.Text = tow.retWord(number) + "/-Only";
 
 
                             CIMS.CRTViewer.CRTViewerBaseForm viv = new CIMS.CRTViewer.CRTViewerBaseForm("Receipt");
