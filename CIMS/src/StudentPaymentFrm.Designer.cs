@@ -479,7 +479,7 @@ namespace CIMS
                                         }
 
                                         btnreset.Visible = true;
-                                        UNIVERSAL();
+                                        MarkInstallmentRows();
                                     }
                                 }
                             }

@@ -428,7 +428,7 @@ namespace CIMS
         /// rows are marked "Unpaid" and made read-only. For example, the pattern paid, paid,
         /// unpaid, unpaid becomes Paid, Paid, Pay now, Unpaid.
         /// </summary>
-        protected void UNIVERSAL()
+        protected void MarkInstallmentRows()
         {
             int pay = 0;
             int first = 0;

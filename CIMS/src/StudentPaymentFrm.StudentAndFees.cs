@@ -328,7 +328,7 @@ namespace CIMS
                 count++;
             }
             #endregion
-            UNIVERSAL();
+            MarkInstallmentRows();
         }
         #endregion
         private void RDBYes_CheckedChanged(object sender, EventArgs e)

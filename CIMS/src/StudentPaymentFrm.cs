@@ -274,7 +274,7 @@ namespace CIMS
                                         }
 
                                         btnreset.Visible = true;
-                                        UNIVERSAL();
+                                        MarkInstallmentRows();
                                     }
                                 }
                             }
