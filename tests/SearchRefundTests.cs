@@ -267,7 +267,7 @@ namespace CIMS.Tests
             "StudentCopositeSearchEnquirySubjectCoursewise StudentSearchEnquiryall:x UpdateStudentsEnquiryDetails DeleteTrainersDeatils " +
             "InsertExpenseDeatils SelectExpenseDetails SelectOtherFeesDetails InsertOtherFeesDetails SelectSubjectFees SelectSumOfFeesForSelectedStudent " +
             "SelectInstalmentRaw InsertHeader+InsertInstallmentDetails InsertHeader+InsertInstallmentDetailsDirect SearchStudentsInstallment " +
-            "deleteinstallment SelectSomeData DoSomeOddCoding DoSomeOddCoding1 ChequeIFPaymentIsMade SelectSumOFStudentFees " +
+            "deleteinstallment SelectInstallmentChequeDetails ModifyPaidInstallment PayInstallmentCarryingDifference ChequeIFPaymentIsMade SelectSumOFStudentFees " +
             "SelectDataforSingleSubjectPayment OtherFeesForSingleSubject SelectInstalmentDetailsForStudents PayInstallment SelectPaidInstallmentCount " +
             "SelectLastInstallmentDate InsertTacSetting SelectTax DeleteStudentPaymentDetails SelectRefundData insertStudentRefundDetails " +
             "selectRefundDetails selectRefundDetailsForSelectedStudent SelectBatchDetailsForAttaindence SelectBatchStudentsForAttaimdence " +

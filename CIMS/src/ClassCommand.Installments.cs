@@ -294,7 +294,7 @@ namespace CIMS
             return ds;
         }
 
-        internal DataSet SelectSomeData(out string err)
+        internal DataSet SelectInstallmentChequeDetails(out string err)
         {
             try
             {
@@ -315,7 +315,7 @@ namespace CIMS
             return ds;
         }
 
-        internal bool DoSomeOddCoding(out string err, out string identi)
+        internal bool ModifyPaidInstallment(out string err, out string identi)
         {
             bool flag = false;
             float i = 0;
@@ -401,7 +401,7 @@ namespace CIMS
             return flag;
         }
 
-        internal bool DoSomeOddCoding1(out string err, out string identi,DateTime dt)
+        internal bool PayInstallmentCarryingDifference(out string err, out string identi,DateTime dt)
         {
             bool flag = false;
             float i = 0;

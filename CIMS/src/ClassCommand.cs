@@ -301,7 +301,7 @@ namespace CIMS
             get { return _installmentno; }
             set { _installmentno = value; }
         }
-        // Set by ModifyInstallment before DoSomeOddCoding.
+        // Set by ModifyInstallment before ModifyPaidInstallment.
         internal DateTime instdate
         {
             get { return _instdate; }

@@ -11,8 +11,8 @@ namespace CIMS
     /// StudentPaymentFrm. The caller fills the controls from the search grid and keeps the original
     /// values in the Tags (tbpaidamt.Tag, DTInstDT.Tag, DTPayDT.Tag), so the dialog can tell what
     /// the user changed; lblid.Tag holds the InstalmentID of the plan and lblno the instalment
-    /// number. Saving goes through ClassCommand.DoSomeOddCoding: the instalment's amount and paid
-    /// amount both become the new paid amount, its dates become the two new dates, and the
+    /// number. Saving goes through ClassCommand.ModifyPaidInstallment: the instalment's amount and
+    /// paid amount both become the new paid amount, its dates become the two new dates, and the
     /// difference (original paid amount - new paid amount) is carried onto the first unpaid
     /// instalment of the plan. A paid amount lowered by 200 raises that instalment by 200.
     /// </summary>
@@ -56,8 +56,8 @@ namespace CIMS
                 return;
             }
             float oldpaid = Convert.ToSingle(tbpaidamt.Tag);
-            // An unpaid instalment has nothing to modify: DoSomeOddCoding would take it as the
-            // first unpaid one and move the difference onto itself. It is paid on the payment tab.
+            // An unpaid instalment has nothing to modify: ModifyPaidInstallment would take it as
+            // the first unpaid one and move the difference onto itself. It is paid on the payment tab.
             if (oldpaid == 0)
             {
                 MessageBox.Show("This Instalment Is Not Paid Yet. Please Pay It From The Payment Tab.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -79,9 +79,9 @@ namespace CIMS
             obj.SubjectID = Convert.ToInt32(lblid.Tag);
             obj.TrainerID = Convert.ToInt32(lblno.Text);
 
-            // DoSomeOddCoding rewrites the cheque number, bank and branch of the row, so the
+            // ModifyPaidInstallment rewrites the cheque number, bank and branch of the row, so the
             // stored ones are read first and passed back unchanged.
-            DataSet ds = obj.SelectSomeData(out error);
+            DataSet ds = obj.SelectInstallmentChequeDetails(out error);
             if (error != null)
             {
                 MessageBox.Show(error, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -100,7 +100,7 @@ namespace CIMS
             obj.PadeAmount = oldpaid;
             obj.instdate = instdate;
             obj.paiddate = paiddate;
-            if (obj.DoSomeOddCoding(out error, out identi) == false)
+            if (obj.ModifyPaidInstallment(out error, out identi) == false)
             {
                 MessageBox.Show(error, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;

@@ -130,7 +130,7 @@ namespace CIMS
                     // After a successful save the grid is reloaded: a disabled subject list means
                     // the multi-subject mode (subject 0); otherwise only the checked subject is
                     // reloaded.
-                    if (obj.DoSomeOddCoding1(out error, out deter, PaidDate))
+                    if (obj.PayInstallmentCarryingDifference(out error, out deter, PaidDate))
                     {
                         if (!listBoxsubjects.Enabled)
                         {
