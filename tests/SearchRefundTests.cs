@@ -258,7 +258,7 @@ namespace CIMS.Tests
             }
         }
 
-        // Job 21: every call of ClassCommand; each entry on a new instance and a fresh copy of the database, calls joined by '+':
+        // Every call of ClassCommand; each entry on a new instance and a fresh copy of the database, calls joined by '+':
         // "Method:arg" (out parameters left out, others "1", 1, 15 Dec 2024 if not given), "field=value" to change a field's value.
         // Left out: sendmail (sends mail over SMTP), updateinstallamt and insertinstallamt (show a message box on success).
         static readonly string[] LeftOut = { "sendmail", "updateinstallamt", "insertinstallamt" };

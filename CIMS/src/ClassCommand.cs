@@ -830,7 +830,7 @@ namespace CIMS
                                 {
                                     cmd.CommandText = "Select True From TBLStudentRegistrationCourse where RegStudentID=@RegStudentID and CourseID=@CourseID";
                                     // Only the course insert below affects the tables.
-                                    Convert.ToBoolean(cmd.ExecuteScalar());
+                                    cmd.ExecuteScalar();
                                     cmd.CommandText = "INSERT INTO TBLStudentRegistrationCourse (EnquiryID,RegStudentID,CourseID) Values(" + _trainerID + ",@RegStudentID,@CourseID)";
                                     cmd.ExecuteNonQuery();
                                     identifer = CID;
